@@ -1,0 +1,22 @@
+using ObvaRen.Genesis.Framework.PDS.Entity;
+using ObvaRen.Genesis.Framework.PDS.TagValidator;
+using FluentValidation;
+using FluentValidation.Results;
+
+namespace TagValidators
+{
+    /// <summary>
+    /// Tag for customer contract message threads; always returns an empty, valid result.
+    /// </summary>
+    public class CustomerContractMessageThread : ITagSpecificValidator
+    {
+        public CustomerContractMessageThread()
+        {
+        }
+
+        public override ValidationResult IsSatisfiedby(EntityBase entity)
+        {
+            return new ValidationResult();
+        }
+    }
+}

@@ -1,0 +1,242 @@
+using System;
+using System.Linq;
+using FluentValidation;
+using Newtonsoft.Json;
+using System.Linq.Expressions;
+using Dalsalix.Ecap.Entities.PrimaryEntities.IDM;
+using ObvaRen.Genesis.Framework.Infrastructure;
+using ObvaRen.Genesis.Framework.PDS.Entity;
+using ObvaRen.Genesis.Framework.PDS.TagValidator;
+
+namespace TagValidators
+{
+    /// <summary>
+    /// Validates any EntityBase, but its rules apply only when the runtime type is exactly
+    /// Restaurant, so subclasses skip them all.
+    /// </summary>
+    public class IsARestaurant : ITagSpecificValidator
+    {
+
+        private readonly ISecurityContextProvider _siteToken;
+        private readonly string ADMIN ;
+        public IsARestaurant(ISecurityContextProvider siteToken)
+        {
+            ADMIN = "admin";
+            _siteToken = siteToken;
+            // Each rule needs an EntityBase-to-Restaurant lambda built as an expression tree,
+            // because this validator is not generic over Restaurant.
+            When(model => model.GetType() == typeof(Restaurant), () =>
+            {
+                var message1 = "Please_login_first.";
+                var restParameter = Expression.Parameter(typeof(EntityBase), "model");
+                var modelProperty = Expression.Convert(restParameter, typeof(Restaurant));
+                var lambda = Expression.Lambda<Func<EntityBase, Restaurant>>(modelProperty, restParameter);
+                // As with the other rules, Cascade.Stop acts per rule, so a user who is not logged
+                // in still gets every later rule evaluated and reported.
+                RuleFor(lambda).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage(message1);
+
+                // The message says 10000000000, but the method caps at 9999999999. For example, a
+                // price of exactly 10000000000 fails.
+                var message3 = "maxValue:10000000000     ||     maxLength:200	";
+                var modelParameter = Expression.Parameter(typeof(EntityBase), "model");
+                var restaurantProperty = Expression.Convert(modelParameter, typeof(Restaurant));
+                var expression = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty, modelParameter);
+                RuleFor(expression).Cascade(CascadeMode.Stop).Must(isValidNumberOfDigit)
+                    .WithMessage(message3);
+
+                var message7 = "TextLength:200	";
+                var modelParameter1 = Expression.Parameter(typeof(EntityBase), "model");
+                var restaurantProperty1 = Expression.Convert(modelParameter1, typeof(Restaurant));
+                var expression1 = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty1, modelParameter1);
+                RuleFor(expression1).Cascade(CascadeMode.Stop).Must(isValidTextLength200)
+                    .WithMessage(message7);
+
+
+                var message4 = "maxLength:1000	";
+                var modelParameter11 = Expression.Parameter(typeof(EntityBase), "model");
+                var restaurantProperty11 =
+                    Expression.Convert(modelParameter11, typeof(Restaurant));
+                var expression11 = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty11,
+                    modelParameter11);
+                RuleFor(expression11).Cascade(CascadeMode.Stop).Must(isValidMaxTextLength1000)
+                    .WithMessage(message4);
+
+                var message5 = "maxLength:40";
+                var modelParameter111 = Expression.Parameter(typeof(EntityBase), "model");
+                var restaurantProperty111 =
+                    Expression.Convert(modelParameter111, typeof(Restaurant));
+                var expression111 = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty111,
+                    modelParameter111);
+                RuleFor(expression111).Cascade(CascadeMode.Stop).Must(isValidTextLength40)
+                    .WithMessage(message5);
+
+
+                var message6 = "TextLength:50";
+                var modelParameter1111 = Expression.Parameter(typeof(EntityBase), "model");
+                var restaurantProperty1111 =
+                    Expression.Convert(modelParameter1111, typeof(Restaurant));
+                var expression1111 = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty1111,
+                    modelParameter1111);
+                RuleFor(expression1111).Cascade(CascadeMode.Stop).Must(isValidTextLength50)
+                    .WithMessage(message6);
+
+                var message =
+                    "You_are_not_a_authenticate_user.";
+                var modelParameter2 = Expression.Parameter(typeof(EntityBase), "model");
+                var restaurantProperty2 = Expression.Convert(modelParameter2, typeof(Restaurant));
+                var expression2 = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty2, modelParameter2);
+                RuleFor(expression2).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage(message);
+            });
+        }
+
+        /// <summary>
+        /// The email is required as well as limited to 50 characters. ContactInformation must be
+        /// non-null or this throws.
+        /// </summary>
+        private bool isValidTextLength50(Restaurant restaurant)
+        {
+            if (string.IsNullOrEmpty(restaurant.ContactInformation.Email))
+            {
+                return false;
+            }
+            if (restaurant.ContactInformation.Email.Length <= 50)
+            {
+                return true;
+            }
+
+
+            return false;
+        }
+
+        /// <summary>
+        /// It passes when either price is within 0..9999999999. For example, MinimumPrice 5 with
+        /// MaximumPrice -1 passes, because the maximum is never reached.
+        /// </summary>
+        private bool isValidNumberOfDigit(Restaurant restaurant)
+        {
+            const double maxValue = 9999999999;
+            if (restaurant.Information.MinimumPrice >= 0 && restaurant.Information.MinimumPrice <= maxValue)
+            {
+                return true;
+            }
+
+            if (restaurant.Information.MaximumPrice >= 0 && restaurant.Information.MaximumPrice <= maxValue)
+            {
+                return true;
+            }
+
+
+            return false;
+        }
+
+        /// <summary>
+        /// Both the address and the website are required. Length then passes if either one is at
+        /// most 200: a 300-character website with a short address passes.
+        /// </summary>
+        private bool isValidTextLength200(Restaurant restaurant)
+        {
+            if (string.IsNullOrEmpty(restaurant.Location.Address))
+            {
+                return false;
+            }
+
+            if (string.IsNullOrEmpty(restaurant.ContactInformation.Website))
+            {
+                return false;
+            }
+
+            if (restaurant.Location.Address.Length <= 200)
+            {
+                return true;
+            }
+
+            if (restaurant.ContactInformation.Website.Length <= 200)
+            {
+                return true;
+            }
+
+
+            return false;
+        }
+
+        /// <summary>
+        /// An empty description fails with the length message, not a required message.
+        /// </summary>
+        private bool isValidMaxTextLength1000(Restaurant restaurant)
+        {
+            if (string.IsNullOrEmpty(restaurant.BasicInformation.Description))
+            {  
+                return false;
+            }
+            if (restaurant.BasicInformation.Description.Length <= 1000)
+            {
+                return true;
+            }
+
+
+            return false;
+        }
+
+        /// <summary>
+        /// Both name and type are required, and, as with the 200 rule, one short value is enough; a
+        /// 60-character type passes if the name is at most 40.
+        /// </summary>
+        private bool isValidTextLength40(Restaurant restaurant)
+        {
+            if (string.IsNullOrEmpty(restaurant.BasicInformation.Name))
+            {
+                return false;
+            }
+
+            if (string.IsNullOrEmpty(restaurant.BasicInformation.Type))
+            {
+                return false;
+            }
+
+            if (restaurant.BasicInformation.Name.Length <= 40)
+            {
+                return true;
+            }
+
+            if (restaurant.BasicInformation.Type.Length <= 40)
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// The role check is case-sensitive as far as Contains on the roles collection is; only the
+        /// exact string "admin" qualifies. A null Roles would throw.
+        /// </summary>
+        private bool isAdminUser(Restaurant arg)
+        {
+            var roles = _siteToken.GetSecurityContext().Roles;
+            if (roles.Contains(ADMIN))
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// A null UserId means nobody is signed in. An empty string still counts as logged in.
+        /// </summary>
+        private bool isLoggedInUser(Restaurant arg)
+        {
+            var userId = _siteToken.GetSecurityContext().UserId;
+            if (userId == null)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        public override FluentValidation.Results.ValidationResult IsSatisfiedby(EntityBase entity)
+        {
+            return Validate(entity);
+        }
+    }
+}

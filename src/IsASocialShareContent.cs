@@ -1,0 +1,48 @@
+using FluentValidation;
+using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
+using TagValidators;
+using Dalsalix.Ecap.Entities.PrimaryEntities;
+using Dalsalix.Ecap.Entities.PrimaryEntities.StorageService;
+using ObvaRen.Genesis.Framework.PDS.Entity;
+using ObvaRen.Genesis.Framework.PDS.TagValidator;
+using ObvaRen.Genesis.Framework.Infrastructure;
+
+namespace TagValidators
+{
+    public class IsASocialShareContent : ITagSpecificValidator
+    {
+      
+        private readonly IValidationRepository validationRepository;
+        private readonly ISecurityContextProvider siteToken;
+
+        public IsASocialShareContent(IValidationRepository validationRepository, ISecurityContextProvider siteToken)
+        {
+            this.validationRepository = validationRepository;
+            this.siteToken = siteToken;
+            When(model => model.GetType() == typeof(Connection), () =>
+            {
+               
+
+                RuleFor(model => ((Connection)model).ParentEntityID)
+                            .Cascade(CascadeMode.Stop)
+                            .Must(SocialShareContentIsCreatedByLoginUser).WithMessage("You can not share it");
+            });
+        }
+
+        private bool SocialShareContentIsCreatedByLoginUser(EntityBase arg1, string arg2)
+        {
+            var data  = siteToken.GetSecurityContext();
+            return data.UserId != null;
+        }
+
+     
+
+        public override FluentValidation.Results.ValidationResult IsSatisfiedby(ObvaRen.Genesis.Framework.PDS.Entity.EntityBase entity)
+        {
+            return Validate(entity);
+        }
+
+      
+      
+    }
+}

@@ -1,0 +1,48 @@
+using FluentValidation;
+using ObvaRen.Genesis.Framework.PDS.TagValidator;
+using Dalsalix.Ecap.Entities.PrimaryEntities.SmartCity;
+
+
+namespace TagValidators
+{
+    /// <summary>
+    /// Rejects a warehouse site responsible person whose e-mail is already stored on a different
+    /// record.
+    /// </summary>
+    public class IsValidWareHouseSiteResponsiblePerson : ITagSpecificValidator<WareHouseSiteResponsiblePerson>
+    {
+        private readonly IValidationRepository validationRepository;
+        public IsValidWareHouseSiteResponsiblePerson(IValidationRepository validationRepository)
+        {
+            this.validationRepository = validationRepository;
+            
+            // The rule runs on the whole model, so a failure carries the code EMAIL_EXISTS and a
+            // model-level message.
+            DefaultValidatorOptions.WithErrorCode(
+                    DefaultValidatorOptions.WithMessage(
+                             DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model), CascadeMode.Stop), EmailExists),
+                             "E-mail already exists.") , "EMAIL_EXISTS");
+        }
+
+        public override FluentValidation.Results.ValidationResult IsSatisfiedby(WareHouseSiteResponsiblePerson entity)
+        {
+            return Validate(entity);
+        }
+
+        /// <summary>
+        /// True when no stored record has this e-mail, or when the match has the same ItemId, so
+        /// re-saving a person with an unchanged e-mail still passes.
+        /// </summary>
+        private bool EmailExists(WareHouseSiteResponsiblePerson wareHouseSiteResponsible)
+        {
+            WareHouseSiteResponsiblePerson dbWareHouseSiteResponsible =
+                (WareHouseSiteResponsiblePerson)
+                    validationRepository.GetFullItemByPropertyName(wareHouseSiteResponsible.Email,
+                                                                   "WareHouseSiteResponsiblePerson",
+                                                                   typeof(WareHouseSiteResponsiblePerson),
+                                                                   "Email");
+            return dbWareHouseSiteResponsible == null ||
+                   wareHouseSiteResponsible.ItemId == dbWareHouseSiteResponsible.ItemId;
+        }
+    }
+}

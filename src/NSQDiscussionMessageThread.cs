@@ -1,0 +1,22 @@
+using ObvaRen.Genesis.Framework.PDS.Entity;
+using ObvaRen.Genesis.Framework.PDS.TagValidator;
+using FluentValidation;
+using FluentValidation.Results;
+
+namespace TagValidators
+{
+    /// <summary>
+    /// Tag for NSQ discussion message threads; always returns an empty, valid result.
+    /// </summary>
+    public class NSQDiscussionMessageThread : ITagSpecificValidator
+    {
+        public NSQDiscussionMessageThread()
+        {
+        }
+
+        public override ValidationResult IsSatisfiedby(EntityBase entity)
+        {
+            return new ValidationResult();
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using FluentValidation;
+using ObvaRen.Genesis.Framework.Infrastructure;
+using ObvaRen.Genesis.Framework.PDS.Entity;
+using ObvaRen.Genesis.Framework.PDS.TagValidator;
+using Dalsalix.Zalvalor.Entities.PrimaryEntities.SLPC.Task;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace TagValidators.TagBasedValidators.PRIVALIO
+{
+    public class IsACreatorTask : ITagSpecificValidator<SLPCTaskColumn>
+    {
+        private readonly IValidationRepository _validationRepository;
+        private readonly ISecurityContextProvider _siteToken;
+
+        public IsACreatorTask(IValidationRepository validationRepository, ISecurityContextProvider siteToken)
+        {
+            _validationRepository = validationRepository;
+            _siteToken = siteToken;
+            RuleFor(model => model.ItemId).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user (IsACreatorTask)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(IsValidAddOrUpdateContactModel).WithMessage("You don't have enough permission or the model is invalid (IsACreatorTask)");
+        }
+
+        private bool IsValidAddOrUpdateContactModel(SLPCTaskColumn taskColumn)
+        {
+            var itemId = taskColumn.ItemId;
+
+            var p = _validationRepository.GetItems<SLPCTaskColumn>(x => x.ItemId == itemId).FirstOrDefault();
+            if (p == null || p.ItemId == null)
+            {
+                var AllowedRoles = new List<string>() { "admin", "internal sales manager", "internal sales", "internal ops" };
+                var isAllowdToCreateColumn = IsAllowdToCreateColumn(AllowedRoles);
+                var TitleValid = ValidatorHelpers.IsString(taskColumn.Title) && ValidatorHelpers.IsLengthMaxTwoFifty(taskColumn.Title);
+                return isAllowdToCreateColumn && TitleValid;
+            }
+
+            var TitleValid1 = p.Title == taskColumn.Title || ( ValidatorHelpers.IsString(taskColumn.Title) && ValidatorHelpers.IsLengthMaxTwoFifty(taskColumn.Title));
+            return TitleValid1;
+        }
+
+        private bool IsAllowdToCreateColumn(List<string> AllowedRoles)
+        {
+            var securityContext = _siteToken.GetSecurityContext();
+            var userRoles = securityContext.Roles.ToList();
+            return AllowedRoles.Intersect(userRoles).Count() > 0;
+        }
+
+        public bool IsCreator(string createdBy)
+        {
+            return _siteToken.GetSecurityContext().UserId.Equals(createdBy);
+        }
+
+        public bool IsLoginUser(EntityBase arg1, string arg2) => _siteToken.GetSecurityContext().UserId != null ? true : false;
+        public override FluentValidation.Results.ValidationResult IsSatisfiedby(SLPCTaskColumn entity) => base.Validate(entity);
+    }
+}

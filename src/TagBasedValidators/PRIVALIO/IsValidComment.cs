@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using ObvaRen.Genesis.Framework.Infrastructure;
+using ObvaRen.Genesis.Framework.PDS.Entity;
+using ObvaRen.Genesis.Framework.PDS.TagValidator;
+using Dalsalix.Ecap.Entities.PrimaryEntities.PRIVALIO;
+using FluentValidation;
+using FluentValidation.Results;
+
+namespace TagValidators.TagBasedValidators.PRIVALIO
+{
+    public class IsValidComment : ITagSpecificValidator<PRIVALIOComment>
+    {
+        private readonly IValidationRepository _validationRepository;
+
+        private readonly ISecurityContextProvider _siteToken;
+
+        public IsValidComment(IValidationRepository validationRepository, ISecurityContextProvider siteToken)
+        {
+            _validationRepository = validationRepository;
+            _siteToken = siteToken;
+
+            RuleFor(model => model.ItemId).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user.");
+            // The creator check and the invited-guest check are separate rules on the same
+            // property. Each adds its own failure, so both must pass for the comment to validate.
+            RuleFor(model => model.EntityItemId).Cascade(CascadeMode.Stop).Must(IsCreator).WithMessage("You don't have permission to comment on the event.");
+            RuleFor(model => model.EntityItemId).Cascade(CascadeMode.Stop).Must(isInvitedGuest).WithMessage("You don't have permission to comment on the event.");
+        }
+
+        private bool IsLoginUser(EntityBase arg1, string arg2)
+        {
+            return _siteToken.GetSecurityContext().UserId != null;
+        }
+
+        public bool IsCreator(string itemId)
+        {
+            // An unknown event id yields null here, which makes the check return false.
+            var x = _validationRepository.GetItemById(itemId, "PRIVALIOCalendarEvent");
+            return x != null && _siteToken.GetSecurityContext().UserId.Equals(((BlocksRootEntityBase)x).CreatedBy);
+        }
+
+        public bool isInvitedGuest(string itemId)
+        {
+            // Only the first event with a matching ItemId is used.
+            var eventItem = _validationRepository.GetItems<PRIVALIOCalendarEvent>(p => p.ItemId == itemId).ToList().FirstOrDefault();
+            var loggedInUserId = _siteToken.GetSecurityContext().UserId;
+            // An unknown event, or one with no read list, is never treated as an invitation.
+            if (eventItem?.IdsAllowedToRead == null) return false;
+            // An entry counts as a match if it contains the user id as a substring.
+            return !string.IsNullOrEmpty(Array.Find(eventItem.IdsAllowedToRead, elem => { return elem.Contains(loggedInUserId); }));
+        }
+
+        public override ValidationResult IsSatisfiedby(PRIVALIOComment entity)
+        {
+            return Validate(entity);
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using FluentValidation;
+using ObvaRen.Genesis.Framework.Infrastructure;
+using ObvaRen.Genesis.Framework.PDS.Entity;
+using ObvaRen.Genesis.Framework.PDS.TagValidator;
+using Dalsalix.Ecap.Entities.PrimaryEntities.SAA;
+
+namespace TagValidators.TagBasedValidators.SLPP
+{
+    public class SaaSelfLearningCourseModule : ITagSpecificValidator
+    {
+        private readonly ISecurityContextProvider siteToken;
+        private readonly IValidationRepository validationRepository;
+
+        public SaaSelfLearningCourseModule(IValidationRepository validationRepository, ISecurityContextProvider siteToken)
+        {
+            this.siteToken = siteToken;
+            this.validationRepository = validationRepository;
+            When(model => model.GetType() == typeof(Connection), () =>
+            {
+                RuleFor(model => ((Connection)model).ChildEntityID)
+                    .Cascade(CascadeMode.Stop)
+                    .Must(IsValidUserRequest)
+                    .WithMessage("You are pretending to be a different user.");
+
+                RuleFor(model => ((Course)model).CourseCategory)
+                    .Cascade(CascadeMode.Stop)
+                    .Must(IsRequestedCourseSelfLearningCategory)
+                    .WithMessage("The course you've requested isn't of a self-learning type.");
+            });
+        }
+
+        private bool IsRequestedCourseSelfLearningCategory(EntityBase arg1, string courseId)
+        {
+            var modelSpecificObject = arg1 as Course;
+
+            if (modelSpecificObject.CourseCategory == "self-learning") return true;
+            else return false;
+        }
+
+        private bool IsValidUserRequest(EntityBase arg1, string userId)
+        {
+            var modelSpecificObject = arg1 as Connection;
+            var model = siteToken.GetSecurityContext();
+
+
+            if (modelSpecificObject.ChildEntityID == model.UserId) return true;
+            else return false;
+        }
+
+        public override FluentValidation.Results.ValidationResult IsSatisfiedby(EntityBase entity)
+        {
+            return base.Validate(entity);
+        }
+    }
+}
