@@ -2,10 +2,7 @@ using FluentValidation;
 using FluentValidation.Results;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
-using Dalsalix.Ecap.Entities.PrimaryEntities.Security;
 using ObvaRen.Genesis.Framework.Infrastructure;
-using Dalsalix.Ecap.Entities.PrimaryEntities.BRATEDOR;
 
 namespace TagValidators
 {

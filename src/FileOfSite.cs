@@ -4,7 +4,6 @@ using Dalsalix.Ecap.Entities.PrimaryEntities.StorageService;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using ObvaRen.Genesis.Framework.PDS.TagValidator.Validators;
 
 namespace TagValidators
 {

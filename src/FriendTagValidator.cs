@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
 using FluentValidation;
 
 namespace TagValidators

@@ -1,7 +1,6 @@
 using FluentValidation;
 using ObvaRen.Entities;
 using ObvaRen.Genesis.Framework.Infrastructure;
-using ObvaRen.Genesis.Framework.PDS;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using Dalsalix.Ecap.Entities.PrimaryEntities.StorageService;

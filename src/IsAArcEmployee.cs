@@ -1,6 +1,5 @@
 using System;
 using Dalsalix.Ecap.Entities.PrimaryEntities.Arc;
-using ObvaRen.Genesis.Framework;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using FluentValidation;

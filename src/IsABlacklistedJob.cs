@@ -4,7 +4,6 @@ using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using System.Collections.Generic;
 using Dalsalix.Ecap.Entities.PrimaryEntities.QUARENEX;
-using ObvaRen.Genesis.Framework;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using System;
 

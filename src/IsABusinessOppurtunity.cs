@@ -9,7 +9,6 @@ namespace TagValidators
 {
     using ContractEntities = Dalsalix.Ecap.Entities.PrimaryEntities.SLSN;
     using FluentValidation;
-    using ObvaRen.Genesis.Framework.PDS.Message;
 
     public class IsABusinessOppurtunity : ITagSpecificValidator<ContractEntities.SnBusinessOppurtunity>
     {

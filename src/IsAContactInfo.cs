@@ -1,5 +1,4 @@
 using FluentValidation;
-using ObvaRen.Genesis.Framework;
 using Microsoft.Extensions.Logging;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;

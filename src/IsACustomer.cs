@@ -1,16 +1,10 @@
 using FluentValidation;
 using Microsoft.Extensions.Logging;
-using ObvaRen.Genesis.Framework.Http;
-using ObvaRen.Genesis.Framework.LinqToQuery;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using ObvaRen.Genesis.Framework.Repositories.BaseRepository;
-using ObvaRen.Genesis.Framework.Repositories.ValidationRepository;
-using ObvaRen.Genesis.Framework;
 using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
 using Dalsalix.Ecap.Services.DataGuardService.Validation;
 using ObvaRen.Genesis.Framework.Infrastructure;
-using ObvaRen.Genesis.Framework.Helpers;
 
 namespace TagValidators;
 

@@ -1,6 +1,5 @@
 using FluentValidation;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using ObvaRen.Genesis.Framework.PDS.TagValidator.AttributeVariations;
 using System;
 using System.Linq;
 using ObvaRen.Genesis.Framework.Infrastructure;

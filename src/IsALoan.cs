@@ -1,7 +1,6 @@
 using Dalsalix.Ecap.Entities.PrimaryEntities.OBTADEX;
 using FluentValidation;
 using FluentValidation.Results;
-using ObvaRen.Genesis.Framework;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using ObvaRen.Genesis.Framework.Infrastructure;

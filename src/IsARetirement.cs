@@ -1,11 +1,9 @@
 using FluentValidation;
 using FluentValidation.Results;
 using ObvaRen.Entities;
-using ObvaRen.Genesis.Framework;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using ObvaRen.Genesis.Framework.Utilities;    
 using System;
 using System.Linq.Expressions;
 using Dalsalix.Ecap.Entities.PrimaryEntities.OBTADEX;

@@ -1,18 +1,9 @@
 using FluentValidation;
 using FluentValidation.Results;
-using ObvaRen.Genesis.Framework.Extensions;
 using Dalsalix.Ecap.Entities.PrimaryEntities.OBTADEX;
-using ObvaRen.Genesis.Framework;
-using ObvaRen.Genesis.Framework.Helper;
 using ObvaRen.Genesis.Framework.Infrastructure;
-using ObvaRen.Genesis.Framework.PDS.Application;
-using ObvaRen.Genesis.Framework.PDS.Domain;
-using ObvaRen.Genesis.Framework.PDS.Domain.Repositories;
-using ObvaRen.Genesis.Framework.PDS.Domain.Specifications;
 using ObvaRen.Genesis.Framework.PDS.Entity;
-using ObvaRen.Genesis.Framework.PDS.Entity.Dows;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using ObvaRen.Genesis.Framework.Services.Interfaces;
 
 namespace TagValidators
 {

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using FluentValidation;
-using ObvaRen.Genesis.Framework.Constants;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;

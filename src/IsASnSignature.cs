@@ -1,7 +1,6 @@
 using FluentValidation;
 using FluentValidation.Results;
 using Dalsalix.Zalvalor.Entities.PrimaryEntities.SLSN;
-using ObvaRen.Genesis.Framework;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using ObvaRen.Genesis.Framework.PDS.Entity;

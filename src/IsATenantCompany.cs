@@ -2,7 +2,6 @@ using FluentValidation;
 using Dalsalix.Ecap.Entities.BaseEntity;
 using Dalsalix.Ecap.Entities.PrimaryEntities.Arc;
 using ObvaRen.Genesis.Framework.Infrastructure;
-using ObvaRen.Genesis.Framework.Infrastructure.TokenManager;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using System;

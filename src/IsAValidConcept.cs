@@ -1,7 +1,6 @@
 using FluentValidation;
 using Dalsalix.Ecap.Entities.PrimaryEntities.Jaldenix;
 using ObvaRen.Genesis.Framework.Infrastructure;
-using ObvaRen.Genesis.Framework.Infrastructure.TokenManager;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using System;

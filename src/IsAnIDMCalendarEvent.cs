@@ -1,5 +1,4 @@
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using ObvaRen.Genesis.Framework.PDS.TagValidator.AttributeVariations;
 using FluentValidation;
 using Dalsalix.Ecap.Entities.PrimaryEntities.IDM;
 using ObvaRen.Genesis.Framework.Infrastructure;

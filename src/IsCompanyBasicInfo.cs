@@ -4,17 +4,8 @@ using Microsoft.Extensions.Logging;
 using Dalsalix.Zalvalor.Entities.PrimaryEntities.SB;
 using ObvaRen.Entities.PrimaryEntities.Configurations;
 using ObvaRen.Genesis.Framework.Infrastructure;
-using ObvaRen.Genesis.Framework.Repositories.Constants;
-using ObvaRen.Genesis.Framework.Persistence.Repositories;
-using ObvaRen.Genesis.Framework.Persistence.MongoDb;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using ObvaRen.Genesis.Framework.Utilites;
-using ObvaRen.Genesis.Framework.Business.Constants;
-using ObvaRen.Genesis.Framework.Business.Models;
-using ObvaRen.Genesis.Framework.Business.Contracts.Repositories;
-using ObvaRen.Genesis.Framework.Business.Contracts.DataModels;
 using ObvaRen.Genesis.Framework.PDS.Entity;
-using ObvaRen.Genesis.Framework.Services.Authentication;
 
 namespace TagValidators
 {

@@ -1,7 +1,6 @@
 using System.Linq;
 using FluentValidation;
 using FluentValidation.Results;
-using ObvaRen.Genesis.Framework;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;

@@ -1,5 +1,4 @@
 using Dalsalix.Ecap.Entities.PrimaryEntities.Security;
-using ObvaRen.Genesis.Framework.PDS.DataAccess.PdsProviders.BlockRepository.QueryBuilders;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using FluentValidation;

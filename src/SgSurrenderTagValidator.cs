@@ -1,7 +1,4 @@
 using FluentValidation;
-using ObvaRen.Genesis.Framework;
-using ObvaRen.Genesis.Framework.DataTransferObjects;
-using ObvaRen.Genesis.Framework.PDS.ResourceAccess;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using Dalsalix.Ecap.Entities.Workflow;
 

@@ -1,7 +1,5 @@
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using Dalsalix.Ecap.Entities.PrimaryEntities.Forum;
-using Dalsalix.Ecap.Entities.PrimaryEntities.Security;
 using FluentValidation;
 using FluentValidation.Results;
 using ObvaRen.Genesis.Framework.Infrastructure;
