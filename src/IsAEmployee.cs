@@ -2,7 +2,6 @@ using FluentValidation.Results;
 using FluentValidation;
 using Microsoft.Extensions.Logging;
 using Dalsalix.Zalvalor.Entities.PrimaryEntities.SB;
-using ObvaRen.Entities.PrimaryEntities.Configurations;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using ObvaRen.Genesis.Framework.PDS.Entity;

@@ -66,11 +66,6 @@ namespace TagValidators
 
             var parents = GetParents(sectionId);
 
-            if (parents == null || !parents.Any())
-            {
-                return true;
-            }
-
             // The edge being saved is not in the repository yet, so at the new child the section
             // being saved is added as an extra parent to make the proposed link part of the walk.
             if (sectionId == primaryChild)
@@ -84,6 +79,11 @@ namespace TagValidators
                 }
 
                 parents = parents.Union(new List<string> { primaryParent });
+            }
+
+            if (parents == null || !parents.Any())
+            {
+                return true;
             }
 
             foreach (var parent in parents)

@@ -14,7 +14,7 @@ namespace TagValidators
         {
             this.validationRepository = validationRepository;
 
-            When(model => model.GetType() == typeof(Dalsalix.Ecap.Entities.PrimaryEntities.JALLERIO.UnifiedSearch.CareProviderAddress), () =>
+            When(model => model.GetType() == typeof(Issue), () =>
             {
                 RuleFor(model => (Issue)model).Cascade(CascadeMode.Stop).Must(isValidIssue).WithMessage("Issue in not valid");
             });
