@@ -3,10 +3,6 @@ using FluentValidation.Results;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using Dalsalix.Zalvalor.Entities.MasterEntities;
-using Dalsalix.Zalvalor.Entities.PrimaryEntities.OBS;
-using Dalsalix.Zalvalor.Entities.PrimaryEntities.ORG;
-using Dalsalix.Zalvalor.Entities.PrimaryEntities.QNV;
 using Dalsalix.Zalvalor.Entities.PrimaryEntities.SLSN;
 namespace TagValidators
 {

@@ -4,7 +4,6 @@ using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using Dalsalix.Zalvalor.Entities.PrimaryEntities.SLSN;
-using Dalsalix.Zalvalor.Entities.PrimaryEntities.UMT;
 using System.Security.Cryptography;
 
 

@@ -17,7 +17,7 @@ namespace TagValidators
             {
                 this.validationRepository = validationRepository;
                 this.siteToken = siteToken;
-                When(model => model.GetType() == typeof(SnProductWorkflowPath), () => {
+                When(model => model.GetType() == typeof(SnApplicationBasket), () => {
                     // Cascade stops only within one rule chain, so a failed login check does not
                     // suppress the GUID check on the same property in the next rule. Both message
                     // keys can come back together.

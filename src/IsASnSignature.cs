@@ -24,12 +24,12 @@ namespace TagValidators
                 // The login check ignores ItemId's value; it is attached there only so a missing
                 // user is reported against ItemId.
                 RuleFor(model => model.ItemId).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("YOU_ARE_NOT_LOGGED_IN");
-                RuleFor(p => p.SnAppBasketId).Cascade(CascadeMode.Stop).Must((string s) => s.IsValid()).WithMessage("ERR_MSG_REQUIRED").Must((string s) => s.IsString()).WithMessage("ERR_MSG_STRING");
-                RuleFor(p => p.SnApplicationId).Cascade(CascadeMode.Stop).Must((string s) => s.IsValid()).WithMessage("ERR_MSG_REQUIRED").Must((string s) => s.IsString()).WithMessage("ERR_MSG_STRING");
+                RuleFor(p => p.SnAppBasketId).Cascade(CascadeMode.Stop).Must((string s) => ValidatorHelpers.IsValid(s)).WithMessage("ERR_MSG_REQUIRED").Must((string s) => ValidatorHelpers.IsString(s)).WithMessage("ERR_MSG_STRING");
+                RuleFor(p => p.SnApplicationId).Cascade(CascadeMode.Stop).Must((string s) => ValidatorHelpers.IsValid(s)).WithMessage("ERR_MSG_REQUIRED").Must((string s) => ValidatorHelpers.IsString(s)).WithMessage("ERR_MSG_STRING");
                 // Cascade Stop runs the string check only after the identifier check passes, so a
                 // malformed FileId reports ERR_MSG_REQUIRED alone.
-                RuleFor(p => p.FileId).Cascade(CascadeMode.Stop).Must((string s) => s.IsValidGuid()).WithMessage("ERR_MSG_REQUIRED").Must((string s) => s.IsString()).WithMessage("ERR_MSG_STRING");
-                RuleFor(p => p.Status).Cascade(CascadeMode.Stop).Must((string s) => s.IsValid()).WithMessage("ERR_MSG_REQUIRED").Must((string s) => s.IsString()).WithMessage("ERR_MSG_STRING");
+                RuleFor(p => p.FileId).Cascade(CascadeMode.Stop).Must((string s) => ValidatorHelpers.IsValidGuid(s)).WithMessage("ERR_MSG_REQUIRED").Must((string s) => ValidatorHelpers.IsString(s)).WithMessage("ERR_MSG_STRING");
+                RuleFor(p => p.Status).Cascade(CascadeMode.Stop).Must((string s) => ValidatorHelpers.IsValid(s)).WithMessage("ERR_MSG_REQUIRED").Must((string s) => ValidatorHelpers.IsString(s)).WithMessage("ERR_MSG_STRING");
             });
         }
 

@@ -2,9 +2,7 @@ using FluentValidation;
 using FluentValidation.Results;
 using FluentValidation.Validators;
 using Newtonsoft.Json;
-using Dalsalix.Ecap.Contracts.Models.DataService;
 using Dalsalix.Ecap.Entities.PrimaryEntities.SLSN;
-using Dalsalix.Ecap.Entities.SearchModel.Models;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
@@ -97,9 +95,9 @@ namespace TagValidators
                     {
                         RuleFor(p => p.FinSecChildInitailLifeImplementationDate).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING").Must(ValidatorHelpers.IsLengthEquelFour).WithMessage("ERR_MSG_LENGTH_EQUAL_FOUR");
                     });
-                    When(p => !double.IsNaN(p.FinSecChildStudyAmountRequired), () =>
+                    When(p => !double.IsNaN(p.FinSecChildInitailLifeAmountRequired), () =>
                     {
-                        RuleFor(p => p.FinSecChildStudyAmountRequired).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsPositiveValue).WithMessage("ERR_MSG_MINIMUM_VALUE_ZERO").Must(ValidatorHelpers.IsValueMaxEightDigit).WithMessage("ERR_MSG_MAXIMUM_VALUE_EIGHT_DIGIT");
+                        RuleFor(p => p.FinSecChildInitailLifeAmountRequired).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsPositiveValue).WithMessage("ERR_MSG_MINIMUM_VALUE_ZERO").Must(ValidatorHelpers.IsValueMaxEightDigit).WithMessage("ERR_MSG_MAXIMUM_VALUE_EIGHT_DIGIT");
                     });
                     When(p => !string.IsNullOrEmpty(p.FinSecChildInitailLifeCurrentFinMethod), () =>
                     {

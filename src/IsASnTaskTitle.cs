@@ -1,4 +1,5 @@
 using Dalsalix.Ecap.Entities.PrimaryEntities.SLSN;
+using FluentValidation;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 

@@ -1,16 +1,11 @@
-using Api.Blocks.Service.BaseService;
-using Api.Blocks.Service.BaseService.Enum;
-using Api.Blocks.Service.BaseService.Model;
 using FluentValidation;
 using Microsoft.Extensions.Logging;
 using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
 using Dalsalix.Ecap.Entities.PrimaryEntities.SLSN;
 using Dalsalix.Ecap.Entities.PrimaryEntities.StorageService;
-using ObvaRen.Entities;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using Validator.Context;
 
 
 namespace TagValidators

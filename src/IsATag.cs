@@ -1,13 +1,9 @@
-using Api.Blocks.Service.BaseService;
-using Api.Blocks.Service.BaseService.Enum;
 using FluentValidation;
 using Microsoft.Extensions.Logging;
 using Dalsalix.Ecap.Entities.PrimaryEntities.SLSN;
-using ObvaRen.Entities;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using Validator.Context;
 
 
 namespace TagValidators
