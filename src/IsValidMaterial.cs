@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using ObvaRen.Entities;
 using FluentValidation;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
@@ -45,7 +44,7 @@ namespace TagValidators
                 .Must((name) => name != null && name.Length <= 50)
                 .WithMessage("Material name length should not be greater than 50");
 
-            RuleFor(model => model.MaterialName)
+            RuleFor(model => model.MaterialDescription)
                 .Cascade(CascadeMode.Stop)
                 .Must(IsValidMaterialDescription)
                 .WithMessage("Material description lenght should not be more than 256");

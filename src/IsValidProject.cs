@@ -1,6 +1,5 @@
 using FluentValidation;
 using FluentValidation.Results;
-using ObvaRen.Entities;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using Dalsalix.Ecap.Entities.PrimaryEntities.SmartCity;

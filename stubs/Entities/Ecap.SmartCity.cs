@@ -22,6 +22,10 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.SmartCity
         public string ProductCategoryName { get; set; }
         public string ConstructionProductId { get; set; }
         public string ConstructionProductName { get; set; }
+        public string ProjectName { get; set; }
+        public string ClientName { get; set; }
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
     }
 
     public class LeanDocument : EntityBase
@@ -47,5 +51,68 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.SmartCity
         public string ActivityId { get; set; }
         public string ProjectId { get; set; }
         public string SiteId { get; set; }
+    }
+
+    public class Material : EntityBase
+    {
+        public string MaterialName { get; set; }
+        public string MaterialUnit { get; set; }
+        public string MaterialDescription { get; set; }
+    }
+
+    public class Client : EntityBase
+    {
+        public string ClientName { get; set; }
+        public string Address { get; set; }
+        public string Street { get; set; }
+        public string City { get; set; }
+        public string Zip { get; set; }
+        public string ClientIdentifier { get; set; }
+    }
+
+    public class ProjectManager : EntityBase
+    {
+        public string ManagerName { get; set; }
+    }
+
+    public class ProjectSite : EntityBase
+    {
+        public string SiteName { get; set; }
+        public string City { get; set; }
+        public string Zip { get; set; }
+        public string SiteAddress { get; set; }
+        public string ProjectId { get; set; }
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
+    }
+
+    public class ShipmentLeanCard : EntityBase
+    {
+        public string ActivityId { get; set; }
+        public string ProjectId { get; set; }
+        public string SiteId { get; set; }
+        public string ShipmentId { get; set; }
+    }
+
+    public class ShipmentMaterial : EntityBase
+    {
+        public string MaterialName { get; set; }
+    }
+
+    public class SiteEquipment : EntityBase
+    {
+        public string NameDe { get; set; }
+        public string SiteId { get; set; }
+        public string SiteName { get; set; }
+    }
+
+    public class SiteInstruction : EntityBase
+    {
+        public string SiteId { get; set; }
+    }
+
+    public class SiteManager : EntityBase
+    {
+        public string ManagerName { get; set; }
     }
 }
