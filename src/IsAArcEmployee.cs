@@ -95,7 +95,7 @@ context.AddFailure("ERR_MSG_REQUIRED");
 RuleFor(p => p.DateOfBirth).Cascade(CascadeMode.Stop).Custom((dob, context) =>
 {
 // A null DateOfBirth or DateTime.MinValue never adds a failure here.
-if (dob.HasValue && dob != null && (dob != DateTime.MinValue && ValidatorHelpers.IsValidDate(dob)))
+if (dob.HasValue && dob != null && (dob != DateTime.MinValue && !ValidatorHelpers.IsValidDate(dob)))
 {
 context.AddFailure("INVALID_DATE_FORMAT");
 }

@@ -31,7 +31,7 @@ namespace TagValidators
             // Collects the field-of-work ids of up to three slots and drops empty slots. For
             // example, if only slots 1 and 3 are filled, the list holds two ids.
             var allFieldOfWorksIds = new List<string>() { arg.ExperienceOnFoW1?.FieldOfWork?.ItemId, arg.ExperienceOnFoW2?.FieldOfWork?.ItemId, arg.ExperienceOnFoW3?.FieldOfWork?.ItemId }.Where(id => id != null).ToList();
-            CheckFOWValid(allFieldOfWorksIds);
+            if (!CheckFOWValid(allFieldOfWorksIds)) return false;
 
             // A slot is checked only when it is present, so an absent slot is never an error.
             if (arg.ExperienceOnFoW1 is not null)

@@ -114,12 +114,12 @@ namespace TagValidators
                     RuleFor(p => p.DateOfBirth).Cascade(CascadeMode.Stop)
                         .Custom((dob, context) =>
                         {
-                            // A failure is added only when IsValidDate returns true for a set
+                            // A failure is added only when IsValidDate returns false for a set
                             // date. Null and DateTime.MinValue are treated as "no date" and never
                             // fail.
                             if (dob != null
                                 && dob != DateTime.MinValue
-                                && ValidatorHelpers.IsValidDate(dob) == true)
+                                && ValidatorHelpers.IsValidDate(dob) == false)
                                 context.AddFailure("INVALID_DATE_FORMAT");
                         });
                 });

@@ -126,7 +126,7 @@ namespace TagValidators
                     // never checked.
                     if (dob.HasValue && dob != default(DateTime))
                     {
-                        if (ValidatorHelpers.IsValidDate(dob))
+                        if (!ValidatorHelpers.IsValidDate(dob))
                         {
                             context.AddFailure("INVALID_DATE_FORMAT");
                         }
