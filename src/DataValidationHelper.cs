@@ -70,6 +70,72 @@ namespace TagValidators
         {
             string[] arrayType = new string[] { "Personal", "Business" };
             return value != null && Array.IndexOf(arrayType, value) >= 0;
+        /// <summary>Salutations as the contact-person form lists them; exact, case-sensitive.</summary>
+        public static bool IsValidSalutation(string value)
+        {
+            return Array.IndexOf(new[] { "Mr", "Ms" }, value) >= 0;
+        }
+
+        /// <summary>Genders as the contact-person form lists them; exact, case-sensitive.</summary>
+        public static bool IsValidGender(string value)
+        {
+            return Array.IndexOf(new[] { "Male", "Female", "Others" }, value) >= 0;
+        }
+
+        /// <summary>At most max characters. Null fails, as in ValidatorHelpers' length checks.</summary>
+        public static bool IsLengthUpToMax(string value, int max)
+        {
+            return value != null && value.Length <= max;
+        }
+
+        /// <summary>
+        /// Comma-separated telephone numbers. Blank entries are dropped after trimming; every other
+        /// entry must be a valid telephone number. Null throws on Split.
+        /// </summary>
+        public static bool IsValidPhoneNumPlainText(string value)
+        {
+            return value.Split(',').Select(p => p.Trim()).Where(p => p.Length > 0).All(ValidatorHelpers.IsValidTelephoneNumber);
+        }
+
+        public static bool IsValidCustomerTypeOfUser(string value)
+        {
+            return Array.IndexOf(new[] { "Customer", "Prospect" }, value) >= 0;
+        }
+
+        public static bool IsValidCustomerLivingSituation(string value)
+        {
+            return Array.IndexOf(new[] { "Owner", "Tenant" }, value) >= 0;
+        }
+
+        public static bool IsValidAdditionalInfoCustomerStatus(string value)
+        {
+            return Array.IndexOf(new[] { "Active", "Inactive" }, value) >= 0;
+        }
+
+        public static bool IsValidAdditionalInfoTypeOfCustomer(string value)
+        {
+            return Array.IndexOf(new[] { "Private", "Business" }, value) >= 0;
+        }
+
+        public static bool IsValidAdditionalInfoCorrespondence(string value)
+        {
+            return Array.IndexOf(new[] { "Email", "Post" }, value) >= 0;
+        }
+
+        public static bool IsValidAssetType(string value)
+        {
+            return Array.IndexOf(new[] { "RealEstate", "Vehicle", "Other" }, value) >= 0;
+        }
+
+        public static bool IsValidOwnerShip(string value)
+        {
+            return Array.IndexOf(new[] { "Sole", "Joint" }, value) >= 0;
+        }
+
+        /// <summary>Whether value lies from min to max, the bounds included when inclusive. NaN fails.</summary>
+        public static bool Between(double value, double min, double max, bool inclusive)
+        {
+            return inclusive ? value >= min && value <= max : value > min && value < max;
         }
     }
 }

@@ -1,6 +1,5 @@
 using FluentValidation;
 using FluentValidation.Results;
-using Dalsalix.Ecap.SC.OBTADEX.Application.Interface;
 using Dalsalix.Ecap.Entities.PrimaryEntities.OBTADEX;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;

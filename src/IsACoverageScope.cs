@@ -3,7 +3,6 @@ using FluentValidation.Results;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using Dalsalix.AppSuite.DataDefination.Core.PrimaryEntities;
 using Dalsalix.Ecap.Entities.PrimaryEntities.OBTADEX;
 
 namespace TagValidators

@@ -3,7 +3,6 @@ using Microsoft.Extensions.Logging;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
-using Dalsalix.Ecap.Services.DataGuardService.Validation;
 using ObvaRen.Genesis.Framework.Infrastructure;
 
 namespace TagValidators;

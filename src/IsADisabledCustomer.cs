@@ -2,7 +2,6 @@ using System;
 using FluentValidation;
 using Microsoft.Extensions.Logging;
 using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
-using ObvaRen.Entities;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
@@ -46,7 +45,7 @@ namespace TagValidators
                 .Must(ValidatorHelpers.IsValidArray).WithMessage("Tags must be an array")
                 .Must(ValidatorHelpers.IsValidStringArray).WithMessage("Tags must be an array of string")
                 .Must(CheckCustomerTagNotExists).WithMessage("Cannot contain Is-A-Customer Tag")
-                .When(p => p is not null);
+                .When(p => p.Tags is not null);
             });
         }
 

@@ -1,13 +1,12 @@
 using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
 using Dalsalix.Ecap.Entities.PrimaryEntities.OBTADEX;
-using Dalsalix.Ecap.Entities.PrimaryEntities.StorageService;
+using File = Dalsalix.Ecap.Entities.PrimaryEntities.StorageService.File;
 using System;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using FluentValidation;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using Microsoft.Extensions.Logging;
-using Dalsalix.Ecap.SC.FAM.DataContracts;
 using System.Security.Cryptography;
 using System.Net.Mail;
 using Newtonsoft.Json;
