@@ -70,6 +70,8 @@ namespace TagValidators
         {
             string[] arrayType = new string[] { "Personal", "Business" };
             return value != null && Array.IndexOf(arrayType, value) >= 0;
+        }
+
         /// <summary>Salutations as the contact-person form lists them; exact, case-sensitive.</summary>
         public static bool IsValidSalutation(string value)
         {
