@@ -139,5 +139,46 @@ namespace TagValidators
         {
             return inclusive ? value >= min && value <= max : value > min && value < max;
         }
+
+        /// <summary>
+        /// False for "Other" in any case, with surrounding spaces ignored; true for every other
+        /// value, null included.
+        /// </summary>
+        public static bool IsStringValueNotOther(string value)
+        {
+            return !string.Equals(value?.Trim(), "Other", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Exact, case-sensitive match against the fund types a retirement contract may hold.
+        /// </summary>
+        public static bool IsValidRetirementFundType(string value)
+        {
+            return Array.IndexOf(new[] { "EQUITY", "BOND", "MIXED" }, value) >= 0;
+        }
+
+        /// <summary>
+        /// Exact, case-sensitive match against the kinds of phone number of a contact.
+        /// </summary>
+        public static bool IsValidContactInfoPhoneType(string value)
+        {
+            return Array.IndexOf(new[] { "Private", "Business", "Mobile" }, value) >= 0;
+        }
+
+        /// <summary>
+        /// Exact, case-sensitive match against the kinds of email address of a contact.
+        /// </summary>
+        public static bool IsValidContactInfoEmailType(string value)
+        {
+            return Array.IndexOf(new[] { "Private", "Business" }, value) >= 0;
+        }
+
+        /// <summary>
+        /// Exact, case-sensitive match against the kinds of fax number of a contact.
+        /// </summary>
+        public static bool IsValidContactInfoFaxType(string value)
+        {
+            return Array.IndexOf(new[] { "Private", "Business" }, value) >= 0;
+        }
     }
 }

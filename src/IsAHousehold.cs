@@ -3,7 +3,6 @@ using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using ObvaRen.Genesis.Framework.Infrastructure;
-using ObvaRen.Entities;
 
 namespace TagValidators
 {

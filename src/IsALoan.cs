@@ -4,7 +4,6 @@ using FluentValidation.Results;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using ObvaRen.Genesis.Framework.Infrastructure;
-using Helpers;
 
 namespace TagValidators
 {

@@ -1,6 +1,5 @@
 using FluentValidation;
 using FluentValidation.Results;
-using ObvaRen.Entities;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
@@ -78,7 +77,7 @@ namespace TagValidators
                 RuleFor(p => p.InterestRate)
                     .Cascade(CascadeMode.Stop)
                     .Must(ValidatorHelpers.IsValueMaxTwentyFive).WithMessage("ERR_MSG_MAXIMUM_VALUE_TWENTY_FIVE")               
-                    .When(p => p.InterestRate.HasValue && p.Type == "PENSION_WITH_INTEREST" || p.Type == "ONE_TYPE_INVESTMENT_WITH_INTEREST");    
+                    .When(p => p.InterestRate.HasValue && (p.Type == "PENSION_WITH_INTEREST" || p.Type == "ONE_TYPE_INVESTMENT_WITH_INTEREST"));    
 
                 // The allowed fund types come from DataValidationHelper. Empty or null means the
                 // fund type was not given, and nothing is checked.

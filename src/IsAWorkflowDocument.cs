@@ -20,10 +20,10 @@ public class IsAWorkflowDocument : ITagSpecificValidator<WorkflowDocument>
         _validationRepository = validationRepository;
         _siteToken = siteToken;
 
-        // Every rule below runs only when the runtime type equals typeof(BankAccount) exactly. A
-        // subclass of that type does not match, so none of its rules run.
+        // Every rule below runs only when the runtime type equals typeof(WorkflowDocument) exactly.
+        // A subclass of that type does not match, so none of its rules run.
         When(
-            model => model.GetType() == typeof(BankAccount),
+            model => model.GetType() == typeof(WorkflowDocument),
             () =>
             {
                 // Cascade Stop ends the chain at the first failed check. A missing name gets only

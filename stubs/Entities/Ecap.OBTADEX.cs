@@ -171,4 +171,248 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.OBTADEX
         public string Notes { get; set; }
         public string[] FileId { get; set; }
     }
+    public class GdprUser : EntityBase
+    {
+        public string UserId { get; set; }
+        public string UserPnr { get; set; }
+    }
+
+    public class Goals : EntityBase
+    {
+        public string Title { get; set; }
+        public string PersonId { get; set; }
+        public int Age { get; set; }
+        public int Year { get; set; }
+        public string Description { get; set; }
+        public double? GoalValue { get; set; }
+        public string GoalsCategory { get; set; }
+        public string ModifierName { get; set; }
+    }
+
+    public class Loan : EntityBase
+    {
+        public string Title { get; set; }
+        public string Type { get; set; }
+        public string ContractNumber { get; set; }
+        public double? Amount { get; set; }
+        public double? PayableAmount { get; set; }
+        public double? InterestRate { get; set; }
+        public int Term { get; set; }
+        public DateTime? StartDate { get; set; }
+        public DateTime? EndDate { get; set; }
+        public string Source { get; set; }
+        public string Provider { get; set; }
+        public string PersonId { get; set; }
+        public double? InterestAmount { get; set; }
+        public string PaymentFrequency { get; set; }
+        public double? InstallmentAmount { get; set; }
+        public string Description { get; set; }
+        public string Notes { get; set; }
+        public string ConnectedAsset { get; set; }
+        public double? PaidTillNow { get; set; }
+        public double? AmountLeft { get; set; }
+        public double? DownPayment { get; set; }
+        public double? ValueOfTradeIn { get; set; }
+        public string Collateral { get; set; }
+        public double? ResidualValue { get; set; }
+        public double? MoneyFactor { get; set; }
+        public int InterestOnlyPeriod { get; set; }
+        public double? AmountPayableAfterIOPeriod { get; set; }
+        public string ProductPartnerDescription { get; set; }
+        public double? RemainingAmount { get; set; }
+        public double? ExtraPayment { get; set; }
+    }
+
+    public class OtherContract : EntityBase
+    {
+        public string Title { get; set; }
+        public string ContractNumber { get; set; }
+        public string CategoryName { get; set; }
+        public double? TotalPayment { get; set; }
+        public double? InstallmentAmount { get; set; }
+        public string PaymentFrequency { get; set; }
+        public DateTime? StartDate { get; set; }
+        public DateTime? EndDate { get; set; }
+        public DateTime? SignedDate { get; set; }
+        public string PartnerName { get; set; }
+        public string PartnerItemId { get; set; }
+        public string Source { get; set; }
+        public string Note { get; set; }
+        public string PersonId { get; set; }
+    }
+
+    public class Partner : EntityBase
+    {
+        public string Name { get; set; }
+        public string MarketName { get; set; }
+        public string Description { get; set; }
+        public string PartnerUrl { get; set; }
+        public string Logo { get; set; }
+        public string Icon { get; set; }
+        public int TotalProducts { get; set; }
+        public string HelplineEmail { get; set; }
+        public string HelplinePhone { get; set; }
+        public string KeyAccountManagerDesignation { get; set; }
+        public string KeyAccountManagerEmail { get; set; }
+        public string KeyAccountManagerName { get; set; }
+        public string KeyAccountManagerNumber { get; set; }
+    }
+
+    public class ProductSharedData : EntityBase
+    {
+        public string ProductId { get; set; }
+        public string ProductName { get; set; }
+        public string PartnerId { get; set; }
+        public string PartnerName { get; set; }
+        public string MarketName { get; set; }
+        public string MarketTag { get; set; }
+        public string ProductCategory { get; set; }
+        public string ProductSubCategory { get; set; }
+    }
+
+    public class Resource : EntityBase
+    {
+        public string Name { get; set; }
+        public string Type { get; set; }
+        public string ProductId { get; set; }
+        public string Link { get; set; }
+        public string FileId { get; set; }
+        public string Size { get; set; }
+        public string Category { get; set; }
+    }
+
+    public class Retirement : EntityBase
+    {
+        public string Title { get; set; }
+        public string ContractNumber { get; set; }
+        public double? EstimatedAmount { get; set; }
+        public double? AnnualPayment { get; set; }
+        public double? AnnualPaymentIncrementRate { get; set; }
+        public double? MonthlyPension { get; set; }
+        public double? PensionAmount { get; set; }
+        public double? InterestRate { get; set; }
+        public string Type { get; set; }
+        public string FundType { get; set; }
+        public int Term { get; set; }
+        public DateTime? StartDate { get; set; }
+        public DateTime? EndDate { get; set; }
+        public int RetirementAge { get; set; }
+        public string Provider { get; set; }
+        public string Source { get; set; }
+        public string PersonId { get; set; }
+        public string Description { get; set; }
+        public string Notes { get; set; }
+        public string ProductPartnerDescription { get; set; }
+    }
+
+    public class ServiceCheck : EntityBase
+    {
+        public string PersonId { get; set; }
+        public string QuesOneDescription { get; set; }
+        public string QuesTwoDescription { get; set; }
+        public string QuesThreeDescription { get; set; }
+        public string QuesFourDescription { get; set; }
+        public string QuesFiveDescription { get; set; }
+        public string QuesSixDescription { get; set; }
+    }
+
+    public class SnMeeting : EntityBase
+    {
+        public string Status { get; set; }
+        public string Type { get; set; }
+        public string CustomerName { get; set; }
+        public string AdvisorId { get; set; }
+        public string Email { get; set; }
+        public string MeetingHeld { get; set; }
+        public string MeetingNote { get; set; }
+        public string AdvisorName { get; set; }
+        public string Description { get; set; }
+        public DateTime Date { get; set; }
+        public string[] FileIds { get; set; }
+        public string[] Contracts { get; set; }
+        public string Time { get; set; }
+    }
+
+    public class TradeLicence : EntityBase
+    {
+        public string CompanyIDNumber { get; set; }
+        public string VATIDNumber { get; set; }
+        public string CompanyVATIDNumber { get; set; }
+        public string ScopeOfBusiness { get; set; }
+        public string IssuedBy { get; set; }
+        public DateTime? IssuedOn { get; set; }
+        public string ReferenceNum { get; set; }
+    }
+
+    public class UserPreferenceSetting : EntityBase
+    {
+        public string UserId { get; set; }
+        public string EntityName { get; set; }
+        public string FeatureName { get; set; }
+        public string[] Order { get; set; }
+    }
+
+    public class WorkflowDocument : EntityBase
+    {
+        public string DocumentName { get; set; }
+        public string DocumentSource { get; set; }
+        public string DocumentType { get; set; }
+        public string MarketName { get; set; }
+        public string FormType { get; set; }
+        public string Category { get; set; }
+        public string SubCategory { get; set; }
+        public string DocumentUrl { get; set; }
+        public string StorageFileId { get; set; }
+        public string DocumentId { get; set; }
+        public string ProcessingId { get; set; }
+        public string Type { get; set; }
+        public bool IsSignatureRequirement { get; set; }
+        public bool IsApprovalRequirement { get; set; }
+        public bool IsPrimaryPolicyholder { get; set; }
+        public bool IsSecondPolicyholder { get; set; }
+        public DateTime? DocumentExpirationDateTime { get; set; }
+    }
+
+    public class SnProductLicense : EntityBase
+    {
+        public string LicenseName { get; set; }
+        public string LicenseKey { get; set; }
+    }
+
+    public class SnProductWorkflowDocument : EntityBase
+    {
+        public string Title { get; set; }
+        public string ProductId { get; set; }
+        public string FileId { get; set; }
+        public string WorkflowPathId { get; set; }
+        public string SnApplicationId { get; set; }
+    }
+
+    public class SnProductWorkflowPath : EntityBase
+    {
+        public string ProductId { get; set; }
+        public string ProductName { get; set; }
+        public string Category { get; set; }
+        public string SubCategory { get; set; }
+        public string WorkflowId { get; set; }
+        public string SnApplicationId { get; set; }
+    }
+
+    public class PersonIdentification : EntityBase
+    {
+        public string Type { get; set; }
+        public string PersonId { get; set; }
+        public string IdentificationNo { get; set; }
+        public DateTime? IssuedDate { get; set; }
+        public string IssuedPlace { get; set; }
+        public DateTime? ValidityDate { get; set; }
+        public string[] FileId { get; set; }
+    }
+
+    public class ProductCard : EntityBase
+    {
+        public string ProductCardId { get; set; }
+        public string Name { get; set; }
+        public int? ProductCardTypeId { get; set; }
+    }
 }

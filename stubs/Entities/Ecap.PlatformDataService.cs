@@ -43,9 +43,20 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService
         public string Correspondence { get; set; }
         public string RecommendingPerson { get; set; }
         public string ClientInfo { get; set; }
+        public string MarketName { get; set; }
+        public DateTime DateOfBirth { get; set; }
+        public string Nationality { get; set; }
     }
 
     public class BusinessFile : BlocksRootEntityBase
     {
+    }
+
+    /// <summary>The designations a contact person may hold.</summary>
+    public enum Designation
+    {
+        Director,
+        Manager,
+        Employee
     }
 }
