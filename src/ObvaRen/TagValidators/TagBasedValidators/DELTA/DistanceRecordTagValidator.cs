@@ -16,10 +16,12 @@ namespace ObvaRen.TagValidators.TagBasedValidators.DELTA
         {
             _validationRepository = validationRepository;
 
-            // The null checks on LocationFrom and LocationTo come first because every later rule
-            // reads a member of these objects.
+            // The rules below the null checks on LocationFrom and LocationTo read a member of these
+            // objects, so they run only when both are present.
             RuleFor(model => model.LocationFrom).NotNull().WithMessage("LocationFrom is required");
             RuleFor(model => model.LocationTo).NotNull().WithMessage("LocationTo is required");
+            When(model => model.LocationFrom != null && model.LocationTo != null, () =>
+            {
             // A latitude or longitude of exactly 0 counts as missing, so a point lying on the
             // equator or the prime meridian is rejected.
             RuleFor(model => model.LocationFrom.Lat).NotNull().NotEqual(0).WithMessage("LocationFrom.Lat is required");
@@ -29,6 +31,7 @@ namespace ObvaRen.TagValidators.TagBasedValidators.DELTA
             // An address made only of whitespace is rejected here as well as a null one.
             RuleFor(model => model.LocationFrom.Address).NotNull().NotEmpty().WithMessage("LocationFrom.Address is required");
             RuleFor(model => model.LocationTo.Address).NotNull().NotEmpty().WithMessage("LocationTo.Address is required");
+            });
         }
 
         public override FluentValidation.Results.ValidationResult IsSatisfiedby(DistanceRecord entity) => Validate(entity);
