@@ -115,4 +115,36 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.SmartCity
     {
         public string ManagerName { get; set; }
     }
+
+    public class SiteVendor : EntityBase
+    {
+        public string OrganizationName { get; set; }
+        public string SiteId { get; set; }
+        public string OrganizationId { get; set; }
+    }
+
+    public class TeamMember : EntityBase
+    {
+        public string Name { get; set; }
+    }
+
+    public class UserSetting : EntityBase
+    {
+        public string UserId { get; set; }
+        public string AppId { get; set; }
+        public string ObjectId { get; set; }
+        public string Setting { get; set; }
+    }
+
+    public class Vehicle : EntityBase
+    {
+        public string Name { get; set; }
+        public string Status { get; set; }
+        public string Key { get; set; }
+    }
+
+    public class WareHouseSiteResponsiblePerson : EntityBase
+    {
+        public string Email { get; set; }
+    }
 }

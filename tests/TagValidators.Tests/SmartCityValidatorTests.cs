@@ -104,10 +104,55 @@ namespace TagValidators.Tests
         [InlineData("IsValidSiteEquipment", """{ "NameDe": "Kran", "SiteId": "s-1", "SiteName": "North" }""", """{ "NameDe": "Kran", "SiteId": "", "SiteName": "North" }""", "SiteId required (IsValidSiteEquipment)")]
         [InlineData("IsValidSiteInstruction", """{ "SiteId": "s-1" }""", """{ "SiteId": "" }""", "SiteId require (IsValidSiteInstruction)")]
         [InlineData("IsValidSiteManager", """{ "ManagerName": "Eva" }""", """{ "ManagerName": "" }""", "SiteManager name require (IsValidSiteManager)")]
+        [InlineData("IsValidTeamMember", """{ "Name": "Eva" }""", """{ "Name": "" }""", "Name required (IsValidTeamMember)")]
+        [InlineData("IsValidUserSetting", """{ "UserId": "u-1", "AppId": "app", "ObjectId": "o-1", "Setting": "{}" }""", """{ "UserId": "u-1", "AppId": "app", "ObjectId": "", "Setting": "{}" }""", "ObjectId required (IsValidUserSetting)")]
+        [InlineData("IsValidVehicle", """{ "Name": "Truck 1", "Status": "active", "Key": "T1" }""", """{ "Name": "Truck 1", "Status": "", "Key": "T1" }""", "Status require (IsValidVehicle)")]
         public void RecordNeedsItsFields(string validator, string good, string bad, string messages)
         {
             Assert.Empty(Errors(validator, good));
             Assert.Equal(messages.Split('|'), Errors(validator, bad));
+        }
+
+        [Fact]
+        public void SiteVendorOrganizationIsOncePerSiteAndChecksStopAtTheFirstFailure()
+        {
+            const string store = """{ "SiteVendor": [ { "ItemId": "sv-1", "SiteId": "s-1", "OrganizationId": "o-1", "OrganizationName": "Beton KG" } ] }""";
+            const string vendor = """{ "ItemId": "sv-2", "SiteId": "s-1", "OrganizationId": "o-2", "OrganizationName": "Stahl KG" }""";
+            Assert.Empty(Errors("IsValidSiteVendor", vendor, store));
+            Assert.Empty(Errors("IsValidSiteVendor", vendor.Replace("o-2", "o-1").Replace("s-1", "s-2"), store));
+            Assert.Equal(new[] { "SiteVendor already assigned to this site (IsValidSiteVendor)" }, Errors("IsValidSiteVendor", vendor.Replace("o-2", "o-1"), store));
+            Assert.Equal(new[] { "SiteVendor name require (IsValidSiteVendor)" }, Errors("IsValidSiteVendor", vendor.Replace("o-2", "o-1").Replace("Stahl KG", " "), store));
+            Assert.Equal(new[] { "You are not LoggedIn user (IsValidSiteVendor)" }, Errors("IsValidSiteVendor", vendor.Replace("o-2", "o-1"), store, user: null));
+        }
+
+        [Fact]
+        public void WarehouseResponsiblePersonEmailIsUniqueExceptForItself()
+        {
+            const string store = """{ "WareHouseSiteResponsiblePerson": [ { "ItemId": "w-1", "Email": "a@bau.de" } ] }""";
+            Assert.Empty(Errors("IsValidWareHouseSiteResponsiblePerson", """{ "ItemId": "w-2", "Email": "b@bau.de" }""", store, user: null));
+            Assert.Empty(Errors("IsValidWareHouseSiteResponsiblePerson", """{ "ItemId": "w-1", "Email": "a@bau.de" }""", store));
+            var result = Run("IsValidWareHouseSiteResponsiblePerson", """{ "ItemId": "w-2", "Email": "a@bau.de" }""", store);
+            Assert.Equal(("E-mail already exists.", "EMAIL_EXISTS"), (result.Errors.Single().ErrorMessage, result.Errors.Single().ErrorCode));
+        }
+
+        // Each entity of the store has one record whose ItemId is the entity's name.
+        const string Linked = """
+            { "User": [ { "ItemId": "User" } ], "Client": [ { "ItemId": "Client" } ], "Person": [ { "ItemId": "Person" } ], "ProjectManager": [ { "ItemId": "ProjectManager" } ],
+              "SiteVendor": [ { "ItemId": "SiteVendor" } ], "ProjectSite": [ { "ItemId": "ProjectSite" } ], "SiteManager": [ { "ItemId": "SiteManager" } ] }
+            """;
+
+        [Theory]
+        [InlineData("OrganizationOfUser", "User", "Client", "There is no User for this parent id(Organization-Of-User)", "There is no Client for this child id(Organization-Of-User)")]
+        [InlineData("PersonOfProjectManager", "Person", "ProjectManager", "There is no project for this parent id (PersonOfProjectManager)", "There is no project manager for this child id (PersonOfProjectManager)")]
+        [InlineData("SiteVendorOfClient", "Client", "SiteVendor", "There is no SiteVendor for this parent id(SiteVendor-Of-Client)", "There is no Client for this child id(SiteVendor-Of-Client)")]
+        [InlineData("SiteVendorOfProjectSite", "ProjectSite", "SiteVendor", "There is no ProjectSite for this parent id(SiteVendor-Of-ProjectSite)", "There is no SiteVendor for this child id(SiteVendor-Of-ProjectSite)")]
+        [InlineData("SiteManagerOfPerson", "Person", "SiteManager", "There is no SiteManager for this parent id(SiteManager-Of-Person)", "There is no Person for this child id(SiteManager-Of-Person)")]
+        public void ConnectionNeedsASignedInUserAndBothEnds(string validator, string parent, string child, string noParent, string noChild)
+        {
+            var connection = $$"""{ "ParentEntityName": "{{parent}}", "ParentEntityID": "{{parent}}", "ChildEntityName": "{{child}}", "ChildEntityID": "{{child}}" }""";
+            Assert.Empty(Errors(validator, connection, Linked));
+            Assert.Equal(new[] { noParent }, Errors(validator, connection.Replace($"ID\": \"{parent}", "ID\": \"x"), Linked));
+            Assert.Equal(new[] { "You are not LoggedIn user", noChild }, Errors(validator, connection.Replace($"ID\": \"{child}", "ID\": \"x"), Linked, user: null));
         }
     }
 }
