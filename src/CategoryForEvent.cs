@@ -28,6 +28,20 @@ namespace TagValidators
                 .Must(ChildExist).WithMessage("There is no Event for this child id(Category-For-Event)");
         }
 
+        private bool ParentExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            var data = validationRepository.GetFullItemById(entity.ParentEntityID, "Category", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Category)) as Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Category;
+            return data != null;
+        }
+
+        private bool ChildExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            var data = validationRepository.GetFullItemById(entity.ChildEntityID, "Event", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Event)) as Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Event;
+            return data != null;
+        }
+
         private bool IsLoginUser(EntityBase arg1, string arg2)
             => siteToken.GetSecurityContext().UserId != null;
 

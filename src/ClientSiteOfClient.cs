@@ -42,6 +42,15 @@ namespace TagValidators
                                                         typeof(Dalsalix.Ecap.Entities.PrimaryEntities.SmartCity.Client)) != null;
         }
 
+        private bool ChildExist(EntityBase arg1)
+        {
+            var model = arg1 as Connection;
+            // Passes only if a File with the child id exists.
+            return (Dalsalix.Ecap.Entities.PrimaryEntities.StorageService.File)_validationRepository.GetFullItemById(model.ChildEntityID,
+                                                        "File",
+                                                        typeof(Dalsalix.Ecap.Entities.PrimaryEntities.StorageService.File)) != null;
+        }
+
         private bool NotSameId(EntityBase arg1)
         {
             var model = arg1 as Connection;

@@ -65,9 +65,9 @@ namespace TagValidators
         private bool NotBeConnected(EntityBase arg1, string arg2)
         {
             var entity = arg1 as Connection;
-            // Duplicates are detected by the "Like-Owner" tag, so a link between the same entities
+            // Duplicates are detected by the "Comment-Owner" tag, so a link between the same entities
             // under another tag does not block this one.
-            return !validationRepository.IsConnectionWithTagsExists(entity.ParentEntityName, entity.ParentEntityID, entity.ChildEntityName, entity.ChildEntityID, new[] { "Like-Owner" });
+            return !validationRepository.IsConnectionWithTagsExists(entity.ParentEntityName, entity.ParentEntityID, entity.ChildEntityName, entity.ChildEntityID, new[] { "Comment-Owner" });
         }
 
         /// <summary>

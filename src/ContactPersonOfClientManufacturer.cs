@@ -1,6 +1,5 @@
 using FluentValidation;
 using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
-using Dalsalix.Ecap.Entities.PrimaryEntities.StorageService;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;

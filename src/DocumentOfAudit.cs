@@ -1,11 +1,9 @@
 using FluentValidation;
-using ObvaRen.Entities;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using Dalsalix.Ecap.Entities.PrimaryEntities.StorageService;
+using File = Dalsalix.Ecap.Entities.PrimaryEntities.StorageService.File;
 using Dalsalix.Ecap.Entities.PrimaryEntities.SLSN;
-using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
 using FluentValidation.Results;
 
 namespace TagValidators;
@@ -38,6 +36,17 @@ public partial class DocumentOfAudit : ITagSpecificValidator<Connection>
             .Cascade(CascadeMode.Stop)
             .Must(ChildExist)
             .WithMessage("There is no document for this child id (Document-Of-Audit)");
+    }
+
+    /// <summary>
+    /// A null lookup result means no Audit has this parent identifier.
+    /// </summary>
+    private bool ParentExist(EntityBase arg1)
+    {
+        var model = arg1 as Connection;
+        var parent = (Audit)_validationRepository.GetFullItemById(model.ParentEntityID, "Audit",
+            typeof(Audit));
+        return parent is object;
     }
 
     /// <summary>

@@ -1,9 +1,7 @@
 using FluentValidation;
-using ObvaRen.Entities;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using Dalsalix.Ecap.Entities.PrimaryEntities.StorageService;
 using Dalsalix.Ecap.Entities.PrimaryEntities.SLSN;
 using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
 using FluentValidation.Results;
@@ -41,6 +39,17 @@ public partial class InternalManagerOfAudit : ITagSpecificValidator
                 .Must(ChildExist)
                 .WithMessage("There is no internal manager for this child id");
         });
+    }
+
+    /// <summary>
+    /// A null lookup result means no Audit has this parent identifier.
+    /// </summary>
+    private bool ParentExist(EntityBase arg1)
+    {
+        var model = arg1 as Connection;
+        var parent = (Audit)validationRepository.GetFullItemById(model.ParentEntityID, "Audit",
+            typeof(Audit));
+        return parent is object;
     }
 
     /// <summary>

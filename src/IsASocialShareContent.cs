@@ -1,8 +1,5 @@
 using FluentValidation;
-using Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService;
 using TagValidators;
-using Dalsalix.Ecap.Entities.PrimaryEntities;
-using Dalsalix.Ecap.Entities.PrimaryEntities.StorageService;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using ObvaRen.Genesis.Framework.Infrastructure;

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Linq.Expressions;
-using ObvaRen.Entities;
 using FluentValidation;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;

@@ -1,7 +1,6 @@
 using FluentValidation;
 using FluentValidation.Results;
 using Newtonsoft.Json;
-using ObvaRen.Entities;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;

@@ -34,6 +34,20 @@ namespace TagValidators
                 .Must(ChildExist).WithMessage("There is no Event for this child id(Minute-For-Event)");
 
         }
+        private bool ParentExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            var data = validationRepository.GetFullItemById(entity.ParentEntityID, "Minute", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Minute)) as Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Minute;
+            return data != null;
+        }
+
+        private bool ChildExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            var data = validationRepository.GetFullItemById(entity.ChildEntityID, "Event", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Event)) as Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Event;
+            return data != null;
+        }
+
         private bool IsLoginUser(EntityBase arg1, string arg2)
         {
             // Only a null UserId counts as not logged in; an empty id passes.

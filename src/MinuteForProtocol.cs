@@ -32,6 +32,20 @@ namespace TagValidators
                 .Must(ChildExist).WithMessage("There is no Protocol for this child id(Minute-For-Protocol)");
 
         }
+        private bool ParentExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            var data = validationRepository.GetFullItemById(entity.ParentEntityID, "Minute", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Minute)) as Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Minute;
+            return data != null;
+        }
+
+        private bool ChildExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            var data = validationRepository.GetFullItemById(entity.ChildEntityID, "Protocol", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Protocol)) as Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Protocol;
+            return data != null;
+        }
+
         private bool IsLoginUser(EntityBase arg1, string arg2)
         {
             // Only a null UserId counts as not logged in; an empty id passes.

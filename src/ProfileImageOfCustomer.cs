@@ -2,7 +2,6 @@ using FluentValidation;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
-using Dalsalix.Ecap.Entities.PrimaryEntities.SAA;
 using File = Dalsalix.Ecap.Entities.PrimaryEntities.StorageService.File;
 
 namespace TagValidators

@@ -24,10 +24,24 @@ namespace TagValidators
             // RuleFor is its own chain, so a failed login check does not stop the parent and child
             // checks from running and adding their own errors.
             RuleFor(model => model.ChildEntityID).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user");
-            // ParentExist and ChildExist are declared in the other part of this partial class and
-            // receive the whole connection, not a single id.
+            // ParentExist and ChildExist are declared below and receive the whole connection, not a
+            // single id.
             RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no Protocol for this parent id(Protocol-For-Measure)");
             RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no Measure for this child id(Protocol-For-Measure)");
+        }
+
+        private bool ParentExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            var data = validationRepository.GetFullItemById(entity.ParentEntityID, "Protocol", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Protocol)) as Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Protocol;
+            return data != null;
+        }
+
+        private bool ChildExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            var data = validationRepository.GetFullItemById(entity.ChildEntityID, "Measure", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Measure)) as Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Measure;
+            return data != null;
         }
 
         private bool IsLoginUser(EntityBase arg1, string arg2)
@@ -60,6 +74,20 @@ namespace TagValidators
             RuleFor(model => model.ChildEntityID).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user");
             RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no TechnicalFacility for this parent id(TechnicalFacility-For-Measure)");
             RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no Measure for this child id(TechnicalFacility-For-Measure)");
+        }
+
+        private bool ParentExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            var data = validationRepository.GetFullItemById(entity.ParentEntityID, "TechnicalFacility", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.TechnicalFacility)) as Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.TechnicalFacility;
+            return data != null;
+        }
+
+        private bool ChildExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            var data = validationRepository.GetFullItemById(entity.ChildEntityID, "Measure", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Measure)) as Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor.Measure;
+            return data != null;
         }
 
         private bool IsLoginUser(EntityBase arg1, string arg2)

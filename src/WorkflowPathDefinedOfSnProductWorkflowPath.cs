@@ -1,5 +1,4 @@
 using FluentValidation;
-using ObvaRen.Entities;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
@@ -94,6 +93,16 @@ public partial class WorkflowPathDefinedOfSnProductWorkflowPath: ITagSpecificVal
         var parent = (Dalsalix.Ecap.Entities.PrimaryEntities.SLSN.SnProductWorkflowPath)validationRepository.GetFullItemById(model.ParentEntityID, "SnProductWorkflowPath",
             typeof(Dalsalix.Ecap.Entities.PrimaryEntities.SLSN.SnProductWorkflowPath));
         return parent is object;
+    }
+
+    private bool ChildExist(EntityBase arg1)
+    {
+        var model = arg1 as Connection;
+        // Looks the child up by identifier as a WorkflowPathDefined; a null result means no such
+        // record and the rule fails.
+        var child = (Dalsalix.Ecap.Entities.PrimaryEntities.SLSN.WorkflowPathDefined)validationRepository.GetFullItemById(model.ChildEntityID, "WorkflowPathDefined",
+            typeof(Dalsalix.Ecap.Entities.PrimaryEntities.SLSN.WorkflowPathDefined));
+        return child is object;
     }
 
     /// <summary>

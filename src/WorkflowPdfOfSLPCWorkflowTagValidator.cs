@@ -40,7 +40,6 @@ namespace TagValidators
 
             RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(FileExist).WithMessage("There is no file for this child id");
 
-            // The message names a parent check, but the shown methods have no SLPCWorkflow lookup.
             RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
                 .Must(SLPCWorkflowExist).WithMessage("There is no SLPCWorkflow for this parent id");
 
@@ -74,6 +73,14 @@ namespace TagValidators
             var entity = arg1 as Connection;
             // Existence is judged by the repository returning a non-null File for the child id.
             return (File)validationRepository.GetFullItemById(entity.ChildEntityID, "File", typeof(File)) !=
+                   null;
+        }
+
+        private bool SLPCWorkflowExist(EntityBase arg1)
+        {
+            var entity = arg1 as Connection;
+            // Existence is judged by the repository returning a non-null SLPCWorkflow for the parent id.
+            return (Dalsalix.Ecap.Entities.PrimaryEntities.SLPC.SLPCWorkflow)validationRepository.GetFullItemById(entity.ParentEntityID, "SLPCWorkflow", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.SLPC.SLPCWorkflow)) !=
                    null;
         }
         

@@ -17,4 +17,16 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.GalriDor
     {
         public string ProtocolName { get; set; }
     }
+
+    public class Event : EntityBase
+    {
+    }
+
+    public class Category : EntityBase
+    {
+    }
+
+    public class TechnicalFacility : EntityBase
+    {
+    }
 }

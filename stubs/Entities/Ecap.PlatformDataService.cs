@@ -46,6 +46,7 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService
         public string MarketName { get; set; }
         public DateTime DateOfBirth { get; set; }
         public string Nationality { get; set; }
+        public string[] Roles { get; set; }
     }
 
     public class BusinessFile : BlocksRootEntityBase
@@ -58,5 +59,19 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService
         Director,
         Manager,
         Employee
+    }
+
+    public class Post : EntityBase
+    {
+    }
+
+    public class WorkflowActivityTemporarySavedData : EntityBase
+    {
+    }
+
+    public class EntitySecurityPermissionsArchive : EntityBase
+    {
+        public string EntityName { get; set; }
+        public string EntityItemId { get; set; }
     }
 }

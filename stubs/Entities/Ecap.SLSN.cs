@@ -241,4 +241,16 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.SLSN
     {
         public string Name { get; set; }
     }
+
+    public class Audit : EntityBase
+    {
+    }
+
+    public class SnProductWorkflowPath : EntityBase
+    {
+    }
+
+    public class WorkflowPathDefined : EntityBase
+    {
+    }
 }

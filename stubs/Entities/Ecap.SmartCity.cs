@@ -147,4 +147,12 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.SmartCity
     {
         public string Email { get; set; }
     }
+
+    public class Organization : EntityBase
+    {
+        public string Name { get; set; }
+        public string ContactPerson { get; set; }
+        public string ContactPersonEmail { get; set; }
+        public string ContactPersonDesignation { get; set; }
+    }
 }

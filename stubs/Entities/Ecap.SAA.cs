@@ -1,0 +1,24 @@
+// Stand-in for the entity package Dalsalix.Ecap.Entities.PrimaryEntities.SAA: network partners,
+// companies and support tickets, with only the members the validators read.
+using ObvaRen.Genesis.Framework.PDS.Entity;
+
+namespace Dalsalix.Ecap.Entities.PrimaryEntities.SAA
+{
+    public class NetworkPartner : EntityBase
+    {
+        public int NumberOfCustomers { get; set; }
+        public double TotalProductionInCHF { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public string Logo { get; set; }
+    }
+
+    public class Company : EntityBase
+    {
+    }
+
+    public class SupportTicket : EntityBase
+    {
+        public string NetworkPartnerId { get; set; }
+    }
+}
