@@ -106,7 +106,7 @@ namespace TagValidators
                     {
                         if (!ValidatorHelpers.IsPercentValue(externalFundValue) || !ValidatorHelpers.IsNumberLengthValid(externalFundValue))
                         {
-                            errors.Add(new ValidationFailure("ExternalAndInternalFundValue", $"ExternalAndInternalFundValue is invalid"));
+                            errors.Add(new ValidationFailure("EvbeRoEuroSecureValue", $"EvbeRoEuroSecureValue is invalid"));
                         }
                     }
                 }
@@ -118,7 +118,7 @@ namespace TagValidators
                     {
                         if (!ValidatorHelpers.IsPositiveValue(externalFundValue) || !ValidatorHelpers.IsNumberLengthValid(externalFundValue))
                         {
-                            errors.Add(new ValidationFailure("ExternalAndInternalFundValue", $"ExternalAndInternalFundValue is invalid"));
+                            errors.Add(new ValidationFailure("EvbeRoEuroSecureValue", $"EvbeRoEuroSecureValue is invalid"));
                         }
                     }
                 }

@@ -1,5 +1,4 @@
 using Dalsalix.Ecap.Entities.Workflow;
-using Dalsalix.Ecap.Entities.PrimaryEntities.Helpers;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using FluentValidation;
 using Microsoft.Extensions.Logging;

@@ -2,7 +2,6 @@ using FluentValidation;
 
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using Dalsalix.Ecap.Entities.Workflow;
-using Dalsalix.Ecap.Promoter.Validators;
 
 namespace TagValidators
 {
