@@ -1,6 +1,4 @@
 // Stand-in for the entity package Dalsalix.Ecap.Entities.Workflow: the workflow records, with only the members the validators read.
-// Stand-in for the entity package Dalsalix.Ecap.Entities.Workflow: the workflow forms of the
-// insurance processes, with only the members the validators read.
 using ObvaRen.Genesis.Framework.PDS.Entity;
 
 namespace Dalsalix.Ecap.Entities.Workflow
@@ -20,6 +18,8 @@ namespace Dalsalix.Ecap.Entities.Workflow
         public DateTime? ContractExpiringMaxEndDate { get; set; }
         public string[] ProductType { get; set; }
         public string SuperProductType { get; set; }
+    }
+
     public class AdditionalContribution : EntityBase
     {
         public string AccountAccoumtHolderBank { get; set; }
