@@ -3,8 +3,6 @@ using FluentValidation.Results;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using ObvaRen.Genesis.Framework.PDS.Entity;
-using Dalsalix.Zalvalor.Entities.PrimaryEntities.PlatformDataService;
-using Dalsalix.Zalvalor.Entities;
 using Dalsalix.Zalvalor.Entities.PrimaryEntities.SmartCity;
 
 namespace TagValidators

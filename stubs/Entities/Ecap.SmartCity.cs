@@ -154,5 +154,14 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.SmartCity
         public string ContactPerson { get; set; }
         public string ContactPersonEmail { get; set; }
         public string ContactPersonDesignation { get; set; }
+    public class SiteMap : EntityBase
+    {
+    }
+
+    public class Incident : EntityBase
+    {
+        public string Remark { get; set; }
+        public string SiteId { get; set; }
+        public string ShipmentId { get; set; }
     }
 }

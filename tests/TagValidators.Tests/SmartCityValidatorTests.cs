@@ -107,6 +107,8 @@ namespace TagValidators.Tests
         [InlineData("IsValidTeamMember", """{ "Name": "Eva" }""", """{ "Name": "" }""", "Name required (IsValidTeamMember)")]
         [InlineData("IsValidUserSetting", """{ "UserId": "u-1", "AppId": "app", "ObjectId": "o-1", "Setting": "{}" }""", """{ "UserId": "u-1", "AppId": "app", "ObjectId": "", "Setting": "{}" }""", "ObjectId required (IsValidUserSetting)")]
         [InlineData("IsValidVehicle", """{ "Name": "Truck 1", "Status": "active", "Key": "T1" }""", """{ "Name": "Truck 1", "Status": "", "Key": "T1" }""", "Status require (IsValidVehicle)")]
+        [InlineData("IsValidIncident", """{ "Remark": "Crane fault", "SiteId": "s-1", "ShipmentId": "sh-1" }""", """{ "Remark": "Crane fault", "SiteId": "s-1", "ShipmentId": "" }""", "Shipment Id require (IsValidIncident)")]
+        [InlineData("IsValidUserGuide", """{ "Slides": [ { "Title": "Start" } ] }""", """{ "Slides": [] }""", "Slides require (IsValidUserGuide)")]
         public void RecordNeedsItsFields(string validator, string good, string bad, string messages)
         {
             Assert.Empty(Errors(validator, good));
@@ -138,7 +140,9 @@ namespace TagValidators.Tests
         // Each entity of the store has one record whose ItemId is the entity's name.
         const string Linked = """
             { "User": [ { "ItemId": "User" } ], "Client": [ { "ItemId": "Client" } ], "Person": [ { "ItemId": "Person" } ], "ProjectManager": [ { "ItemId": "ProjectManager" } ],
-              "SiteVendor": [ { "ItemId": "SiteVendor" } ], "ProjectSite": [ { "ItemId": "ProjectSite" } ], "SiteManager": [ { "ItemId": "SiteManager" } ] }
+              "SiteVendor": [ { "ItemId": "SiteVendor" } ], "ProjectSite": [ { "ItemId": "ProjectSite" } ], "SiteManager": [ { "ItemId": "SiteManager" } ], "SiteMap": [ { "ItemId": "SiteMap" } ],
+              "SiteInstruction": [ { "ItemId": "SiteInstruction" } ], "Shipment": [ { "ItemId": "Shipment" } ], "ShipmentMaterial": [ { "ItemId": "ShipmentMaterial" } ],
+              "ShipmentLeanCard": [ { "ItemId": "ShipmentLeanCard" } ], "TeamMember": [ { "ItemId": "TeamMember" } ], "Project": [ { "ItemId": "Project" } ], "LeanCard": [ { "ItemId": "LeanCard" } ] }
             """;
 
         [Theory]
@@ -147,12 +151,21 @@ namespace TagValidators.Tests
         [InlineData("SiteVendorOfClient", "Client", "SiteVendor", "There is no SiteVendor for this parent id(SiteVendor-Of-Client)", "There is no Client for this child id(SiteVendor-Of-Client)")]
         [InlineData("SiteVendorOfProjectSite", "ProjectSite", "SiteVendor", "There is no ProjectSite for this parent id(SiteVendor-Of-ProjectSite)", "There is no SiteVendor for this child id(SiteVendor-Of-ProjectSite)")]
         [InlineData("SiteManagerOfPerson", "Person", "SiteManager", "There is no SiteManager for this parent id(SiteManager-Of-Person)", "There is no Person for this child id(SiteManager-Of-Person)")]
+        [InlineData("SiteManagerOfProjectSite", "ProjectSite", "SiteManager", "There is no SiteManager for this parent id(SiteManager-Of-ProjectSite)", "There is no ProjectSite for this child id(SiteManager-Of-ProjectSite)")]
+        [InlineData("SiteMapOfProjectSite", "ProjectSite", "SiteMap", "There is no ProjectSite for this parent id(SiteMap-Of-ProjectSite)", "There is no SiteMap for this child id(SiteMap-Of-ProjectSite)")]
+        [InlineData("SiteInstructionOfProjectSite", "ProjectSite", "SiteInstruction", "There is no ProjectSite for this parent id(SiteInstruction-Of-ProjectSite)", "There is no SiteInstruction for this child id(SiteInstruction-Of-ProjectSite)")]
+        [InlineData("ShipmentOfProjectSite", "ProjectSite", "Shipment", "There is no Shipment for this parent id(Shipment-Of-ProjectSite)", "There is no ProjectSite for this child id(Shipment-Of-ProjectSite)")]
+        [InlineData("ShipmentMaterialOfShipment", "Shipment", "ShipmentMaterial", "There is no ShipmentMaterial for this parent id(ShipmentMaterial-Of-Shipment)", "There is no Shipment for this child id(ShipmentMaterial-Of-Shipment)")]
+        [InlineData("ShipmentLeanCardOfShipment", "Shipment", "ShipmentLeanCard", "There is no ShipmentLeanCard for this parent id(ShipmentLeanCard-Of-Shipment)", "There is no Shipment for this child id((ShipmentLeanCard-Of-Shipment)")]
+        [InlineData("ProjectManagerOfProject", "Project", "ProjectManager", "There is no project for this parent id (ProjectManagerOfProject)", "There is no project manager for this child id (ProjectManagerOfProject)")]
+        [InlineData("ProjectSiteOfProject", "Project", "ProjectSite", "There is no Project for this parent id(ProjectSite-Of-Project)", "There is no ProjectSite for this child id(ProjectSite-Of-Project)")]
+        [InlineData("ShipmentLeanCardOfLeanCard", "LeanCard", "ShipmentLeanCard", "There is no ShipmentLeanCard for this parent id(ShipmentLeanCard-Of-LeanCard)", "There is no LeanCard for this child id((ShipmentLeanCard-Of-LeanCard)")]
         public void ConnectionNeedsASignedInUserAndBothEnds(string validator, string parent, string child, string noParent, string noChild)
         {
             var connection = $$"""{ "ParentEntityName": "{{parent}}", "ParentEntityID": "{{parent}}", "ChildEntityName": "{{child}}", "ChildEntityID": "{{child}}" }""";
             Assert.Empty(Errors(validator, connection, Linked));
-            Assert.Equal(new[] { noParent }, Errors(validator, connection.Replace($"ID\": \"{parent}", "ID\": \"x"), Linked));
-            Assert.Equal(new[] { "You are not LoggedIn user", noChild }, Errors(validator, connection.Replace($"ID\": \"{child}", "ID\": \"x"), Linked, user: null));
+            Assert.Equal(new[] { noParent }, Errors(validator, connection.Replace($"ID\": \"{parent}\"", "ID\": \"x\""), Linked));
+            Assert.Equal(new[] { "You are not LoggedIn user", noChild }, Errors(validator, connection.Replace($"ID\": \"{child}\"", "ID\": \"x\""), Linked, user: null));
         }
     }
 }

@@ -1,0 +1,25 @@
+// Stand-in for the entity package Dalsalix.Zalvalor.Entities.PrimaryEntities.SmartCity: the construction platform's records, with only the members the validators read.
+using ObvaRen.Genesis.Framework.PDS.Entity;
+
+namespace Dalsalix.Zalvalor.Entities.PrimaryEntities.SmartCity
+{
+    public class Project : EntityBase
+    {
+    }
+
+    public class ProjectManager : EntityBase
+    {
+    }
+
+    public class ProjectSite : EntityBase
+    {
+    }
+
+    public class LeanCard : EntityBase
+    {
+    }
+
+    public class ShipmentLeanCard : EntityBase
+    {
+    }
+}
