@@ -154,6 +154,8 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.SmartCity
         public string ContactPerson { get; set; }
         public string ContactPersonEmail { get; set; }
         public string ContactPersonDesignation { get; set; }
+    }
+
     public class SiteMap : EntityBase
     {
     }
