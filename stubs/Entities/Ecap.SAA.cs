@@ -1,5 +1,6 @@
 // Stand-in for the entity package Dalsalix.Ecap.Entities.PrimaryEntities.SAA: network partners,
 // companies and support tickets, with only the members the validators read.
+// Stand-in for the entity package Dalsalix.Ecap.Entities.PrimaryEntities.SAA: credit requests, auto-suggestion tags and courses, with only the members the validators read.
 using ObvaRen.Genesis.Framework.PDS.Entity;
 
 namespace Dalsalix.Ecap.Entities.PrimaryEntities.SAA
@@ -20,5 +21,18 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.SAA
     public class SupportTicket : EntityBase
     {
         public string NetworkPartnerId { get; set; }
+    public class CreditRequest : EntityBase
+    {
+        public string RequestStatus { get; set; }
+    }
+
+    public class AutoSuggestionTag : EntityBase
+    {
+        public string Name { get; set; }
+    }
+
+    public class Course : EntityBase
+    {
+        public string CourseCategory { get; set; }
     }
 }

@@ -25,7 +25,7 @@ namespace TagValidators.Tests
             Assert.Empty(Errors(validator, record, type: type));
             Assert.Equal(new[] { message }, Errors(validator, record.Replace("Budget", ""), type: type));
             Assert.Equal(new[] { "You are not LoggedIn user", message }, Errors(validator, """{ "ItemId": "m-1" }""", user: null, type: type));
-            Assert.Empty(Errors(validator, record, user: null, type: "Person"));
+            Assert.Empty(Errors(validator, record, user: null, type: "Connection"));
         }
 
         [Theory]

@@ -17,7 +17,7 @@ namespace TagValidators.TagBasedValidators.SLPP
         {
             this.siteToken = siteToken;
             this.validationRepository = validationRepository;
-            When(model => model.GetType() == typeof(Connection), () =>
+            When(model => model.GetType() == typeof(CreditRequest), () =>
             {
                 RuleFor(model => ((CreditRequest)model).RequestStatus)
                     .Cascade(CascadeMode.Stop)

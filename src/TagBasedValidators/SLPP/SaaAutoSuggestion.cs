@@ -14,7 +14,7 @@ public class SaaAutoSuggestion : ITagSpecificValidator
     {
         this.siteToken = siteToken;
         this.validationRepository = validationRepository;
-        When(model => model.GetType() == typeof(Connection), AddAutoSuggestionTagRules);
+        When(model => model.GetType() == typeof(AutoSuggestionTag), AddAutoSuggestionTagRules);
     }
 
     private bool itemExists(EntityBase arg1)
@@ -36,7 +36,7 @@ public class SaaAutoSuggestion : ITagSpecificValidator
     {
         RuleFor(model => (AutoSuggestionTag)model)
             .Cascade(CascadeMode.Stop)
-            .Must(itemExists)
+            .Must(model => !itemExists(model))
             .WithMessage("Tag for this specific category already exists.");
     }
 }

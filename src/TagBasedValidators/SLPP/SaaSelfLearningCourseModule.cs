@@ -21,7 +21,9 @@ namespace TagValidators.TagBasedValidators.SLPP
                     .Cascade(CascadeMode.Stop)
                     .Must(IsValidUserRequest)
                     .WithMessage("You are pretending to be a different user.");
-
+            });
+            When(model => model.GetType() == typeof(Course), () =>
+            {
                 RuleFor(model => ((Course)model).CourseCategory)
                     .Cascade(CascadeMode.Stop)
                     .Must(IsRequestedCourseSelfLearningCategory)
