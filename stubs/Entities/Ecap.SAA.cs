@@ -1,6 +1,6 @@
 // Stand-in for the entity package Dalsalix.Ecap.Entities.PrimaryEntities.SAA: network partners,
-// companies and support tickets, with only the members the validators read.
-// Stand-in for the entity package Dalsalix.Ecap.Entities.PrimaryEntities.SAA: credit requests, auto-suggestion tags and courses, with only the members the validators read.
+// companies, support tickets, credit requests, auto-suggestion tags and courses, with only the
+// members the validators read.
 using ObvaRen.Genesis.Framework.PDS.Entity;
 
 namespace Dalsalix.Ecap.Entities.PrimaryEntities.SAA
@@ -21,6 +21,8 @@ namespace Dalsalix.Ecap.Entities.PrimaryEntities.SAA
     public class SupportTicket : EntityBase
     {
         public string NetworkPartnerId { get; set; }
+    }
+
     public class CreditRequest : EntityBase
     {
         public string RequestStatus { get; set; }

@@ -24,20 +24,20 @@ namespace TagValidators.Tests
         [InlineData("TemporaryProfileUpdateRequest")]
         public void ValidatorsThatAcceptEveryRecord(string validator)
         {
-            Assert.Empty(Errors(validator, """{ "ItemId": "p-1" }""", type: "Person", user: null));
+            Assert.Empty(Errors(validator, """{ "ItemId": "p-1" }""", type: "Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService.Person", user: null));
         }
 
         [Fact]
         public void ForbiddenTagRejectsEveryRecord()
         {
-            Assert.Equal(new[] { "This tag is forbidden to use" }, Errors("ForbiddenTagValidator", """{ "ItemId": "p-1" }""", type: "Person"));
+            Assert.Equal(new[] { "This tag is forbidden to use" }, Errors("ForbiddenTagValidator", """{ "ItemId": "p-1" }""", type: "Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService.Person"));
         }
 
         [Fact]
         public void ThreadForRMRejectsConnectionsOnly()
         {
             Assert.Equal(new[] { "Post Must exist" }, Errors("ThreadForRMTagValidator", NewConnection, type: "Connection"));
-            Assert.Empty(Errors("ThreadForRMTagValidator", """{ "ItemId": "p-1" }""", type: "Person"));
+            Assert.Empty(Errors("ThreadForRMTagValidator", """{ "ItemId": "p-1" }""", type: "Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService.Person"));
         }
 
         [Fact]
