@@ -163,7 +163,7 @@ namespace TagValidators.Tests
             const string investment = "Dalsalix.Zalvalor.Entities.PrimaryEntities.LorraNo.Investment";
             Assert.Empty(Errors("IsAnInvestmentTagValidator", """{ "Amount": -0.5 }""", type: investment));
             Assert.Equal(new[] { "BONDS.VALIDATORS.AMOUNT" }, Errors("IsAnInvestmentTagValidator", """{ "Amount": -1 }""", type: investment));
-            Assert.Empty(Errors("IsAnInvestmentTagValidator", """{ "Amount": -1 }""", type: "Person"));
+            Assert.Empty(Errors("IsAnInvestmentTagValidator", """{ "Amount": -1 }""", type: "Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService.Person"));
         }
 
         [Fact]
