@@ -4,7 +4,6 @@ using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using Dalsalix.Zalvalor.Entities.PrimaryEntities.PlatformDataService;
-using Dalsalix.Zalvalor.Entities;
 using Dalsalix.Zalvalor.Entities.PrimaryEntities.SmartCity;
 
 namespace TagValidators

@@ -3,6 +3,14 @@ using ObvaRen.Genesis.Framework.PDS.Entity;
 
 namespace Dalsalix.Zalvalor.Entities.PrimaryEntities.SmartCity
 {
+    public class Shipment : EntityBase
+    {
+    }
+
+    public class TeamMember : EntityBase
+    {
+    }
+
     public class Project : EntityBase
     {
     }

@@ -157,6 +157,8 @@ namespace TagValidators.Tests
         [InlineData("ShipmentOfProjectSite", "ProjectSite", "Shipment", "There is no Shipment for this parent id(Shipment-Of-ProjectSite)", "There is no ProjectSite for this child id(Shipment-Of-ProjectSite)")]
         [InlineData("ShipmentMaterialOfShipment", "Shipment", "ShipmentMaterial", "There is no ShipmentMaterial for this parent id(ShipmentMaterial-Of-Shipment)", "There is no Shipment for this child id(ShipmentMaterial-Of-Shipment)")]
         [InlineData("ShipmentLeanCardOfShipment", "Shipment", "ShipmentLeanCard", "There is no ShipmentLeanCard for this parent id(ShipmentLeanCard-Of-Shipment)", "There is no Shipment for this child id((ShipmentLeanCard-Of-Shipment)")]
+        [InlineData("PersonOfShipment", "Shipment", "Person", "There is no Person for this parent id(Person-Of-Shipment)", "There is no Shipment for this child id(Person-Of-Shipment)")]
+        [InlineData("PersonOfTeamMember", "TeamMember", "Person", "There is no TeamMember for this parent id(Person-Of-TeamMember)", "There is no Person for this child id(Person-Of-TeamMember)")]
         [InlineData("ProjectManagerOfProject", "Project", "ProjectManager", "There is no project for this parent id (ProjectManagerOfProject)", "There is no project manager for this child id (ProjectManagerOfProject)")]
         [InlineData("ProjectSiteOfProject", "Project", "ProjectSite", "There is no Project for this parent id(ProjectSite-Of-Project)", "There is no ProjectSite for this child id(ProjectSite-Of-Project)")]
         [InlineData("ShipmentLeanCardOfLeanCard", "LeanCard", "ShipmentLeanCard", "There is no ShipmentLeanCard for this parent id(ShipmentLeanCard-Of-LeanCard)", "There is no LeanCard for this child id((ShipmentLeanCard-Of-LeanCard)")]
