@@ -44,14 +44,12 @@ namespace TagValidators
 
         public static bool IsValidRiskProfileAnswerType(string value)
         {
-            string[] arrayType = new string[] { "SingleChoice", "MultipleChoice" };
-            return value != null && Array.IndexOf(arrayType, value) >= 0;
+            return Array.IndexOf(new[] { "SingleChoice", "MultipleChoice" }, value) >= 0;
         }
 
         public static bool IsValidRiskProfileGroupKey(string value)
         {
-            string[] arrayType = new string[] { "Knowledge", "Experience", "RiskTolerance" };
-            return value != null && Array.IndexOf(arrayType, value) >= 0;
+            return Array.IndexOf(new[] { "Knowledge", "Experience", "RiskTolerance" }, value) >= 0;
         }
 
         /// <summary>
@@ -68,8 +66,7 @@ namespace TagValidators
         /// </summary>
         public static bool IsValidAgreementType(string value)
         {
-            string[] arrayType = new string[] { "Personal", "Business" };
-            return value != null && Array.IndexOf(arrayType, value) >= 0;
+            return Array.IndexOf(new[] { "Personal", "Business" }, value) >= 0;
         }
 
         /// <summary>Salutations as the contact-person form lists them; exact, case-sensitive.</summary>
