@@ -55,8 +55,18 @@ namespace ObvaRen.Genesis.Framework.PDS.TagValidator
         public EntityBase GetFullItemByPropertyName(string value, string entityName, Type type, string propertyName) =>
             (EntityBase)Records(entityName).FirstOrDefault(r => r[propertyName]?.ToString() == value)?.ToObject(type);
 
-        public IEnumerable<T> GetItems<T>(Expression<Func<T, bool>> filter) where T : EntityBase =>
-            Records(typeof(T).Name).Select(r => r.ToObject<T>()).Where(filter.Compile()).ToList();
+        public IEnumerable<T> GetItems<T>(Expression<Func<T, bool>> filter) where T : EntityBase
+        {
+            var match = filter.Compile();
+            return Records(typeof(T).Name).Select(r => r.ToObject<T>()).Where(x => Matches(match, x)).ToList();
+        }
+
+        /// <summary>A stored record that lacks a value the filter reads does not match, as in the platform's query.</summary>
+        private static bool Matches<T>(Func<T, bool> match, T item)
+        {
+            try { return match(item); }
+            catch (Exception e) when (e is NullReferenceException || e is ArgumentNullException) { return false; }
+        }
 
         private IEnumerable<Connection> Connections(string parentEntityName, string parentEntityId, string childEntityName, string childEntityId, string[] tags) =>
             GetItems<Connection>(c => (parentEntityName == null || c.ParentEntityName == parentEntityName)

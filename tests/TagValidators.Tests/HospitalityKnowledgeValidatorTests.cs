@@ -125,7 +125,7 @@ namespace TagValidators.Tests
             const string tree = """{ "SectionId": "A", "ConceptId": "k-1", "ChildSectionIds": ["B"] }""";
             const string store = """
                 { "Concept": [ { "ItemId": "k-1" } ], "SectionDescription": [ { "ItemId": "A", "ConceptId": "k-1" }, { "ItemId": "B", "ConceptId": "k-1" } ],
-                  "SectionHierarchicalTree": [ { "SectionId": "C", "ChildSectionIds": ["A"] } ] }
+                  "SectionHierarchicalTree": [ { "SectionId": "C", "ChildSectionIds": ["A"] }, { "SectionId": "D" } ] }
                 """;
             Assert.Empty(Errors("IsAValidSectionHierarchicalTree", tree, store));
             Assert.Equal(new[] { "Tree can not have any cycles" }, Errors("IsAValidSectionHierarchicalTree", tree, store.Replace("\"C\"", "\"B\"")));
