@@ -28,8 +28,10 @@ namespace TagValidators
 
         private bool SocialShareContentIsCreatedByLoginUser(EntityBase arg1, string arg2)
         {
+            var model = (Connection)arg1;
             var data  = siteToken.GetSecurityContext();
-            return data.UserId != null;
+            var content = validationRepository.GetItemById(model.ParentEntityID, model.ParentEntityName);
+            return data.UserId != null && content != null && content.CreatedBy == data.UserId;
         }
 
      

@@ -23,7 +23,7 @@ namespace TagValidators
             When(model => model.GetType() == typeof(NetworkPartner), () =>
             {
                 // Both figure rules reload the stored item by ItemId and compare; if no stored
-                // item exists, Item is null and the check throws.
+                // item exists (a new partner), there is nothing to change and the check passes.
                 RuleFor(model => ((NetworkPartner)model).NumberOfCustomers).Cascade(CascadeMode.Stop).Must(IsChangeNumberOfCustomer)
                     .WithMessage("Number of customer should not be changed.");
 
@@ -47,14 +47,14 @@ namespace TagValidators
             var Item=(NetworkPartner)validationRepository.GetFullItemById(entity.ItemId, "NetworkPartner", typeof(NetworkPartner));
             // Exact double equality, so 1000.0 stored against 1000.0000001 submitted counts as a
             // change.
-            return Item.TotalProductionInCHF == arg;
+            return Item == null || Item.TotalProductionInCHF == arg;
         }
 
         private bool IsChangeNumberOfCustomer(EntityBase arg1, int arg)
         {
             var entity = arg1 as NetworkPartner;
             var Item = (NetworkPartner)validationRepository.GetFullItemById(entity.ItemId, "NetworkPartner", typeof(NetworkPartner));
-            return Item.NumberOfCustomers == arg;
+            return Item == null || Item.NumberOfCustomers == arg;
         }
 
         private bool IsLogoValid(string arg)

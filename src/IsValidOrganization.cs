@@ -111,7 +111,7 @@ namespace TagValidators
         private bool OrganizationNameExist(EntityBase entity)
         {
             var client = entity as Client;
-            var existedClient = (Client)validationRepository.GetFullItemByPropertyName(client.ClientName.ToLower(), "Client", typeof(Client), "ClientNameMirror");
+            var existedClient = client.ClientName == null ? null : (Client)validationRepository.GetFullItemByPropertyName(client.ClientName.ToLower(), "Client", typeof(Client), "ClientNameMirror");
 
             if (existedClient==null)
             {
@@ -132,7 +132,7 @@ namespace TagValidators
         private bool OrganizationIdentifierExist(EntityBase entity)
         {
             var client = entity as Client;
-            var existedClient = (Client)validationRepository.GetFullItemByPropertyName(client.ClientIdentifier.ToLower(), "Client", typeof(Client), "ClientIdentifierMirror");
+            var existedClient = client.ClientIdentifier == null ? null : (Client)validationRepository.GetFullItemByPropertyName(client.ClientIdentifier.ToLower(), "Client", typeof(Client), "ClientIdentifierMirror");
 
             if (existedClient == null)
             {

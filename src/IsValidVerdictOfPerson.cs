@@ -9,8 +9,8 @@ using ObvaRen.Genesis.Framework.PDS.TagValidator;
 namespace TagValidators
 {
     /// <summary>
-    /// Accepts a Connection only when its parent is a Tournament tagged "Is-Valid-Tournament" and
-    /// its child is a GameTeam tagged "Is-Valid-Team".
+    /// Accepts a Connection only when its parent is an existing Person and its child is a Verdict
+    /// tagged "Is-Valid-Verdict".
     /// </summary>
     public class IsValidVerdictOfPerson : ITagSpecificValidator
     {
@@ -30,25 +30,22 @@ namespace TagValidators
             });
         }
         /// <summary>
-        /// A missing tournament or a null tag list both count as an invalid parent.
+        /// A missing person counts as an invalid parent.
         /// </summary>
         private bool IsParentExists(string parentEntityID)
         {
-            // The cast throws if the repository returns something other than a Tournament for this
-            // id.
-            Tournament? tournament = (Tournament)validationRepository.GetFullItemById(parentEntityID, nameof(Tournament), typeof(Tournament));
+            var person = validationRepository.GetFullItemById(parentEntityID, "Person", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService.Person));
 
-            if (tournament == null || tournament.Tags == null) { return false; }
-            return tournament.Tags.Contains("Is-Valid-Tournament");
+            return person != null;
         }
         private bool IsChildExits(string childEntityID)
         {
-            // The cast throws if the repository returns something other than a GameTeam for this
+            // The cast throws if the repository returns something other than a Verdict for this
             // id.
-            GameTeam? team = (GameTeam)validationRepository.GetFullItemById(childEntityID, nameof(GameTeam), typeof(GameTeam));
+            Verdict? verdict = (Verdict)validationRepository.GetFullItemById(childEntityID, nameof(Verdict), typeof(Verdict));
 
-            if (team == null || team.Tags == null) { return false; }
-            return team.Tags.Contains("Is-Valid-Team");
+            if (verdict == null || verdict.Tags == null) { return false; }
+            return verdict.Tags.Contains("Is-Valid-Verdict");
         }
         public override ValidationResult IsSatisfiedby(EntityBase entity)
         {

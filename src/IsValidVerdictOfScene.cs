@@ -9,8 +9,8 @@ using ObvaRen.Genesis.Framework.PDS.TagValidator;
 namespace TagValidators
 {
     /// <summary>
-    /// Accepts a Connection only when its parent is a Tournament tagged "Is-Valid-Tournament" and
-    /// its child is a GameTeam tagged "Is-Valid-Team".
+    /// Accepts a Connection only when its parent is a Scene tagged "Is-Valid-Scene" and its child
+    /// is a Verdict tagged "Is-Valid-Verdict".
     /// </summary>
     public class IsValidVerdictOfScene : ITagSpecificValidator
     {
@@ -30,25 +30,24 @@ namespace TagValidators
             });
         }
         /// <summary>
-        /// A missing tournament or a null tag list both count as an invalid parent.
+        /// A missing scene or a null tag list both count as an invalid parent.
         /// </summary>
         private bool IsParentExists(string parentEntityID)
         {
-            // The cast throws if the repository returns something other than a Tournament for this
-            // id.
-            Tournament? tournament = (Tournament)validationRepository.GetFullItemById(parentEntityID, nameof(Tournament), typeof(Tournament));
+            // The cast throws if the repository returns something other than a Scene for this id.
+            Scene? scene = (Scene)validationRepository.GetFullItemById(parentEntityID, nameof(Scene), typeof(Scene));
 
-            if (tournament == null || tournament.Tags == null) { return false; }
-            return tournament.Tags.Contains("Is-Valid-Tournament");
+            if (scene == null || scene.Tags == null) { return false; }
+            return scene.Tags.Contains("Is-Valid-Scene");
         }
         private bool IsChildExits(string childEntityID)
         {
-            // The cast throws if the repository returns something other than a GameTeam for this
+            // The cast throws if the repository returns something other than a Verdict for this
             // id.
-            GameTeam? team = (GameTeam)validationRepository.GetFullItemById(childEntityID, nameof(GameTeam), typeof(GameTeam));
+            Verdict? verdict = (Verdict)validationRepository.GetFullItemById(childEntityID, nameof(Verdict), typeof(Verdict));
 
-            if (team == null || team.Tags == null) { return false; }
-            return team.Tags.Contains("Is-Valid-Team");
+            if (verdict == null || verdict.Tags == null) { return false; }
+            return verdict.Tags.Contains("Is-Valid-Verdict");
         }
         public override ValidationResult IsSatisfiedby(EntityBase entity)
         {

@@ -216,7 +216,7 @@ namespace TagValidators
         /// </summary>
         public static bool IsValidTelephoneNumber(string telephoneNumber)
         {
-            return Regex.Match(telephoneNumber, @"^[+#*\(\)\[\]]*([0-9][ ext+-pw#*\(\)\[\]]*){6,50}$").Success;
+            return Regex.Match(telephoneNumber, @"^[+#*\(\)\[\]]*([0-9][ ext+\-pw#*\(\)\[\]]*){6,50}$").Success;
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace TagValidators
 
         public static bool IsValidEmail(string number)
         {
-            return Regex.Match(number, @"^[\w\.]+@\w+\.\w+$").Success;
+            return Regex.Match(number, @"^[\w\.]+@\w+([\-\.]\w+)*\.\w+$").Success;
         }
 
         public static bool isValidEmail(string emailaddress)
@@ -1112,13 +1112,13 @@ namespace TagValidators
         }
 
         /// <summary>
-        /// Despite the name, each element must parse as an int, so "1.5" fails.
+        /// Each element must parse as a double, so "1.5" passes.
         /// </summary>
         public static bool IsValidDoubleArray(string[] value)
         {
             if (value.Length >= 0)
             {
-                if (Array.TrueForAll(value, IsValidInt))
+                if (Array.TrueForAll(value, IsValidDouble))
                 {
                     return true;
                 }

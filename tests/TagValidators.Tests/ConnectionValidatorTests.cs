@@ -138,10 +138,11 @@ namespace TagValidators.Tests
         }
 
         [Fact]
-        public void SocialShareNeedsASignedInUser()
+        public void SocialShareNeedsTheSignedInCreatorOfTheContent()
         {
             Assert.Empty(Check("IsASocialShareContent", Link("Person", "p-1", "Post", "post-1")));
             Assert.Equal(new[] { "You can not share it" }, Check("IsASocialShareContent", Link("Person", "p-1", "Post", "post-1"), user: null));
+            Assert.Equal(new[] { "You can not share it" }, Check("IsASocialShareContent", Link("Post", "post-1", "Person", "p-1"), user: "u-2"));
         }
 
         [Fact]
@@ -157,6 +158,7 @@ namespace TagValidators.Tests
             const string partner = """{ "ItemId": "np-1", "NumberOfCustomers": 5, "TotalProductionInCHF": 1000.5, "Name": "NP", "Description": "d", "Logo": "f-1" }""";
             const string type = "Dalsalix.Ecap.Entities.PrimaryEntities.SAA.NetworkPartner";
             Assert.Empty(Errors("IsNetworkPartner", partner, Store, type: type));
+            Assert.Empty(Errors("IsNetworkPartner", partner.Replace("np-1", "np-2"), Store, type: type));
             Assert.Equal(new[] { "Number of customer should not be changed.", "Total Production should not be changed.", "Logo should not be Empty" },
                 Errors("IsNetworkPartner", partner.Replace("5", "6").Replace("1000.5", "1000.6").Replace("\"f-1\"", "\"\""), Store, type: type));
         }

@@ -11,7 +11,8 @@ namespace TagValidators.Tests
     {
         const string Store = """
             { "Game": [ { "ItemId": "g-1", "Tags": ["Is-Valid-Game"] }, { "ItemId": "g-2" } ], "Scene": [ { "ItemId": "s-1", "Tags": ["Is-Valid-Scene"] } ],
-              "Tournament": [ { "ItemId": "t-1", "Tags": ["Is-Valid-Tournament"] } ], "GameTeam": [ { "ItemId": "tm-1", "Tags": ["Is-Valid-Team"] } ] }
+              "Tournament": [ { "ItemId": "t-1", "Tags": ["Is-Valid-Tournament"] } ], "GameTeam": [ { "ItemId": "tm-1", "Tags": ["Is-Valid-Team"] } ],
+              "Person": [ { "ItemId": "p-1" } ], "Verdict": [ { "ItemId": "v-1", "Tags": ["Is-Valid-Verdict"] } ] }
             """;
         const string Link = """{ "ItemId": "c-1", "ParentEntityID": "t-1", "ChildEntityID": "tm-1" }""";
 
@@ -48,14 +49,15 @@ namespace TagValidators.Tests
         }
 
         [Theory]
-        [InlineData("IsValidTeamOfTournament")]
-        [InlineData("IsValidVerdictOfPerson")]
-        [InlineData("IsValidVerdictOfScene")]
-        public void TeamOfTournamentLinksNeedAValidTournamentAndTeam(string validator)
+        [InlineData("IsValidTeamOfTournament", "t-1", "tm-1")]
+        [InlineData("IsValidVerdictOfPerson", "p-1", "v-1")]
+        [InlineData("IsValidVerdictOfScene", "s-1", "v-1")]
+        public void LinksNeedAValidParentAndChild(string validator, string parent, string child)
         {
-            Assert.Empty(Errors(validator, Link, Store, type: "Connection"));
-            Assert.Equal(new[] { "Invalid Parent" }, Errors(validator, Link.Replace("t-1", "tm-1"), Store, type: "Connection"));
-            Assert.Equal(new[] { "Invalid Child" }, Errors(validator, Link.Replace("\"tm-1", "\"t-1"), Store, type: "Connection"));
+            var link = Link.Replace("t-1", parent).Replace("tm-1", child);
+            Assert.Empty(Errors(validator, link, Store, type: "Connection"));
+            Assert.Equal(new[] { "Invalid Parent" }, Errors(validator, link.Replace(parent, child), Store, type: "Connection"));
+            Assert.Equal(new[] { "Invalid Child" }, Errors(validator, link.Replace(child, parent), Store, type: "Connection"));
         }
 
         [Fact]

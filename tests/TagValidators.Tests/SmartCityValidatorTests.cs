@@ -92,6 +92,8 @@ namespace TagValidators.Tests
             Assert.Empty(Errors("IsValidOrganization", client.Replace("cl-2", "cl-1").Replace("Hoch GmbH", "Bau AG").Replace("HOCH", "BAU"), store));
             Assert.Equal(new[] { "Zip is required (IsValidOrganization)", "ClientIdentifier length should not be greater than 50" },
                 Errors("IsValidOrganization", client.Replace("50667", "").Replace("HOCH", new string('I', 51)), store));
+            Assert.Equal(new[] { "'Client Name' must not be empty.", "Client name length should not be greater than 50", "'Client Identifier' must not be empty.", "ClientIdentifier length should not be greater than 50" },
+                Errors("IsValidOrganization", client.Replace("\"ClientName\": \"Hoch GmbH\", ", "").Replace(", \"ClientIdentifier\": \"HOCH\"", ""), store));
         }
 
         [Theory]

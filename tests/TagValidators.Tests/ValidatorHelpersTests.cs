@@ -41,6 +41,8 @@ namespace TagValidators.Tests
             Assert.False(IsValid(new[] { "one" }));
             Assert.True(IsValidArray(new bool[0]));
             Assert.False(IsValidArray(new long[0]));
+            Assert.True(IsValidDoubleArray(new[] { "1.5", "2" }));
+            Assert.False(IsValidDoubleArray(new[] { "1.5", "x" }));
         }
 
         [Fact]
@@ -61,7 +63,8 @@ namespace TagValidators.Tests
         public void EmailAddresses()
         {
             Assert.True(IsValidEmail("first.last@example.com"));
-            Assert.False(IsValidEmail("a@b.c.d"));
+            Assert.True(IsValidEmail("a@mail.my-site.com"));
+            Assert.False(IsValidEmail("a@b"));
             Assert.True(isValidEmail("Name <a@b.c>"));
             Assert.False(isValidEmail(" "));
             Assert.True(isValidEmailPlainText(" , "));
