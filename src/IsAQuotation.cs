@@ -121,10 +121,15 @@ namespace TagValidators
 
         /// <summary>
         /// The period of staying is read but never checked here, so reversed or missing hotel dates
-        /// still pass. PeriodOfStaying must not be null, or this throws before the id check.
+        /// still pass. A hotel with no period of staying at all fails.
         /// </summary>
         private bool IsValidHotel(HotelInfo hotel)
         {
+            if (hotel.PeriodOfStaying == null)
+            {
+                return false;
+            }
+
             var startTime = hotel.PeriodOfStaying.StartTime;
             var endTime = hotel.PeriodOfStaying.EndTime;
 

@@ -109,15 +109,15 @@ namespace TagValidators
         }
 
         /// <summary>
-        /// It passes when either price is within 0..9999999999. For example, MinimumPrice 5 with
-        /// MaximumPrice -1 passes, because the maximum is never reached.
+        /// It passes when both prices are within 0..9999999999. For example, MinimumPrice 5 with
+        /// MaximumPrice -1 fails.
         /// </summary>
         private bool isValidNumberOfDigit(Restaurant restaurant)
         {
             const double maxValue = 9999999999;
-            if (restaurant.Information.MinimumPrice >= 0 && restaurant.Information.MinimumPrice <= maxValue)
+            if (!(restaurant.Information.MinimumPrice >= 0 && restaurant.Information.MinimumPrice <= maxValue))
             {
-                return true;
+                return false;
             }
 
             if (restaurant.Information.MaximumPrice >= 0 && restaurant.Information.MaximumPrice <= maxValue)
@@ -130,8 +130,8 @@ namespace TagValidators
         }
 
         /// <summary>
-        /// Both the address and the website are required. Length then passes if either one is at
-        /// most 200: a 300-character website with a short address passes.
+        /// Both the address and the website are required, and each must be at most 200 characters:
+        /// a 300-character website with a short address fails.
         /// </summary>
         private bool isValidTextLength200(Restaurant restaurant)
         {
@@ -145,9 +145,9 @@ namespace TagValidators
                 return false;
             }
 
-            if (restaurant.Location.Address.Length <= 200)
+            if (restaurant.Location.Address.Length > 200)
             {
-                return true;
+                return false;
             }
 
             if (restaurant.ContactInformation.Website.Length <= 200)
@@ -178,8 +178,8 @@ namespace TagValidators
         }
 
         /// <summary>
-        /// Both name and type are required, and, as with the 200 rule, one short value is enough; a
-        /// 60-character type passes if the name is at most 40.
+        /// Both name and type are required, and, as with the 200 rule, each must be at most 40
+        /// characters; a 60-character type fails even if the name is short.
         /// </summary>
         private bool isValidTextLength40(Restaurant restaurant)
         {
@@ -193,9 +193,9 @@ namespace TagValidators
                 return false;
             }
 
-            if (restaurant.BasicInformation.Name.Length <= 40)
+            if (restaurant.BasicInformation.Name.Length > 40)
             {
-                return true;
+                return false;
             }
 
             if (restaurant.BasicInformation.Type.Length <= 40)

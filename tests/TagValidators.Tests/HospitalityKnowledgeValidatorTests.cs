@@ -44,6 +44,8 @@ namespace TagValidators.Tests
             Assert.Equal(new[] { "Please_login_first.", "You_are_not_a_authenticate_user." }, Errors("IsARestaurant", restaurant, type: "Restaurant", user: null));
             Assert.Equal(new[] { "TextLength:50" }, Errors("IsARestaurant", restaurant.Replace("desk@harbour.example", ""), type: "Restaurant", roles: "admin"));
             Assert.Empty(Errors("IsARestaurant", """{ "ItemId": "h-1" }""", type: "Hotel", user: null));
+            Assert.Equal(new[] { "maxValue:10000000000     ||     maxLength:200\t", "TextLength:200\t", "maxLength:40" }, Errors("IsARestaurant",
+                restaurant.Replace("\"MaximumPrice\": 200", "\"MaximumPrice\": -1").Replace("\"harbour.example\"", $"\"{new string('w', 201)}\"").Replace("Boutique", new string('t', 41)), type: "Restaurant", roles: "admin"));
         }
 
         [Fact]
@@ -58,6 +60,7 @@ namespace TagValidators.Tests
             Assert.Equal(new[] { "You need to login first.", "ERR_MSG_REQUIRED", "ERR_MSG_REQUIRED", "ERR_MSG_INVALID_DESTINATION", "ERR_MSG_INVALID_HOTEL_INFO" },
                 Errors("IsAQuotation", quotation.Replace("\"Acme\"", "\"\"").Replace(", \"Amount\": 1200", "").Replace("\"Lisbon\"", "null").Replace("\"NumberOfRoom\": 5", "\"NumberOfRoom\": -1"), user: null));
             Assert.Empty(Errors("IsAQuotation", quotation.Replace("\"Hotel\": [", "\"Hotels\": [")));
+            Assert.Equal(new[] { "ERR_MSG_INVALID_HOTEL_INFO" }, Errors("IsAQuotation", quotation.Replace("\"PeriodOfStaying\": {}, ", "")));
         }
 
         [Fact]
