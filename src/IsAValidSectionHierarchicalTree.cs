@@ -133,7 +133,7 @@ namespace TagValidators
             }
             catch (Exception)
             {
-                return false;
+                throw;
             }
             return true;
         }
