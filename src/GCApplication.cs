@@ -53,7 +53,7 @@ namespace TagValidators
             var constructionCompany = (ConstructionCompany)validationRepository.GetFullItemById(companyId,
                 "ConstructionCompany", typeof(ConstructionCompany));
 
-            if (constructionCompany.IsTemporaryBlocked)
+            if (constructionCompany == null || constructionCompany.IsTemporaryBlocked)
             {
                 return false;
             }
@@ -130,8 +130,8 @@ namespace TagValidators
             var applicationDepositAmount = Math.Round(depositAmount, 1);
 
             if (applicationDepositAmount != constructionApplication.ApplicationDepositAmount &&
-                 constructionApplication.Tags != null && 
-                !constructionApplication.Tags.Contains("CompanyExcel"))
+                (constructionApplication.Tags == null ||
+                !constructionApplication.Tags.Contains("CompanyExcel")))
             {
                 return false;
             }
@@ -186,8 +186,8 @@ namespace TagValidators
             var constructionApplication = arg as ConstructionApplication;
 
             if (!ApplicationMustFieldsExist(constructionApplication) &&
-                 constructionApplication.Tags != null &&
-                !constructionApplication.Tags.Contains("CompanyExcel"))
+                (constructionApplication.Tags == null ||
+                !constructionApplication.Tags.Contains("CompanyExcel")))
             {
                 return false;
             }

@@ -130,7 +130,7 @@ namespace TagValidators
                     .Cascade(CascadeMode.Stop)
                     .Must(NameDoesNotExists), "RESOURSEDEPLOYMENT_PERUSER_NAME_EXISTS"), "Resourse deployment (per user) with same name already exists");
                 // The required check is its own rule and is not a guard for the uniqueness rule
-                // above it. That predicate still runs, and it calls ToLower on the name.
+                // above it. That predicate still runs, and passes a missing name for this rule to report.
                 DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoResourceDeploymentPerUser)model)
                     .Cascade(CascadeMode.Stop)
                     .Must(model => !string.IsNullOrWhiteSpace(model.Name)), "RESOURSEDEPLOYMENT_PERUSER_NAME_REQUIRED"), "Resourse deployment (per user) name is required");
@@ -206,6 +206,7 @@ namespace TagValidators
             var model = args as NorderoProductCategory;
             // The lambda is handed to the repository as a filter. How it is evaluated, in memory
             // or translated to a query, depends on GetItems.
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoProductCategory>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             // The null test only matters if ToList could give null. With the standard LINQ ToList
             // that never happens, so an empty list is what means valid.
@@ -217,6 +218,7 @@ namespace TagValidators
             var model = args as NorderoProductLanguage;
             // Product languages are unique by LanguageName, not Name, and the comparison ignores
             // case.
+            if (model.LanguageName == null) return true;
             var list = _validationRepository.GetItems<NorderoProductLanguage>(x => x.LanguageName.ToLower() == model.LanguageName.ToLower() && x.ItemId != model.ItemId).ToList();
             return (list == null || list.Count == 0);
         }
@@ -226,6 +228,7 @@ namespace TagValidators
             var model = args as NorderoApplicationTypeSetting;
             // The exclusion uses args.ItemId. This is the same object as model, so the record
             // under edit is still excluded.
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoApplicationTypeSetting>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != args.ItemId).ToList();
             return (list == null || list.Count == 0);
         }
@@ -237,18 +240,21 @@ namespace TagValidators
         /// </summary>
         private bool NameAlreadyExists(NorderoInstallerTypeSetting model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoInstallerTypeSetting>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
 
         private bool NameAlreadyExists(NorderoArchitectureSetting model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoArchitectureSetting>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
 
         private bool NameAlreadyExists(NorderoOSTypeSetting model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoOSTypeSetting>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
@@ -259,24 +265,28 @@ namespace TagValidators
         /// </summary>
         private bool CodeAlreadyExists(NorderoOSLanguage model)
         {
+            if (model.Code == null) return true;
             var list = _validationRepository.GetItems<NorderoOSLanguage>(x => x.Code.ToLower() == model.Code.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
 
         private bool NameAlreadyExists(NorderoOfficeSetting model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoOfficeSetting>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
 
         private bool NameAlreadyExists(NorderoOfficeReleaseChannel model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoOfficeReleaseChannel>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
 
         private bool NameAlreadyExists(NorderoOfficeBitness model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoOfficeBitness>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
@@ -286,6 +296,7 @@ namespace TagValidators
             // Trimming writes back to the record itself, so an OS bitness name is stored trimmed
             // as well as compared trimmed. No other setting type trims its name here, so "x64 "
             // and "x64" stay distinct for those types.
+            if (model.Name == null) return true;
             model.Name = model.Name.Trim();
             var list = _validationRepository.GetItems<NorderoOSBitness>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
@@ -293,30 +304,35 @@ namespace TagValidators
 
         private bool NameAlreadyExists(NorderoOfficeVersion model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoOfficeVersion>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
 
         private bool NameAlreadyExists(NorderoEnvDeploymentSystemSetting model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoEnvDeploymentSystemSetting>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
 
         private bool NameAlreadyExists(NorderoProductVendorSetting model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoProductVendorSetting>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
 
         private bool NameAlreadyExists(NorderoVendorPackageSetting model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoVendorPackageSetting>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
 
         private bool NameAlreadyExists(NorderoSetupTechnologySetting model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoSetupTechnologySetting>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
@@ -327,6 +343,7 @@ namespace TagValidators
         /// </summary>
         private bool NameDoesNotExists(NorderoResourceDeploymentPerUser model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoResourceDeploymentPerUser>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }
@@ -337,6 +354,7 @@ namespace TagValidators
         /// </summary>
         private bool NameDoesNotExists(NorderoClientType model)
         {
+            if (model.Name == null) return true;
             var list = _validationRepository.GetItems<NorderoClientType>(x => x.Name.ToLower() == model.Name.ToLower() && x.ItemId != model.ItemId).ToList();
             return list == null || list.Count == 0;
         }

@@ -35,20 +35,23 @@ namespace TagValidators.Tests
             Assert.Empty(Errors("IsAContactPerson", Contact, ContactStore, roles: "internal sales"));
             Assert.Equal(new[] { message }, Errors("IsAContactPerson", Contact, ContactStore, roles: "customer"));
             Assert.Equal(new[] { message }, Errors("IsAContactPerson", Contact.Replace("\"Ann Lee\"", "\"Ann\""), ContactStore, roles: "admin"));
-            var stored = ContactStore.Replace("\"SLPCOrganization\"", $$"""  "Person": [ {{Contact}} ], "SLPCOrganization" """);
+            var stored = ContactStore.Replace("\"SLPCOrganization\"", $$"""  "Person": [ {{Contact.Replace("\"ItemId\"", "\"CreatedBy\": \"u-1\", \"ItemId\"")}} ], "SLPCOrganization" """);
             Assert.Empty(Errors("IsAContactPerson", Contact.Replace("\"CH\"", "\"CH\", \"Department\": \"Sales\""), stored));
+            Assert.Empty(Errors("IsAContactPerson", Contact, stored, user: "u-2", roles: "admin"));
+            Assert.Equal(new[] { message }, Errors("IsAContactPerson", Contact, stored, user: "u-2", roles: "internal sales"));
             Assert.Equal(new[] { message }, Errors("IsAContactPerson", Contact.Replace("\"Country\": \"CH\"", "\"Country\": \"XX\""), stored));
         }
 
         [Fact]
         public void TaskColumnIsCreatedBySalesOnlyAndKeepsATitle()
         {
-            const string column = """{ "ItemId": "col-1", "Title": "Backlog" }""", store = """{ "SLPCTaskColumn": [ { "ItemId": "col-1", "Title": "Backlog" } ] }""";
+            const string column = """{ "ItemId": "col-1", "Title": "Backlog" }""", store = """{ "SLPCTaskColumn": [ { "ItemId": "col-1", "Title": "Backlog", "CreatedBy": "u-1" } ] }""";
             const string message = "You don't have enough permission or the model is invalid (IsACreatorTask)";
             Assert.Empty(Errors("IsACreatorTask", column, roles: "admin"));
             Assert.Equal(new[] { message }, Errors("IsACreatorTask", column, roles: "customer"));
             Assert.Empty(Errors("IsACreatorTask", column, store));
             Assert.Equal(new[] { message }, Errors("IsACreatorTask", column.Replace("Backlog", ""), store));
+            Assert.Equal(new[] { message }, Errors("IsACreatorTask", column.Replace("Backlog", "Done"), store, user: "u-2", roles: "internal sales"));
         }
 
         [Fact]
@@ -61,11 +64,13 @@ namespace TagValidators.Tests
         }
 
         [Fact]
-        public void CommentNeedsTheEventsCreatorAmongItsReaders()
+        public void CommentNeedsTheEventsCreatorOrAReader()
         {
             const string message = "You don't have permission to comment on the event.";
             Assert.Empty(Errors("IsValidComment", """{ "EntityItemId": "ev-1" }""", ContactStore));
-            Assert.Equal(new[] { message }, Errors("IsValidComment", """{ "EntityItemId": "ev-1" }""", ContactStore, user: "u-3"));
+            Assert.Empty(Errors("IsValidComment", """{ "EntityItemId": "ev-1" }""", ContactStore, user: "u-3"));
+            Assert.Equal(new[] { message, message }, Errors("IsValidComment", """{ "EntityItemId": "ev-1" }""", ContactStore, user: "u-2"));
+            Assert.Equal(new[] { "You are not LoggedIn user.", message, message }, Errors("IsValidComment", """{ "EntityItemId": "ev-1" }""", ContactStore, user: null));
             Assert.Equal(new[] { message, message }, Errors("IsValidComment", """{ "EntityItemId": "ev-2" }""", ContactStore));
         }
 
@@ -119,6 +124,7 @@ namespace TagValidators.Tests
         [InlineData("NorderoOfficeBitness", """{ "ItemId": "b-2", "Name": "x64 " }""", null)]
         [InlineData("NorderoOSLanguage", """{ "ItemId": "l-2", "Code": "DE-ch" }""", "OS Language with same code already exists")]
         [InlineData("NorderoClientType", """{ "ItemId": "ct-2", "Name": " " }""", "Client type name is required")]
+        [InlineData("NorderoOSBitness", """{ "ItemId": "b-2" }""", null)]
         [InlineData("NorderoTermsAndCondition", """{ "FileId": "" }""", "FileId cannot be empty")]
         public void NorderoSettingsAreUniqueByNameIgnoringCase(string type, string record, string message)
         {
@@ -142,6 +148,8 @@ namespace TagValidators.Tests
             Assert.Equal(new[] { "Application mandatory field error", "The Company is Locked for creating Application" },
                 Errors("GCApplication", application.Replace("Bridge", "").Replace("cc-1", "cc-2"), store, type: "ConstructionApplication"));
             Assert.Empty(Errors("GCApplication", application.Replace("Bridge", "").Replace("Construction-Application", "CompanyExcel"), store, type: "ConstructionApplication"));
+            Assert.Equal(new[] { "Application mandatory field error", "The Company is Locked for creating Application" },
+                Errors("GCApplication", application.Replace("Bridge", "").Replace("\"Tags\": [\"Construction-Application\"], ", "").Replace("cc-1", "cc-9"), store, type: "ConstructionApplication"));
         }
 
         [Fact]

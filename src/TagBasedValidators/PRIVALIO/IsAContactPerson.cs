@@ -91,6 +91,7 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
                     departmentValid = true;
                 return companyNameIsPartnerName && companyIdIsAValidId && subsayorgIsAValidSubsy && firstnamevalid && lastNamevalid && emailvalid && displayNamevalid && salutationValid && genderValid && dateOfBirthValid && countryValid && numberValid && countryCodeValid && departmentValid;
             }
+            if (!IsAllowdToUpdate(p.CreatedBy)) return false;
             var CompanyNameIsAValidPartnerId = person.CompanyName == p.CompanyName || IsAValidPartnerName(person.CompanyName);
             var CompanyIdIsAValidId = person.EpwCompanyId.ToString() == p.EpwCompanyId.ToString() || IsAValidCompanyId(person);
             var SubsayorgIsAValidSubsy = person.Organization == p.Organization || IsAValidSubsidiaryName(person);
@@ -132,7 +133,7 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
             var userId = securityContext.UserId;
             var userRoles = securityContext.Roles.ToList();
 
-            if (userId.Equals(CreatorId) || userRoles.Contains("admin")) return true;
+            if ((userId != null && userId.Equals(CreatorId)) || userRoles.Contains("admin")) return true;
             return false;
         }
         private bool IsAValidPartnerName(string CompanyName)

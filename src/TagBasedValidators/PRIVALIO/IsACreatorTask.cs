@@ -35,7 +35,7 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
             }
 
             var TitleValid1 = p.Title == taskColumn.Title || ( ValidatorHelpers.IsString(taskColumn.Title) && ValidatorHelpers.IsLengthMaxTwoFifty(taskColumn.Title));
-            return TitleValid1;
+            return IsCreator(p.CreatedBy) && TitleValid1;
         }
 
         private bool IsAllowdToCreateColumn(List<string> AllowedRoles)
@@ -47,7 +47,7 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
 
         public bool IsCreator(string createdBy)
         {
-            return _siteToken.GetSecurityContext().UserId.Equals(createdBy);
+            return _siteToken.GetSecurityContext().UserId?.Equals(createdBy) == true;
         }
 
         public bool IsLoginUser(EntityBase arg1, string arg2) => _siteToken.GetSecurityContext().UserId != null ? true : false;

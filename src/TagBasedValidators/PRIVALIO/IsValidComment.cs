@@ -22,9 +22,9 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
 
             RuleFor(model => model.ItemId).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user.");
             // The creator check and the invited-guest check are separate rules on the same
-            // property. Each adds its own failure, so both must pass for the comment to validate.
-            RuleFor(model => model.EntityItemId).Cascade(CascadeMode.Stop).Must(IsCreator).WithMessage("You don't have permission to comment on the event.");
-            RuleFor(model => model.EntityItemId).Cascade(CascadeMode.Stop).Must(isInvitedGuest).WithMessage("You don't have permission to comment on the event.");
+            // property. Each is skipped when the other holds, so either one lets the comment pass.
+            RuleFor(model => model.EntityItemId).Cascade(CascadeMode.Stop).Must(IsCreator).Unless(model => isInvitedGuest(model.EntityItemId)).WithMessage("You don't have permission to comment on the event.");
+            RuleFor(model => model.EntityItemId).Cascade(CascadeMode.Stop).Must(isInvitedGuest).Unless(model => IsCreator(model.EntityItemId)).WithMessage("You don't have permission to comment on the event.");
         }
 
         private bool IsLoginUser(EntityBase arg1, string arg2)
@@ -36,7 +36,7 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
         {
             // An unknown event id yields null here, which makes the check return false.
             var x = _validationRepository.GetItemById(itemId, "PRIVALIOCalendarEvent");
-            return x != null && _siteToken.GetSecurityContext().UserId.Equals(((BlocksRootEntityBase)x).CreatedBy);
+            return x != null && _siteToken.GetSecurityContext().UserId?.Equals(((BlocksRootEntityBase)x).CreatedBy) == true;
         }
 
         public bool isInvitedGuest(string itemId)
@@ -44,8 +44,8 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
             // Only the first event with a matching ItemId is used.
             var eventItem = _validationRepository.GetItems<PRIVALIOCalendarEvent>(p => p.ItemId == itemId).ToList().FirstOrDefault();
             var loggedInUserId = _siteToken.GetSecurityContext().UserId;
-            // An unknown event, or one with no read list, is never treated as an invitation.
-            if (eventItem?.IdsAllowedToRead == null) return false;
+            // An unknown event, one with no read list, or no signed-in user is never treated as an invitation.
+            if (eventItem?.IdsAllowedToRead == null || loggedInUserId == null) return false;
             // An entry counts as a match if it contains the user id as a substring.
             return !string.IsNullOrEmpty(Array.Find(eventItem.IdsAllowedToRead, elem => { return elem.Contains(loggedInUserId); }));
         }
