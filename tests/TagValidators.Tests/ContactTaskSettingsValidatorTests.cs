@@ -114,6 +114,7 @@ namespace TagValidators.Tests
             const string store = """{ "AutoSuggestionTag": [ { "ItemId": "a-0", "Name": "Tax", "NameMirror": "tax" } ] }""";
             Assert.Empty(Errors("SaaAutoSuggestion", """{ "Name": "Travel" }""", store, type: "AutoSuggestionTag"));
             Assert.Equal(new[] { "Tag for this specific category already exists." }, Errors("SaaAutoSuggestion", """{ "Name": "TAX" }""", store, type: "AutoSuggestionTag"));
+            Assert.Empty(Errors("SaaAutoSuggestion", "{}", store, type: "AutoSuggestionTag"));
         }
 
         [Theory]

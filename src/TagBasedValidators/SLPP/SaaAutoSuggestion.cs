@@ -21,7 +21,7 @@ public class SaaAutoSuggestion : ITagSpecificValidator
     {
         var modelSpecificObject = arg1 as AutoSuggestionTag;
 
-        var autoSuggestionTagItem = validationRepository.GetFullItemByPropertyName(modelSpecificObject.Name.ToLower(), "AutoSuggestionTag", typeof(AutoSuggestionTag), "NameMirror");
+        var autoSuggestionTagItem = validationRepository.GetFullItemByPropertyName(modelSpecificObject.Name?.ToLower(), "AutoSuggestionTag", typeof(AutoSuggestionTag), "NameMirror");
         var result = (AutoSuggestionTag) autoSuggestionTagItem is null;
 
         return !result;
