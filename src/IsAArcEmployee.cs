@@ -44,7 +44,7 @@ if (emails == null)
 {
 context.AddFailure("ERR_MSG_REQUIRED");
 }
-if (emails != null && emails.Count > 0)
+else if (emails != null && emails.Count > 0)
 {
 foreach (var p in emails)
 {
@@ -72,7 +72,7 @@ if (phones == null)
 {
 context.AddFailure("ERR_MSG_REQUIRED");
 }
-if (phones != null && phones.Count > 0)
+else if (phones != null && phones.Count > 0)
 {
 foreach (var p in phones)
 {

@@ -28,14 +28,13 @@ namespace TagValidators
             DefaultValidatorOptions.Cascade(RuleFor(model => model), CascadeMode.Stop)
             .Custom((model, context) =>
             {
-                // A null tag list adds REQUIRED here and again in the else branch, giving two
-                // failures.
+                // A null tag list adds REQUIRED here once; an empty one adds it in the else branch.
                 if (model.Tags == null)
                 {
                     context.AddFailure("ERRORS.REQUIRED");
                 }
 
-                if (model.Tags != null && model.Tags.Length > 0)
+                else if (model.Tags != null && model.Tags.Length > 0)
                 {
                     foreach (string tag in model.Tags)
                     {

@@ -26,7 +26,7 @@ public class IsAJobInterested : ITagSpecificValidator<CandidateJobInterest>
 
             
             //RULE FOR MANDATORY TAG
-            if (model.Tags != null && model.Tags.Any())
+            else if (model.Tags != null && model.Tags.Any())
             {
                 foreach(string tag in model.Tags)
                 {                  

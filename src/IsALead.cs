@@ -59,8 +59,8 @@ namespace TagValidators
                         .Must(ValidatorHelpers.IsLengthMinFour).WithMessage("ERR_MSG_MIN_LENGTH_FOUR")
                         .Must(ValidatorHelpers.IsLengthMaxHundred).WithMessage("ERR_MSG_MAX_LENGTH_ONE_HUNDRED");
 
-                    // A null list adds two failures, from the null check and from the else branch.
-                    // An empty list adds one. Each entry missing its address or type adds its own
+                    // A null list adds one failure, from the null check; an empty list adds one, from
+                    // the else branch. Each entry missing its address or type adds its own
                     // failure, so one entry can add two.
                     RuleFor(p => p.Emails).Cascade(CascadeMode.Stop)
                         .Custom((emails, context) =>
@@ -68,7 +68,7 @@ namespace TagValidators
                             if (emails == null)
                                 context.AddFailure("ERR_MSG_REQUIRED");
 
-                            if (emails != null && emails.Count > 0)
+                            else if (emails != null && emails.Count > 0)
                             {
                                 foreach (var email in emails)
                                 {
@@ -86,7 +86,7 @@ namespace TagValidators
                             }
                         });
 
-                    // Same shape as the e-mail rule. A null list gives two failures, an empty list
+                    // Same shape as the e-mail rule. A null list gives one failure, an empty list
                     // one, and each blank number or type adds one more.
                     RuleFor(p => p.PhoneNumbers).Cascade(CascadeMode.Stop)
                         .Custom((phones, context) =>
@@ -94,7 +94,7 @@ namespace TagValidators
                             if (phones == null)
                                 context.AddFailure("ERR_MSG_REQUIRED");
 
-                            if (phones != null && phones.Count > 0)
+                            else if (phones != null && phones.Count > 0)
                             {
                                 foreach (var phone in phones)
                                 {

@@ -29,7 +29,7 @@ public class IsAMcgBasicCandidate : ITagSpecificValidator<McgCandidate>
 
             
             //RULE FOR MANDATORY TAG
-            if (model.Tags != null && model.Tags.Any())
+            else if (model.Tags != null && model.Tags.Any())
             {
                 foreach(string tag in model.Tags)
                 {                  

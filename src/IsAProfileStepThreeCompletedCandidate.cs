@@ -27,7 +27,7 @@ namespace TagValidators
             // passes. A candidate with no functions reports only the missing-field message.
             RuleFor(model => model)
             .Cascade(CascadeMode.Stop)
-            .Must(model => model.Functions.Count > 0)
+            .Must(model => model.Functions != null && model.Functions.Count > 0)
             .WithMessage("ERRORS.REQUIRED_AT_LEAST_ONE_FIELD")
             .Custom((model, context) => {
                 if (model.Tags == null)
@@ -36,7 +36,7 @@ namespace TagValidators
                 }
                 // A tags array that is missing or has zero entries fails as required. Tags are
                 // never optional here.
-                if (model.Tags != null && model.Tags.Length > 0)
+                else if (model.Tags != null && model.Tags.Length > 0)
                 {
                     foreach (var tag in model.Tags)
                     {

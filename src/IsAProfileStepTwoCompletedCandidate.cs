@@ -37,7 +37,7 @@ namespace TagValidators
                     context.AddFailure("ERRORS.REQUIRED");
                 }
                 // A tags array with zero entries fails as required, just like a missing one.
-                if (model.Tags != null && model.Tags.Length > 0)
+                else if (model.Tags != null && model.Tags.Length > 0)
                 {
                     foreach (var tag in model.Tags)
                     {

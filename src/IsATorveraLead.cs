@@ -71,7 +71,7 @@ namespace TagValidators
                         {
                             context.AddFailure("ERR_MSG_REQUIRED");
                         }
-                        if (emails != null && emails.Count > 0)
+                        else if (emails != null && emails.Count > 0)
                         {
                             foreach (var p in emails)
                             {
@@ -99,7 +99,7 @@ namespace TagValidators
                         {
                             context.AddFailure("ERR_MSG_REQUIRED");
                         }
-                        if (phones != null && phones.Count > 0)
+                        else if (phones != null && phones.Count > 0)
                         {
                             foreach (var p in phones)
                             {

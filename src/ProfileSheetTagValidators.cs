@@ -26,8 +26,8 @@ namespace TagValidators
             base.RuleFor(model => model.ProfileSheet.Leadership).NotEmpty().WithMessage("Leadership_REQUIRED").Must(IsValidLeadership).WithMessage("INVALID_LEADERSHIP");
             // The message key says "at least two", but IsValidFunctions also fails on more than
             // three, so four selections get this same key.
-            base.RuleFor(model => model.ProfileSheet.Functions).NotEmpty().WithMessage("Functions_REQUIRED").Must(IsValidFunctions).WithMessage("SELECT_ATLEAST_TWO_FUNCTIONS");
-            base.RuleFor(model => model.ProfileSheet.Knowledge).NotEmpty().WithMessage("Knowledge_REQUIRED").Must(IsValidKnowladges).WithMessage("SELECT_ATLEAST_TWO_KNOWLEDGE");
+            base.RuleFor(model => model.ProfileSheet.Functions).Cascade(CascadeMode.Stop).NotEmpty().WithMessage("Functions_REQUIRED").Must(IsValidFunctions).WithMessage("SELECT_ATLEAST_TWO_FUNCTIONS");
+            base.RuleFor(model => model.ProfileSheet.Knowledge).Cascade(CascadeMode.Stop).NotEmpty().WithMessage("Knowledge_REQUIRED").Must(IsValidKnowladges).WithMessage("SELECT_ATLEAST_TWO_KNOWLEDGE");
             base.RuleFor(model => model.ProfileSheet.PreferredWorkPlace).NotEmpty().WithMessage("PreferredWorkPlace_REQUIRED");
             base.RuleFor(model => model.ProfileSheet.PreferredCompanySize).NotEmpty().WithMessage("PreferredCompanySize_REQUIRED").Must(IsValidCompanySize).WithMessage("INVALID_COMPANYSIZE");
         }

@@ -24,14 +24,14 @@ namespace TagValidators
             RuleFor(model => model.Description).NotEmpty().WithMessage("ERRORS.REQUIRED");
             // Cascade(CascadeMode.Stop) on a single Custom rule does not stop the later checks
             // inside it, so one record can collect several failures. A null Tags adds
-            // "ERRORS.REQUIRED" twice, once here and once from the else branch.
+            // "ERRORS.REQUIRED" once here; an empty Tags adds it in the else branch.
             RuleFor(model => model).Cascade(CascadeMode.Stop).Custom((model, context) =>
             {
                 if (model.Tags == null)
                 {
                     context.AddFailure("ERRORS.REQUIRED");
                 }
-                if (model.Tags != null && model.Tags.Length > 0)
+                else if (model.Tags != null && model.Tags.Length > 0)
                 {
                     foreach (var t in model.Tags)
                     {
@@ -53,14 +53,13 @@ namespace TagValidators
                     context.AddFailure("ERRORS.REQUIRED");
                 }
 
-                // A null Organization adds "ERRORS.REQUIRED" twice, once here and once in the else
-                // branch below. When Organization is present, each missing field adds its own
-                // specific message.
+                // A null Organization adds "ERRORS.REQUIRED" once, here. When Organization is
+                // present, each missing field adds its own specific message.
                 if (model.Organization == null)
                 {
                     context.AddFailure("ERRORS.REQUIRED");
                 }
-                if(model.Organization != null) {
+                else if(model.Organization != null) {
                     if (string.IsNullOrEmpty(model.Organization.Name))
                     {
                         context.AddFailure("ERRORS.REQUIRED_ORGANIZATION_NAME");
@@ -122,7 +121,7 @@ public class IsAQuarenexOrganization : ITagSpecificValidator<QuarenexOrganizatio
                     {
                         context.AddFailure("ERRORS.REQUIRED");
                     }
-                    if (model.Tags != null && model.Tags.Length > 0)
+                    else if (model.Tags != null && model.Tags.Length > 0)
                     {
                         foreach (var t in model.Tags)
                         {
@@ -221,7 +220,7 @@ public class IsAnInternallyCreatedOrganization : ITagSpecificValidator<QuarenexO
                     {
                         context.AddFailure("ERRORS.REQUIRED");
                     }
-                    if (model.Tags != null && model.Tags.Length > 0)
+                    else if (model.Tags != null && model.Tags.Length > 0)
                     {
                         foreach (var t in model.Tags)
                         {
@@ -281,7 +280,7 @@ public class IsAProfileStepOneCompletedCandidate : ITagSpecificValidator<Quarene
                     {
                         context.AddFailure("ERRORS.REQUIRED");
                     }
-                    if (model.Tags != null && model.Tags.Length > 0)
+                    else if (model.Tags != null && model.Tags.Length > 0)
                     {
                         foreach (var t in model.Tags)
                         {

@@ -40,7 +40,7 @@ namespace TagValidators.Tests
             Assert.Empty(Errors("IsAQuarenexJob", Job));
             Assert.Equal(new[] { "ERRORS.NOT_VALID_TAG", "ERRORS.REQUIRED_ORGANIZATION_ID" },
                 Errors("IsAQuarenexJob", Job.Replace("Is-A-Job", "is-a-job").Replace("\"OrganizationId\": \"o-1\"", "\"OrganizationId\": \"\"")));
-            Assert.Equal(new[] { "ERRORS.REQUIRED", "ERRORS.REQUIRED", "ERRORS.REQUIRED", "ERRORS.REQUIRED" }, Errors("IsAQuarenexJob", """{ "Title": "Engineer", "Description": "Builds" }"""));
+            Assert.Equal(new[] { "ERRORS.REQUIRED", "ERRORS.REQUIRED" }, Errors("IsAQuarenexJob", """{ "Title": "Engineer", "Description": "Builds" }"""));
         }
 
         [Theory]
@@ -62,6 +62,7 @@ namespace TagValidators.Tests
             Assert.Equal(new[] { "ERRORS.REQUIRED" }, Errors("IsAProfileStepTwoCompletedCandidate", Candidate.Replace("\"Ms\"", "\"\"")));
             Assert.Empty(Errors("IsAProfileStepThreeCompletedCandidate", Candidate));
             Assert.Equal(new[] { "ERRORS.REQUIRED_AT_LEAST_ONE_FIELD" }, Errors("IsAProfileStepThreeCompletedCandidate", Candidate.Replace("\"f-1\"", "").Replace("Is-A-Candidate", "")));
+            Assert.Equal(new[] { "ERRORS.REQUIRED_AT_LEAST_ONE_FIELD" }, Errors("IsAProfileStepThreeCompletedCandidate", Candidate.Replace(", \"Functions\": [\"f-1\"]", "")));
         }
 
         [Fact]
@@ -69,7 +70,7 @@ namespace TagValidators.Tests
         {
             Assert.Empty(Errors("IsABlacklistedJob", """{ "Tags": ["Is-A-Blacklisted-Job"], "Title": "Scam" }"""));
             Assert.Equal(new[] { "ERRORS.REQUIRED", "ERRORS.NOT_VALID_TAG" }, Errors("IsABlacklistedJob", """{ "Tags": [""], "Title": "Scam" }"""));
-            Assert.Equal(new[] { "ERRORS.REQUIRED", "ERRORS.REQUIRED" }, Errors("IsABlacklistedJob", """{ "Title": "Scam" }"""));
+            Assert.Equal(new[] { "ERRORS.REQUIRED" }, Errors("IsABlacklistedJob", """{ "Title": "Scam" }"""));
         }
 
         [Theory]
@@ -116,6 +117,8 @@ namespace TagValidators.Tests
             Assert.Equal(new[] { "SELECT_ATLEAST_TWO_FUNCTIONS", "INVALID_COMPANYSIZE" },
                 Errors("ProfileSheetTagValidators", ProfileSheet.Replace("\"SME\"", "\"sme\"").Replace("[\"a\", \"b\"]", "[\"a\"]")));
             Assert.Equal(new[] { "WorkPermit_REQUIRED", "INVALID_WORK_PERMIT" }, Errors("ProfileSheetTagValidators", ProfileSheet.Replace("\"C_PERMANENT\"", "\"\"")));
+            Assert.Equal(new[] { "Functions_REQUIRED", "Knowledge_REQUIRED" },
+                Errors("ProfileSheetTagValidators", ProfileSheet.Replace("\"Functions\": [\"a\", \"b\"], \"Knowledge\": [\"x\", \"y\", \"z\"], ", "")));
         }
 
         [Theory]
