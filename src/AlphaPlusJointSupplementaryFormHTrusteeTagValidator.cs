@@ -24,8 +24,9 @@ namespace TagValidators
 
             // The date rules check the string form of the birth date, so the When condition skips
             // them whenever that string is empty rather than when the underlying value is unset.
-            // Any value whose string form is not empty goes to IsValidDate.
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.FirstTrusteeDOB.ToString()).Must(ValidatorHelpers.IsValidDate), p => !string.IsNullOrEmpty(p.FirstTrusteeDOB.ToString())), maxValidationMessage);
+            // Any value whose string form is not empty goes to IsValidDate. A string form has no
+            // property name of its own, so each date rule is named after its birth-date field.
+            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(DefaultValidatorOptions.OverridePropertyName(this.RuleFor(p => p.FirstTrusteeDOB.ToString()).Must(ValidatorHelpers.IsValidDate), "FirstTrusteeDOB"), p => !string.IsNullOrEmpty(p.FirstTrusteeDOB.ToString())), maxValidationMessage);
             DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.FirstTrusteeUniqueEntity).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.FirstTrusteeUniqueEntity)), maxValidationMessage);
             // The date of incorporation is checked for length only, not as a date, unlike the
             // birth date.
@@ -46,7 +47,7 @@ namespace TagValidators
             DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeName).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeName)), maxValidationMessage);
             DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeNRIC).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeNRIC)), maxValidationMessage);
 
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeDOB.ToString()).Must(ValidatorHelpers.IsValidDate), p => !string.IsNullOrEmpty(p.SecondTrusteeDOB.ToString())), maxValidationMessage);
+            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(DefaultValidatorOptions.OverridePropertyName(this.RuleFor(p => p.SecondTrusteeDOB.ToString()).Must(ValidatorHelpers.IsValidDate), "SecondTrusteeDOB"), p => !string.IsNullOrEmpty(p.SecondTrusteeDOB.ToString())), maxValidationMessage);
             DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeUniqueEntity).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeUniqueEntity)), maxValidationMessage);
             DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeDateOfIncorporation).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeDateOfIncorporation)), maxValidationMessage);
 

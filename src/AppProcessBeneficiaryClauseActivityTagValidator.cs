@@ -53,16 +53,15 @@ namespace TagValidators
             bool beneficiaryWithSpecificIdentity = JsonHelpers.GetValue<bool>(entity, "BCSpecificBeneficiary");
             bool professionalBusinessCapacity = JsonHelpers.GetValue<bool>(entity, "BCProfessionalOrigin");
 
-            // Both flags set is reported as an error, but the professional-capacity checks below
-            // still run.
+            // Both flags set is reported as an error, but the beneficiary checks below still run.
             if (beneficiaryWithSpecificIdentity && professionalBusinessCapacity)
             {
                 errors.Add(new ValidationFailure("BCSpecificBeneficiary & BCProfessionalOrigin", "Select only one."));
             }
 
-            // Beneficiary details are validated only when BCProfessionalOrigin is set. With only
-            // BCSpecificBeneficiary set they are not checked.
-            if (professionalBusinessCapacity)
+            // Beneficiary details are validated only when BCSpecificBeneficiary is set. With only
+            // BCProfessionalOrigin set they are not checked.
+            if (beneficiaryWithSpecificIdentity)
             {
                 // The bound of 4 must match the length of the suffix array; a larger bound would
                 // index past it.

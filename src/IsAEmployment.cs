@@ -85,7 +85,7 @@ namespace TagValidators
                 RuleFor(p => p.PersonId)
                     .Cascade(CascadeMode.Stop)
                     .Must(ValidatorHelpers.IsValidGuid)
-                    .WithMessage("ERR_MSG_VALID_DATE")
+                    .WithMessage("ERR_MSG_INVALID_ID")
                     .When(p => !string.IsNullOrEmpty(p.PersonId));
 
                 // These address fields are optional and skipped when null or empty, so

@@ -28,7 +28,7 @@ RuleFor(p => p.Type).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).Wi
 #line 3 "TagValidators/IsAPersonIdentification.fluentvalidator"
 RuleFor(p => p.PersonId).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED").Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING").Must(ValidatorHelpers.IsValidGuid).WithMessage("ERR_MSG_GUID_STRING");
 #line 4 "TagValidators/IsAPersonIdentification.fluentvalidator"
-RuleFor(p => p.IdentificationNo).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED").Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING").Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_GUID_STRING");
+RuleFor(p => p.IdentificationNo).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED").Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING").Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE");
 #line 5 "TagValidators/IsAPersonIdentification.fluentvalidator"
 // The date is optional. AllValidators applies the HasValue condition to the whole chain, so a null
 // date yields no failure.

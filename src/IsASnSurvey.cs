@@ -195,7 +195,7 @@ namespace TagValidators
                     {
                         RuleFor(p => p.HouseFinBuyHomeOwnFund).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsPositiveValue).WithMessage("ERR_MSG_MINIMUM_VALUE_ZERO").Must(ValidatorHelpers.IsValueMaxEightDigit).WithMessage("ERR_MSG_MAXIMUM_VALUE_EIGHT_DIGIT");
                     });
-                    When(p => !double.IsNaN(p.FinSecVehicleMaturityLen), () =>
+                    When(p => !double.IsNaN(p.HouseFinHomeLoanDuration), () =>
                     {
                         RuleFor(p => p.HouseFinHomeLoanDuration).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValidInt).WithMessage("ERR_MSG_INT").Must(ValidatorHelpers.IsPositiveIntValue).WithMessage("ERR_MSG_POSITIVE_NUMBER").Must(ValidatorHelpers.IsValueMaxEightDigit).WithMessage("ERR_MSG_MAXIMUM_VALUE_EIGHT_DIGIT");
                     });

@@ -25,11 +25,11 @@ namespace TagValidators
         }
 
         /// <summary>
-        /// The check is a strict comparison against -1, so zero and every value above -1 pass.
+        /// Zero and every value above it pass; any negative amount fails.
         /// </summary>
         private bool IsPositiveValue(double arg)
         {
-            return arg > -1;
+            return arg >= 0;
         }
 
         public override FluentValidation.Results.ValidationResult IsSatisfiedby(ObvaRen.Genesis.Framework.PDS.Entity.EntityBase entity)

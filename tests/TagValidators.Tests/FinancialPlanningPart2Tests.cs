@@ -84,6 +84,7 @@ namespace TagValidators.Tests
         {
             const string plan = "{ 'Title': 'Company pension', 'Type': 'PENSION_WITH_INTEREST', 'InterestRate': 3, 'FundType': 'EQUITY', 'Term': 20, 'RetirementAge': 65 }";
             Assert.Empty(Errors("IsARetirement", R(plan)));
+            Assert.Equal(new[] { "ERR_MSG_REQUIRED" }, Errors("IsARetirement", R(plan.Replace("'Company pension'", "''"))));
             Assert.Equal(new[] { "INVALID_RETIREMENT_FUND_TYPE", "ERR_MSG_MAXIMUM_VALUE_SIXTY_FIVE" },
                 Errors("IsARetirement", R(plan.Replace("EQUITY", "GOLD").Replace("65", "67"))));
             // The rate cap holds for both interest-bearing plans, only when a rate is given.

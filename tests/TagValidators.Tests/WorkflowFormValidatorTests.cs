@@ -78,18 +78,18 @@ namespace TagValidators.Tests
         }
 
         [Fact]
-        public void BeneficiariesAreCheckedInProfessionalCapacityUpToTheLastOneAdded()
+        public void BeneficiariesWithASpecificIdentityAreCheckedUpToTheLastOneAdded()
         {
             const string form = """
-                { "BCProfessionalOrigin": true, "BCFirstBeneficiaryPercentage": "50", "BCFirstBeneficiaryBirthOrIncorporationDate": "1970-05-01",
+                { "BCSpecificBeneficiary": true, "BCFirstBeneficiaryPercentage": "50", "BCFirstBeneficiaryBirthOrIncorporationDate": "1970-05-01",
                   "BCAddAnotherBeneficiary": "YES", "BCFirstBeneficiaryPercentage2nd": "50", "BCFirstBeneficiaryPercentage3rd": "150" }
                 """;
             Assert.Empty(Errors("AppProcessBeneficiaryClauseActivityTagValidator", form, type: "EntityBase"));
             Assert.Equal(new[] { "Percent should be 0 to 100." },
                 Errors("AppProcessBeneficiaryClauseActivityTagValidator", form.Replace("\"YES\"", "\"YES\", \"BCAddAnotherBeneficiary2nd\": \"YES\""), type: "EntityBase"));
             Assert.Equal(new[] { "Select only one." },
-                Errors("AppProcessBeneficiaryClauseActivityTagValidator", form.Replace("{", """{ "BCSpecificBeneficiary": true, """), type: "EntityBase"));
-            Assert.Empty(Errors("AppProcessBeneficiaryClauseActivityTagValidator", form.Replace("\"50\"", "\"150\"").Replace("\"BCProfessionalOrigin\": true", "\"BCSpecificBeneficiary\": true"), type: "EntityBase"));
+                Errors("AppProcessBeneficiaryClauseActivityTagValidator", form.Replace("{", """{ "BCProfessionalOrigin": true, """), type: "EntityBase"));
+            Assert.Empty(Errors("AppProcessBeneficiaryClauseActivityTagValidator", form.Replace("\"50\"", "\"150\"").Replace("\"BCSpecificBeneficiary\": true", "\"BCProfessionalOrigin\": true"), type: "EntityBase"));
         }
 
         [Fact]
@@ -143,6 +143,8 @@ namespace TagValidators.Tests
             Assert.Empty(Errors("AlphaPlusJointSupplementaryFormHTrusteeTagValidator", Field("FirstTrusteeDOB", "1980-04-02T00:00:00")));
             Assert.Equal(new[] { "Maximum character limit exceeded." },
                 Errors("AlphaPlusJointSupplementaryFormHTrusteeTagValidator", Field("SecondTrusteeDOB", DateTime.Today.AddDays(1).ToString("s"))));
+            foreach (var dob in new[] { "FirstTrusteeDOB", "SecondTrusteeDOB" })
+                Assert.Equal(dob, Run("AlphaPlusJointSupplementaryFormHTrusteeTagValidator", Field(dob, "2999-01-01T00:00:00")).Errors.Single().PropertyName);
         }
 
         [Fact]
@@ -158,10 +160,10 @@ namespace TagValidators.Tests
         }
 
         [Fact]
-        public void InvestmentAmountAboveMinusOneOnInvestmentsOnly()
+        public void InvestmentAmountIsNotNegativeOnInvestmentsOnly()
         {
             const string investment = "Dalsalix.Zalvalor.Entities.PrimaryEntities.LorraNo.Investment";
-            Assert.Empty(Errors("IsAnInvestmentTagValidator", """{ "Amount": -0.5 }""", type: investment));
+            Assert.Empty(Errors("IsAnInvestmentTagValidator", """{ "Amount": 0 }""", type: investment));
             Assert.Equal(new[] { "BONDS.VALIDATORS.AMOUNT" }, Errors("IsAnInvestmentTagValidator", """{ "Amount": -1 }""", type: investment));
             Assert.Empty(Errors("IsAnInvestmentTagValidator", """{ "Amount": -1 }""", type: "Dalsalix.Ecap.Entities.PrimaryEntities.PlatformDataService.Person"));
         }
