@@ -60,7 +60,7 @@ namespace TagValidators
                 .Cascade(CascadeMode.Stop)
                 .Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED")
                 .Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING")
-                .Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_THREE");
+                .Must(ValidatorHelpers.IsLengthMinThree).WithMessage("ERR_MSG_MIN_LENGTH_THREE");
             });
 
         }
