@@ -29,7 +29,8 @@ namespace TagValidators
                     .Cascade(CascadeMode.Stop)
                     .Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED")
                     .Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE")
-                    .Must(ValidatorHelpers.IsLengthMaxFifty).WithMessage("ERR_MSG_MAX_LENGTH_FIFTY");
+                    .Must(ValidatorHelpers.IsLengthMaxFifty).WithMessage("ERR_MSG_MAX_LENGTH_FIFTY")               
+                    .When(p => !string.IsNullOrEmpty(p.Title), ApplyConditionTo.CurrentValidator);
 
                 RuleFor(p => p.ContractNumber)
                     .Cascade(CascadeMode.Stop)
