@@ -170,12 +170,15 @@ namespace TagValidators
         }
 
         /// <summary>
-        /// Null is treated as today and so returns false. Non-null text that is not a date makes
-        /// Convert.ToDateTime throw a FormatException rather than return false. Only dates strictly
-        /// before today pass.
+        /// Null is treated as today and so returns false. Non-null text that is not a date also
+        /// returns false. Only dates strictly before today pass.
         /// </summary>
         public static bool IsValidDate(string value)
         {
+            if (value != null && !DateTime.TryParse(value, out _))
+            {
+                return false;
+            }
             if (((value != null) ? System.Convert.ToDateTime(value).Date : DateTime.Today) >= DateTime.Today)
             {
                 return false;

@@ -19,6 +19,7 @@ namespace TagValidators.Tests
             Assert.True(IsDateOfBirthGreaterToday(DateTime.Today));
             Assert.False(IsValidDateOfBirth(DateTime.Today));
             Assert.False(IsValidDate((string)null));
+            Assert.False(IsValidDate("1970-13-45"));
             Assert.Throws<FormatException>(() => isValidDoB("not a date"));
             Assert.True(IsMCGValidDoB(DateTime.UtcNow.Date.AddYears(-18)));
             Assert.False(IsMCGValidDoB(DateTime.UtcNow.Date.AddYears(-18).AddDays(1)));
