@@ -66,11 +66,11 @@ namespace TagValidators
 
             // The whole entity is passed in so the repository lookup can compare ItemId against
             // any match.
-            RuleFor(model => (Client)model)
+            RuleFor(model => model)
                 .Cascade(CascadeMode.Stop)
                 .Must(OrganizationNameExist).WithMessage("Organization name already exist.");
 
-            RuleFor(model => (Client)model)
+            RuleFor(model => model)
                 .Cascade(CascadeMode.Stop)
                 .Must(OrganizationIdentifierExist).WithMessage("Organization identifier already exist.");
         }

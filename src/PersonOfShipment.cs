@@ -25,13 +25,13 @@ namespace TagValidators
             // rules still run, and the lookups happen even when no user is signed in.
             RuleFor(model => model.ChildEntityID).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user");
                              
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no Person for this parent id(Person-Of-Shipment)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no Person for this parent id(Person-Of-Shipment)");
 	
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no Shipment for this child id(Person-Of-Shipment)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no Shipment for this child id(Person-Of-Shipment)");
         }
 
         /// <summary>
-        /// The rule selects the model cast to Connection, so the "as" cast gets a Connection here.
+        /// The rule selects the whole Connection, so the "as" cast gets a Connection here.
         /// </summary>
         private bool ParentExist(EntityBase arg1)
         {

@@ -25,13 +25,13 @@ namespace TagValidators
             // rules run on every call, whatever the login state.
             RuleFor(model => model.ChildEntityID).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user");
                              
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no TeamMember for this parent id(Person-Of-TeamMember)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no TeamMember for this parent id(Person-Of-TeamMember)");
 	
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no Person for this child id(Person-Of-TeamMember)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no Person for this child id(Person-Of-TeamMember)");
         }
 
         /// <summary>
-        /// The rule selects the model cast to Connection, so the "as" cast gets a Connection here.
+        /// The rule selects the whole Connection, so the "as" cast gets a Connection here.
         /// </summary>
         private bool ChildExist(EntityBase arg1)
         {

@@ -24,13 +24,13 @@ namespace TagValidators
             // existence lookups run even when no user is signed in.
             RuleFor(model => model.ChildEntityID).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user");
                              
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no project for this parent id (ProjectManagerOfProject)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no project for this parent id (ProjectManagerOfProject)");
 	
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no project manager for this child id (ProjectManagerOfProject)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no project manager for this child id (ProjectManagerOfProject)");
         }
 
         /// <summary>
-        /// The rule selects the model cast to Connection, so the "as" cast gets a Connection here.
+        /// The rule selects the whole Connection, so the "as" cast gets a Connection here.
         /// </summary>
         private bool ParentExist(EntityBase arg1)
         {

@@ -24,13 +24,13 @@ namespace TagValidators
             // run on every call.
             RuleFor(model => model.ChildEntityID).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user");
                              
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no Project for this parent id(ProjectSite-Of-Project)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no Project for this parent id(ProjectSite-Of-Project)");
 	
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no ProjectSite for this child id(ProjectSite-Of-Project)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no ProjectSite for this child id(ProjectSite-Of-Project)");
         }
 
         /// <summary>
-        /// The rule selects the model cast to Connection, so the "as" cast gets a Connection here.
+        /// The rule selects the whole Connection, so the "as" cast gets a Connection here.
         /// </summary>
         private bool ParentExist(EntityBase arg1)
         {

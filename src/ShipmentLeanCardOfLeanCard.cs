@@ -24,14 +24,14 @@ namespace TagValidators
             // even when no user is signed in.
             RuleFor(model => model.ChildEntityID).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user");
                              
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no ShipmentLeanCard for this parent id(ShipmentLeanCard-Of-LeanCard)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ParentExist).WithMessage("There is no ShipmentLeanCard for this parent id(ShipmentLeanCard-Of-LeanCard)");
 	
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no LeanCard for this child id((ShipmentLeanCard-Of-LeanCard)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(ChildExist).WithMessage("There is no LeanCard for this child id((ShipmentLeanCard-Of-LeanCard)");
         }
 
         /// <summary>
         /// The child ID is looked up under the "ShipmentLeanCard" entity name. The rule passes the
-        /// model cast to Connection.
+        /// whole Connection.
         /// </summary>
         private bool ChildExist(EntityBase arg1)
         {

@@ -26,10 +26,10 @@ namespace TagValidators
 
             // Validates the whole Connection because the lookup needs the ID together with the
             // record type and name it is checked against.
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
                 .Must(ParentExist).WithMessage("There is no SiteManager for this parent id(SiteManager-Of-ProjectSite)");
 
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
                 .Must(ChildExist).WithMessage("There is no ProjectSite for this child id(SiteManager-Of-ProjectSite)");
         }
         private bool ParentExist(EntityBase arg1)

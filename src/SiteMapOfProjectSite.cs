@@ -26,10 +26,10 @@ namespace TagValidators
 
             // Each rule has a single condition, so CascadeMode.Stop has nothing further to stop.
             // It does not stop later rules from running.
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
                 .Must(ParentExist).WithMessage("There is no ProjectSite for this parent id(SiteMap-Of-ProjectSite)");
 
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
                 .Must(ChildExist).WithMessage("There is no SiteMap for this child id(SiteMap-Of-ProjectSite)");
         }
         private bool ParentExist(EntityBase arg1)

@@ -26,10 +26,10 @@ namespace TagValidators
 
             // The rules are independent, so a user who is not signed in still triggers both
             // repository lookups.
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
                 .Must(ParentExist).WithMessage("There is no SiteVendor for this parent id(SiteVendor-Of-Client)");
 
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
                 .Must(ChildExist).WithMessage("There is no Client for this child id(SiteVendor-Of-Client)");
         }
         private bool ParentExist(EntityBase arg1)

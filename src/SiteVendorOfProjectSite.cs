@@ -26,10 +26,10 @@ namespace TagValidators
 
             // Each rule stops only within its own chain, so the existence checks still run after a
             // sign-in failure.
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
                 .Must(ParentExist).WithMessage("There is no ProjectSite for this parent id(SiteVendor-Of-ProjectSite)");
 
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
                 .Must(ChildExist).WithMessage("There is no SiteVendor for this child id(SiteVendor-Of-ProjectSite)");
         }
         private bool ParentExist(EntityBase arg1)

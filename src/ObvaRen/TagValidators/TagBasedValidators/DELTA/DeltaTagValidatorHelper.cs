@@ -1,6 +1,5 @@
 using ObvaRen.Entities.PrimaryEntities.Delta;
 using ObvaRen.Genesis.Framework.Infrastructure;
-using System.Linq.Expressions;
 
 namespace ObvaRen.TagValidators.TagBasedValidators.DELTA
 {
@@ -16,7 +15,7 @@ namespace ObvaRen.TagValidators.TagBasedValidators.DELTA
 
             // The security context is read once before the query so the filter compares against a
             // single fixed role list.
-            return repository.GetItems<AppFeatureRolePermissionSetting>((Expression<Func<AppFeatureRolePermissionSetting, bool>>)(item => item.FeatureKey == featureId && securityContext.Roles.Contains(item.RoleKey))).Any();
+            return repository.GetItems<AppFeatureRolePermissionSetting>(item => item.FeatureKey == featureId && securityContext.Roles.Contains(item.RoleKey)).Any();
         }
     }
 }
