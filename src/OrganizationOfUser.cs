@@ -42,10 +42,10 @@ public class OrganizationOfUser : ITagSpecificValidator<Connection>
   /// <returns>Return true is user exist. False otherwise.</returns>
   private bool ParentExist(EntityBase arg1)
   {
-    var i = arg1 as Connection;
+    var connection = arg1 as Connection;
     // The parent end must resolve to a stored "User" record. Any non-null result from the
     // repository counts as existing.
-    return (User)validationRepository.GetFullItemById(i.ParentEntityID, "User", typeof(User)) != null;
+    return (User)validationRepository.GetFullItemById(connection.ParentEntityID, "User", typeof(User)) != null;
   }
 
   /// <summary>
@@ -55,10 +55,10 @@ public class OrganizationOfUser : ITagSpecificValidator<Connection>
   /// <returns>Return true is organization exist. False otherwise.</returns>
   private bool ChildExist(EntityBase arg1)
   {
-    var i = arg1 as Connection;
+    var connection = arg1 as Connection;
     // The child end must resolve to a stored "Client" record. Existence means only that the lookup
     // returned something non-null.
-    return (Client)validationRepository.GetFullItemById(i.ChildEntityID, "Client", typeof(Client)) != null;
+    return (Client)validationRepository.GetFullItemById(connection.ChildEntityID, "Client", typeof(Client)) != null;
   }
 
   /// <summary>

@@ -42,10 +42,10 @@ public class PersonOfProjectManager : ITagSpecificValidator<Connection>
   /// <returns>Return true is Person exist. False otherwise.</returns>
   private bool ParentExist(EntityBase arg1)
   {
-    var i = arg1 as Connection;
+    var connection = arg1 as Connection;
     // The parent end is looked up as a stored "Person" record. It counts as existing whenever the
     // repository returns non-null.
-    return (Person)validationRepository.GetFullItemById(i.ParentEntityID, "Person", typeof(Person)) != null;
+    return (Person)validationRepository.GetFullItemById(connection.ParentEntityID, "Person", typeof(Person)) != null;
   }
 
   /// <summary>
@@ -55,10 +55,10 @@ public class PersonOfProjectManager : ITagSpecificValidator<Connection>
   /// <returns>Return true is Project Manager exist. False otherwise.</returns>
   private bool ChildExist(EntityBase arg1)
   {
-    var i = arg1 as Connection;
+    var connection = arg1 as Connection;
     // The child end is looked up as a stored "ProjectManager" record. A null result from the
     // repository means it is missing.
-    return (ProjectManager)validationRepository.GetFullItemById(i.ChildEntityID, "ProjectManager", typeof(ProjectManager)) != null;
+    return (ProjectManager)validationRepository.GetFullItemById(connection.ChildEntityID, "ProjectManager", typeof(ProjectManager)) != null;
   }
 
   private bool IsLoginUser(EntityBase arg1, string arg2)

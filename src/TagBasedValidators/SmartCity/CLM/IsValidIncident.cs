@@ -42,9 +42,9 @@ namespace TagValidators.TagBasedValidators.SmartCity.CLM
 
         private bool IsLoginUser(EntityBase arg1, string arg2)
         {
-            var model = _siteToken.GetSecurityContext();
+            var securityContext = _siteToken.GetSecurityContext();
 
-            if (model.UserId != null) return true;
+            if (securityContext.UserId != null) return true;
             else return false;
         }
 
