@@ -16,10 +16,8 @@ namespace TagValidators
             this.validationRepository = validationRepository;
 
             // The rule runs on the whole model, so a failure carries the code IDNAME_EXISTS.
-            DefaultValidatorOptions.WithErrorCode(
-                    DefaultValidatorOptions.WithMessage(
-                             DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model), CascadeMode.Stop), IdNameExists),
-                             "IdName already exists."), "IDNAME_EXISTS");
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
+                .Must(IdNameExists).WithMessage("IdName already exists.").WithErrorCode("IDNAME_EXISTS");
         }
 
         public override FluentValidation.Results.ValidationResult IsSatisfiedby(KonsHubCommissionTransport entity)

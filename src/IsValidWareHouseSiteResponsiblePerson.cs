@@ -18,10 +18,8 @@ namespace TagValidators
             
             // The rule runs on the whole model, so a failure carries the code EMAIL_EXISTS and a
             // model-level message.
-            DefaultValidatorOptions.WithErrorCode(
-                    DefaultValidatorOptions.WithMessage(
-                             DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model), CascadeMode.Stop), EmailExists),
-                             "E-mail already exists.") , "EMAIL_EXISTS");
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
+                .Must(EmailExists).WithMessage("E-mail already exists.").WithErrorCode("EMAIL_EXISTS");
         }
 
         public override FluentValidation.Results.ValidationResult IsSatisfiedby(WareHouseSiteResponsiblePerson entity)
