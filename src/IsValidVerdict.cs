@@ -1,11 +1,9 @@
-using System;
 using FluentValidation;
 using FluentValidation.Results;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
 using ObvaRen.Genesis.Framework.PDS.TagValidator;
 using Dalsalix.Ecap.Entities.PrimaryEntities.PELROMEX;
-using System.Linq.Expressions;
 
 namespace TagValidators
 {
@@ -23,15 +21,7 @@ namespace TagValidators
             // Exact type match, so subclasses of Verdict are not checked.
             When(model => model.GetType() == typeof(Verdict), () =>
             {
-                // The rule is built as an expression tree typed on EntityBase, casting to Verdict,
-                // so the validator can read the member name VerdictType from it.
-                var param = Expression.Parameter(typeof(EntityBase), "model");
-                var verdictType = Expression.Property(Expression.Convert(param, typeof(Verdict)), nameof(Verdict.VerdictType));
-                // The body must stay a plain property access on the converted parameter for the
-                // member name to be found.
-                var lambda = Expression.Lambda<Func<EntityBase, string>>(verdictType, param);
-
-                RuleFor(lambda).Cascade(CascadeMode.Stop).Must(IsNotEmpty).WithMessage("PELROMEX.VERDICT.INVALID");
+                RuleFor(model => ((Verdict)model).VerdictType).Cascade(CascadeMode.Stop).Must(IsNotEmpty).WithMessage("PELROMEX.VERDICT.INVALID");
             });
         }
         /// <summary>
