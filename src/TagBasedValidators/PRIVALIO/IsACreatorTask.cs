@@ -18,15 +18,15 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
             _validationRepository = validationRepository;
             _siteToken = siteToken;
             RuleFor(model => model.ItemId).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user (IsACreatorTask)");
-            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(IsValidAddOrUpdateContactModel).WithMessage("You don't have enough permission or the model is invalid (IsACreatorTask)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop).Must(IsValidAddOrUpdateTaskColumn).WithMessage("You don't have enough permission or the model is invalid (IsACreatorTask)");
         }
 
-        private bool IsValidAddOrUpdateContactModel(SLPCTaskColumn taskColumn)
+        private bool IsValidAddOrUpdateTaskColumn(SLPCTaskColumn taskColumn)
         {
             var itemId = taskColumn.ItemId;
 
-            var p = _validationRepository.GetItems<SLPCTaskColumn>(x => x.ItemId == itemId).FirstOrDefault();
-            if (p == null || p.ItemId == null)
+            var storedColumn = _validationRepository.GetItems<SLPCTaskColumn>(x => x.ItemId == itemId).FirstOrDefault();
+            if (storedColumn == null || storedColumn.ItemId == null)
             {
                 var AllowedRoles = new List<string>() { "admin", "internal sales manager", "internal sales", "internal ops" };
                 var isAllowdToCreateColumn = IsAllowdToCreateColumn(AllowedRoles);
@@ -34,8 +34,8 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
                 return isAllowdToCreateColumn && TitleValid;
             }
 
-            var TitleValid1 = p.Title == taskColumn.Title || ( ValidatorHelpers.IsString(taskColumn.Title) && ValidatorHelpers.IsLengthMaxTwoFifty(taskColumn.Title));
-            return IsCreator(p.CreatedBy) && TitleValid1;
+            var updatedTitleValid = storedColumn.Title == taskColumn.Title || ( ValidatorHelpers.IsString(taskColumn.Title) && ValidatorHelpers.IsLengthMaxTwoFifty(taskColumn.Title));
+            return IsCreator(storedColumn.CreatedBy) && updatedTitleValid;
         }
 
         private bool IsAllowdToCreateColumn(List<string> AllowedRoles)
