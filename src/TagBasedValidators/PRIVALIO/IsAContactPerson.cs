@@ -92,7 +92,7 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
                 return companyNameIsPartnerName && companyIdIsAValidId && subsayorgIsAValidSubsy && firstnamevalid && lastNamevalid && emailvalid && displayNamevalid && salutationValid && genderValid && dateOfBirthValid && countryValid && numberValid && countryCodeValid && departmentValid;
             }
             if (!IsAllowdToUpdate(p.CreatedBy)) return false;
-            var CompanyNameIsAValidPartnerId = person.CompanyName == p.CompanyName || IsAValidPartnerName(person.CompanyName);
+            var CompanyNameIsAValidPartnerName = person.CompanyName == p.CompanyName || IsAValidPartnerName(person.CompanyName);
             var CompanyIdIsAValidId = person.EpwCompanyId.ToString() == p.EpwCompanyId.ToString() || IsAValidCompanyId(person);
             var SubsayorgIsAValidSubsy = person.Organization == p.Organization || IsAValidSubsidiaryName(person);
             var Firstnamevalid = person.FirstName == p.FirstName || (ValidatorHelpers.IsString(person.FirstName) && ValidatorHelpers.IsLengthMaxTwoFifty(person.FirstName));
@@ -106,7 +106,7 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
             var NumberValid = person.PhoneNumber == p.PhoneNumber || IsAValidPhoneNumber(person.PhoneNumber);
             var CountryCodeValid = person.MobileCountryCode == p.MobileCountryCode || IsAValidDialCode(person.MobileCountryCode);
             var DepartmentValid = person.Department == p.Department || (ValidatorHelpers.IsString(person.Department) && ValidatorHelpers.IsLengthMaxTwoFifty(person.Department));
-            return CompanyNameIsAValidPartnerId && CompanyIdIsAValidId && SubsayorgIsAValidSubsy && Firstnamevalid && LastNamevalid && Emailvalid && DisplayNamevalid && SalutationValid && GenderValid && DateOfBirthValid && CountryValid && NumberValid && CountryCodeValid && DepartmentValid;
+            return CompanyNameIsAValidPartnerName && CompanyIdIsAValidId && SubsayorgIsAValidSubsy && Firstnamevalid && LastNamevalid && Emailvalid && DisplayNamevalid && SalutationValid && GenderValid && DateOfBirthValid && CountryValid && NumberValid && CountryCodeValid && DepartmentValid;
 
         }
 
@@ -138,8 +138,8 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
         }
         private bool IsAValidPartnerName(string CompanyName)
         {
-            var isCompanyName = _validationRepository.GetItems<SLPCOrganization>(x => x.Name == CompanyName).FirstOrDefault();
-            if (isCompanyName != null)
+            var partner = _validationRepository.GetItems<SLPCOrganization>(x => x.Name == CompanyName).FirstOrDefault();
+            if (partner != null)
             {
                 return true;
             }
@@ -147,8 +147,8 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
         }
         private bool IsAValidCompanyId(Person person)
         {
-            var CompanyId = _validationRepository.GetItems<SLPCOrganization>(x => x.ItemId == person.EpwCompanyId.ToString()).FirstOrDefault();
-            if (CompanyId != null)
+            var company = _validationRepository.GetItems<SLPCOrganization>(x => x.ItemId == person.EpwCompanyId.ToString()).FirstOrDefault();
+            if (company != null)
             {
                 return true;
             }
@@ -176,8 +176,8 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
 
         private bool IsAValidDialCode(string DialCode)
         {
-            var DialingCode = _validationRepository.GetItems<CountryInfo>(x => x.DialingCode == DialCode).FirstOrDefault();
-            if (DialingCode != null)
+            var country = _validationRepository.GetItems<CountryInfo>(x => x.DialingCode == DialCode).FirstOrDefault();
+            if (country != null)
             {
                 return true;
             }
