@@ -35,8 +35,8 @@ namespace TagValidators.TagBasedValidators.PRIVALIO
         public bool IsCreator(string itemId)
         {
             // An unknown event id yields null here, which makes the check return false.
-            var x = _validationRepository.GetItemById(itemId, "PRIVALIOCalendarEvent");
-            return x != null && _siteToken.GetSecurityContext().UserId?.Equals(((BlocksRootEntityBase)x).CreatedBy) == true;
+            var calendarEvent = _validationRepository.GetItemById(itemId, "PRIVALIOCalendarEvent");
+            return calendarEvent != null && _siteToken.GetSecurityContext().UserId?.Equals(((BlocksRootEntityBase)calendarEvent).CreatedBy) == true;
         }
 
         public bool isInvitedGuest(string itemId)
