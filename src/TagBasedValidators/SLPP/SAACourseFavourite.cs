@@ -26,10 +26,10 @@ namespace TagValidators.TagBasedValidators.SLPP
         private bool IsValidUserRequest(EntityBase arg1, string userId)
         {
             var modelSpecificObject = arg1 as Connection;
-            var model = siteToken.GetSecurityContext();
+            var securityContext = siteToken.GetSecurityContext();
 
 
-            if (modelSpecificObject.ChildEntityID == model.UserId) return true;
+            if (modelSpecificObject.ChildEntityID == securityContext.UserId) return true;
             else return false;
         }
 

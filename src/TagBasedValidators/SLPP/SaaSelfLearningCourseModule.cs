@@ -31,7 +31,7 @@ namespace TagValidators.TagBasedValidators.SLPP
             });
         }
 
-        private bool IsRequestedCourseSelfLearningCategory(EntityBase arg1, string courseId)
+        private bool IsRequestedCourseSelfLearningCategory(EntityBase arg1, string courseCategory)
         {
             var modelSpecificObject = arg1 as Course;
 
@@ -42,10 +42,10 @@ namespace TagValidators.TagBasedValidators.SLPP
         private bool IsValidUserRequest(EntityBase arg1, string userId)
         {
             var modelSpecificObject = arg1 as Connection;
-            var model = siteToken.GetSecurityContext();
+            var securityContext = siteToken.GetSecurityContext();
 
 
-            if (modelSpecificObject.ChildEntityID == model.UserId) return true;
+            if (modelSpecificObject.ChildEntityID == securityContext.UserId) return true;
             else return false;
         }
 
