@@ -22,9 +22,8 @@ public class SaaAutoSuggestion : ITagSpecificValidator
         var modelSpecificObject = arg1 as AutoSuggestionTag;
 
         var autoSuggestionTagItem = validationRepository.GetFullItemByPropertyName(modelSpecificObject.Name?.ToLower(), "AutoSuggestionTag", typeof(AutoSuggestionTag), "NameMirror");
-        var result = (AutoSuggestionTag) autoSuggestionTagItem is null;
 
-        return !result;
+        return autoSuggestionTagItem is not null;
     }
 
     public override FluentValidation.Results.ValidationResult IsSatisfiedby(EntityBase entity)
