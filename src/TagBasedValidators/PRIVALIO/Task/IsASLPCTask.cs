@@ -94,8 +94,7 @@ namespace TagValidators.TagBasedValidators.PRIVALIO.Task
         /// </summary>
         public override ValidationResult IsSatisfiedby(SLPCTask entity)
         {
-            var validationResult = Validate(entity);
-            return validationResult;
+            return Validate(entity);
         }
     }
 }

@@ -45,8 +45,7 @@ namespace TagValidators.TagBasedValidators.PRIVALIO.Task
 
         public override ValidationResult IsSatisfiedby(SLPCTask entity)
         {
-            var validationResult = Validate(entity);
-            return validationResult;
+            return Validate(entity);
         }
     }
 }
