@@ -3,7 +3,7 @@ using static TagValidators.Tests.Host;
 
 namespace TagValidators.Tests
 {
-    public class FinancialPlanningPart1Tests
+    public class AdvisorAndCustomerValidatorTests
     {
         const string G = "8c6e1b2a-0d4f-4b8e-9a51-3f2c7d9e6a10";
         const string Store = """{ "Person": [ { "ItemId": "8c6e1b2a-0d4f-4b8e-9a51-3f2c7d9e6a10" } ], "File": [ { "ItemId": "8c6e1b2a-0d4f-4b8e-9a51-3f2c7d9e6a10" } ] }""";

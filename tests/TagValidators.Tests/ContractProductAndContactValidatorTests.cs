@@ -3,7 +3,7 @@ using static TagValidators.Tests.Host;
 
 namespace TagValidators.Tests
 {
-    public class FinancialPlanningPart2Tests
+    public class ContractProductAndContactValidatorTests
     {
         const string G = "3f2b1c4e-0000-4000-8000-000000000001";
         const string Anna = """{ "ItemId": "p-1", "CustomerId": "C-10001", "MarketName": "DE", "PhoneNumber": "+49 30 123456", "Email": "anna@example.com", "Salutation": "Ms", "FirstName": "Anna", "LastName": "Berg", "Sex": "Female", "DateOfBirth": "1980-05-04", "Nationality": "German", "AddressLine1": "Main St 1", "Designation": "Manager" }""";
