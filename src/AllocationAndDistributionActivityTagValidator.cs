@@ -101,10 +101,10 @@ namespace TagValidators
                 var percentOrAmount = JsonHelpers.GetValue<string>(entity, "EvbeRoEuroSecurePercentOrAmount");
                 if (percentOrAmount == "PERCENT")
                 {
-                    var externalFundValue = JsonHelpers.GetValue<string>(entity, "EvbeRoEuroSecureValue");
-                    if (!string.IsNullOrEmpty(externalFundValue))
+                    var euroSecureValue = JsonHelpers.GetValue<string>(entity, "EvbeRoEuroSecureValue");
+                    if (!string.IsNullOrEmpty(euroSecureValue))
                     {
-                        if (!ValidatorHelpers.IsPercentValue(externalFundValue) || !ValidatorHelpers.IsNumberLengthValid(externalFundValue))
+                        if (!ValidatorHelpers.IsPercentValue(euroSecureValue) || !ValidatorHelpers.IsNumberLengthValid(euroSecureValue))
                         {
                             errors.Add(new ValidationFailure("EvbeRoEuroSecureValue", $"EvbeRoEuroSecureValue is invalid"));
                         }
@@ -113,10 +113,10 @@ namespace TagValidators
 
                 if (percentOrAmount == "AMOUNT")
                 {
-                    var externalFundValue = JsonHelpers.GetValue<string>(entity, "EvbeRoEuroSecureValue");
-                    if (!string.IsNullOrEmpty(externalFundValue))
+                    var euroSecureValue = JsonHelpers.GetValue<string>(entity, "EvbeRoEuroSecureValue");
+                    if (!string.IsNullOrEmpty(euroSecureValue))
                     {
-                        if (!ValidatorHelpers.IsPositiveValue(externalFundValue) || !ValidatorHelpers.IsNumberLengthValid(externalFundValue))
+                        if (!ValidatorHelpers.IsPositiveValue(euroSecureValue) || !ValidatorHelpers.IsNumberLengthValid(euroSecureValue))
                         {
                             errors.Add(new ValidationFailure("EvbeRoEuroSecureValue", $"EvbeRoEuroSecureValue is invalid"));
                         }
