@@ -67,7 +67,7 @@ namespace TagValidators
                            .Cascade(CascadeMode.Stop)
                         .Must(ValidatorHelpers.IsValueMinMinusTenDigit).WithMessage("ERR_MSG_MIN_VALUE_MINUS_TEN_DIGIT")
                         .Must(ValidatorHelpers.IsValueMaxTenDigit).WithMessage("ERR_MSG_MAXIMUM_VALUE_TEN_DIGIT")
-                        .When(p=>((BankAccount)p).Balance.HasValue && ((BankAccount)p).AccountType=="Manual");
+                        .When(p=>p.Balance.HasValue && p.AccountType=="Manual");
 
                            RuleFor(p => p.Currency)
                            .Cascade(CascadeMode.Stop)
@@ -89,7 +89,7 @@ namespace TagValidators
                         .Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED")
                         .Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE")
                         .Must(ValidatorHelpers.IsLengthMaxFifty).WithMessage("ERR_MSG_MAX_LENGTH_FIFTY")
-                        .When(p=>((BankAccount)p).AccountType=="Manual");
+                        .When(p=>p.AccountType=="Manual");
 
                            RuleFor(p => p.Description)
                            .Cascade(CascadeMode.Stop)
@@ -112,13 +112,13 @@ namespace TagValidators
                             .Cascade(CascadeMode.Stop)
                         .Must(ValidatorHelpers.IsValidArray).WithMessage("ERR_MSG_ARRAY")
                         .Must(ValidatorHelpers.IsValidStringArray).WithMessage("ERR_MSG_STRING_ARRAY")
-                        .When(p=>((BankAccount)p).SixMonthNames!=null);
+                        .When(p=>p.SixMonthNames!=null);
 
                             RuleFor(p => p.SixMonthBalances)
                             .Cascade(CascadeMode.Stop)
                         .Must(ValidatorHelpers.IsValidArray).WithMessage("ERR_MSG_ARRAY")
                         .Must(ValidatorHelpers.IsValidDoubleArray).WithMessage("ERR_MSG_STRING_ARRAY")
-                        .When(p=>((BankAccount)p).SixMonthBalances!=null);
+                        .When(p=>p.SixMonthBalances!=null);
 
                             RuleFor(p => p.Status)
                             .Cascade(CascadeMode.Stop)

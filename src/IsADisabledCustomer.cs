@@ -37,7 +37,7 @@ namespace TagValidators
                     .Must(ValidatorHelpers.IsValidGuid).WithMessage("Must be a guid string");
                 // Runs as a separate rule, so the repository lookup still happens even when the
                 // ItemId rules above failed.
-                RuleFor(model => (Person)model).Cascade(CascadeMode.Stop)
+                RuleFor(model => model).Cascade(CascadeMode.Stop)
                            .Must(this.ItemExist).WithMessage("Person with the ItemId must exist");
                 // Checks run in order; the customer tag is searched only after Tags proved to be a
                 // string array.
