@@ -32,8 +32,8 @@ public class IsACustomer : ITagSpecificValidator<Person>
             // check, so only one message key per field is reported, such as the minimum-length key
             // before the maximum-length key.
             RuleFor(p => p.CustomerId).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE").Must(ValidatorHelpers.IsLengthMaxFifty).WithMessage("ERR_MSG_MAX_LENGTH_FIFTY").When(p => !string.IsNullOrEmpty(p.CustomerId));
-            RuleFor(p => p.Salutation).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidSalutation).WithMessage("ERR_MSG_INVALID_SALUTATION".ToString()).When(p => !string.IsNullOrEmpty(p.Salutation));
-            RuleFor(p => p.Sex).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidGender).WithMessage("ERR_MSG_INVALID_GENDER".ToString()).When(p => !string.IsNullOrEmpty(p.Sex));
+            RuleFor(p => p.Salutation).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidSalutation).WithMessage("ERR_MSG_INVALID_SALUTATION").When(p => !string.IsNullOrEmpty(p.Salutation));
+            RuleFor(p => p.Sex).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidGender).WithMessage("ERR_MSG_INVALID_GENDER").When(p => !string.IsNullOrEmpty(p.Sex));
             // Names need at least two characters, so a single-letter name or initial such as "J"
             // is rejected while an empty one is accepted.
             RuleFor(p => p.FirstName).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsLengthMinTwo).WithMessage("ERR_MSG_MIN_LENGTH_TWO").Must(ValidatorHelpers.IsLengthMaxFifty).WithMessage("ERR_MSG_MAX_LENGTH_FIFTY").When(p => !string.IsNullOrEmpty(p.FirstName));
@@ -48,7 +48,7 @@ public class IsACustomer : ITagSpecificValidator<Person>
             // The format check runs before the length check, so an invalid number longer than 17
             // characters reports only ERR_MSG_INVALID_PHONE_NUMBER. The limit of 17 is passed
             // directly here rather than through a named length helper.
-            RuleFor(p => p.PhoneNumber).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValidTelephoneNumber).WithMessage("ERR_MSG_INVALID_PHONE_NUMBER").Must((p, context) => DataValidationHelper.IsLengthUpToMax(p.PhoneNumber, 17)).WithMessage("ERR_MSG_MAX_LENGTH_SEVENTEEN".ToString()).When(p => !string.IsNullOrEmpty(p.PhoneNumber));
+            RuleFor(p => p.PhoneNumber).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValidTelephoneNumber).WithMessage("ERR_MSG_INVALID_PHONE_NUMBER").Must((p, context) => DataValidationHelper.IsLengthUpToMax(p.PhoneNumber, 17)).WithMessage("ERR_MSG_MAX_LENGTH_SEVENTEEN").When(p => !string.IsNullOrEmpty(p.PhoneNumber));
             // Format comes before length, so an address that is malformed and over fifty
             // characters reports only ERR_MSG_INVALID_EMAIL.
             RuleFor(p => p.Email).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.isValidEmail).WithMessage("ERR_MSG_INVALID_EMAIL").Must(ValidatorHelpers.IsLengthMaxFifty).WithMessage("ERR_MSG_MAX_LENGTH_FIFTY").When(p => !string.IsNullOrEmpty(p.Email));
@@ -76,13 +76,13 @@ public class IsACustomer : ITagSpecificValidator<Person>
             RuleFor(p => p.Currency).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE").Must(ValidatorHelpers.IsLengthMaxTen).WithMessage("ERR_MSG_MAX_LENGTH_TEN").When(p => !string.IsNullOrEmpty(p.Currency));
             // Allowed-value checks for the classification fields all report the generic
             // ERR_MSG_STRING key, so the caller cannot tell from the key which list was violated.
-            RuleFor(p => p.TypeOfUser).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidCustomerTypeOfUser).WithMessage("ERR_MSG_STRING".ToString()).When(p => !string.IsNullOrEmpty(p.TypeOfUser));
+            RuleFor(p => p.TypeOfUser).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidCustomerTypeOfUser).WithMessage("ERR_MSG_STRING").When(p => !string.IsNullOrEmpty(p.TypeOfUser));
             RuleFor(p => p.NationalID).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE").Must(ValidatorHelpers.IsLengthMaxFifty).WithMessage("ERR_MSG_MAX_LENGTH_FIFTY").When(p => !string.IsNullOrEmpty(p.NationalID));
             RuleFor(p => p.BirthPlace).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE").Must(ValidatorHelpers.IsLengthMaxFifty).WithMessage("ERR_MSG_MAX_LENGTH_FIFTY").When(p => !string.IsNullOrEmpty(p.BirthPlace));
-            RuleFor(p => p.LivingSituation).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidCustomerLivingSituation).WithMessage("ERR_MSG_STRING".ToString()).When(p => !string.IsNullOrEmpty(p.LivingSituation));
-            RuleFor(p => p.CustomerStatus).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidAdditionalInfoCustomerStatus).WithMessage("ERR_MSG_STRING".ToString()).When(p => !string.IsNullOrEmpty(p.CustomerStatus));
-            RuleFor(p => p.TypeOfCustomer).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidAdditionalInfoTypeOfCustomer).WithMessage("ERR_MSG_STRING".ToString()).When(p => !string.IsNullOrEmpty(p.TypeOfCustomer));
-            RuleFor(p => p.Correspondence).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidAdditionalInfoCorrespondence).WithMessage("ERR_MSG_STRING".ToString()).When(p => !string.IsNullOrEmpty(p.Correspondence));
+            RuleFor(p => p.LivingSituation).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidCustomerLivingSituation).WithMessage("ERR_MSG_STRING").When(p => !string.IsNullOrEmpty(p.LivingSituation));
+            RuleFor(p => p.CustomerStatus).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidAdditionalInfoCustomerStatus).WithMessage("ERR_MSG_STRING").When(p => !string.IsNullOrEmpty(p.CustomerStatus));
+            RuleFor(p => p.TypeOfCustomer).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidAdditionalInfoTypeOfCustomer).WithMessage("ERR_MSG_STRING").When(p => !string.IsNullOrEmpty(p.TypeOfCustomer));
+            RuleFor(p => p.Correspondence).Cascade(CascadeMode.Stop).Must(DataValidationHelper.IsValidAdditionalInfoCorrespondence).WithMessage("ERR_MSG_STRING").When(p => !string.IsNullOrEmpty(p.Correspondence));
             RuleFor(p => p.RecommendingPerson).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE").Must(ValidatorHelpers.IsLengthMaxFifty).WithMessage("ERR_MSG_MAX_LENGTH_FIFTY").When(p => !string.IsNullOrEmpty(p.RecommendingPerson));
             RuleFor(p => p.ClientInfo).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE").Must(ValidatorHelpers.IsLengthMaxTwoFifty).WithMessage("ERR_MSG_MAX_LENGTH_TWO_FIFTY").When(p => !string.IsNullOrEmpty(p.ClientInfo));
         });
