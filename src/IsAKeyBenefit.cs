@@ -23,7 +23,7 @@ namespace TagValidators
             // with no checks.
             When(
                 model => model.GetType() == typeof(KeyBenefit),
-                aim);
+                AddKeyBenefitRules);
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace TagValidators
             return Validate(entity);
         }
 
-        private void aim()
+        private void AddKeyBenefitRules()
         {
             // This check is bound to Name only to report through it, and it has no When, so it
             // runs even when Name is null or empty.
