@@ -61,8 +61,8 @@ namespace TagValidators
 
         private bool ItemExist(EntityBase arg1)
         {
-            Person i = arg1 as Person;
-            Person res = (Person) validationRepository.GetFullItemById(i.ItemId, "Person", typeof(Person));
+            Person person = arg1 as Person;
+            Person res = (Person) validationRepository.GetFullItemById(person.ItemId, "Person", typeof(Person));
             return res != null;
         }
 
