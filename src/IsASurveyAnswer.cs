@@ -102,17 +102,17 @@ namespace TagValidators
         /// </summary>
         private bool IsFileExist(string[] fileIds)
         {
-            int iterationCountNumber = 0;
+            int foundCount = 0;
             foreach (var fileId in fileIds)
             {
                 var file = validationRepository.GetFullItemById(fileId, "File", typeof(Dalsalix.Ecap.Entities.PrimaryEntities.StorageService.File)) as Dalsalix.Ecap.Entities.PrimaryEntities.StorageService.File;
                 if (file != null)
                 {
-                    iterationCountNumber++;
+                    foundCount++;
                 }
             }
 
-            if (fileIds.Length == iterationCountNumber)
+            if (fileIds.Length == foundCount)
             {
                 return true;
             }
