@@ -7,10 +7,10 @@ using ObvaRen.Genesis.Framework.PDS.TagValidator;
 
 namespace TagValidators
 {
-    using ContractEntities = Dalsalix.Ecap.Entities.PrimaryEntities.SLSN;
+    using SalesNetwork = Dalsalix.Ecap.Entities.PrimaryEntities.SLSN;
     using FluentValidation;
 
-    public class IsABusinessOppurtunity : ITagSpecificValidator<ContractEntities.SnBusinessOppurtunity>
+    public class IsABusinessOppurtunity : ITagSpecificValidator<SalesNetwork.SnBusinessOppurtunity>
     {
 
         private readonly IValidationRepository validationRepository;
@@ -22,7 +22,7 @@ namespace TagValidators
 
             // The exact type check keeps every rule off subclasses of the opportunity entity; a
             // derived type passes with no rules run.
-            When(model => model.GetType() == typeof(ContractEntities.SnBusinessOppurtunity), () =>
+            When(model => model.GetType() == typeof(SalesNetwork.SnBusinessOppurtunity), () =>
             {
                 // Cascade Stop means only the first failed check reports, so an empty name gives
                 // ERR_MSG_REQUIRED and never the length key as well.
@@ -212,7 +212,7 @@ namespace TagValidators
         /// Runs the rules set up in the constructor and returns the result with a message key for
         /// each failed rule.
         /// </summary>
-        public override FluentValidation.Results.ValidationResult IsSatisfiedby(ContractEntities.SnBusinessOppurtunity entity)
+        public override FluentValidation.Results.ValidationResult IsSatisfiedby(SalesNetwork.SnBusinessOppurtunity entity)
         {
             return base.Validate(entity);
         }
