@@ -87,9 +87,7 @@ namespace TagValidators
         /// </summary>
         public override ValidationResult IsSatisfiedby(SgSurrender entity)
         {
-            var result = base.Validate(entity);
-            return result;
-            
+            return base.Validate(entity);
         }
     }
 }
