@@ -18,32 +18,23 @@ namespace TagValidators
             // Matches the exact type only. Subclasses of PersonIdentification skip every rule
             // below.
             When(model => model.GetType() == typeof(Dalsalix.Ecap.Entities.PrimaryEntities.OBTADEX.PersonIdentification), () => {
-            #line 1 "TagValidators/IsAPersonIdentification.fluentvalidator"
 // The login check is attached to Type, so a missing user shows up as a failure on Type.
 RuleFor(model => model.Type).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("YOU_ARE_NOT_LOGGED_IN");
-#line 2 "TagValidators/IsAPersonIdentification.fluentvalidator"
 // Order matters under CascadeMode.Stop. A null Type reports only the required key, never the
 // length key.
 RuleFor(p => p.Type).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED").Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING").Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE");
-#line 3 "TagValidators/IsAPersonIdentification.fluentvalidator"
 RuleFor(p => p.PersonId).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED").Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING").Must(ValidatorHelpers.IsValidGuid).WithMessage("ERR_MSG_GUID_STRING");
-#line 4 "TagValidators/IsAPersonIdentification.fluentvalidator"
 RuleFor(p => p.IdentificationNo).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED").Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING").Must(ValidatorHelpers.IsLengthMinOne).WithMessage("ERR_MSG_MIN_LENGTH_ONE");
-#line 5 "TagValidators/IsAPersonIdentification.fluentvalidator"
 // The date is optional. AllValidators applies the HasValue condition to the whole chain, so a null
 // date yields no failure.
 RuleFor(p => p.IssuedDate).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValidDateTime).WithMessage("ERR_MSG_VALID_DATE").When(p => p.IssuedDate.HasValue, ApplyConditionTo.AllValidators);
-#line 6 "TagValidators/IsAPersonIdentification.fluentvalidator"
 // Empty and null places are both skipped. A one-character value such as "X" fails with the
 // minimum-length-two key.
 RuleFor(p => p.IssuedPlace).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING").Must(ValidatorHelpers.IsLengthMinTwo).WithMessage("ERR_MSG_MIN_LENGTH_TWO").When(p => !String.IsNullOrEmpty(p.IssuedPlace), ApplyConditionTo.AllValidators);
-#line 7 "TagValidators/IsAPersonIdentification.fluentvalidator"
 RuleFor(p => p.ValidityDate).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValidDateTime).WithMessage("ERR_MSG_VALID_DATE").When(p => p.ValidityDate.HasValue, ApplyConditionTo.AllValidators);
-#line 8 "TagValidators/IsAPersonIdentification.fluentvalidator"
 // FileId is optional. When present, it must first pass the array check, and only then is each
 // entry checked as a GUID.
 RuleFor(p => p.FileId).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValidArray).WithMessage("ERR_MSG_ARRAY").Must(ValidatorHelpers.IsValidGuidArray).WithMessage("ERR_MSG_GUID_ARRAY").When(p => p.FileId != null, ApplyConditionTo.AllValidators);
-#line default
 
             });
         }

@@ -16,19 +16,14 @@ namespace TagValidators
             // An exact type comparison, so derived product card types pass validation without any
             // rule being applied.
             When(model => model.GetType() == typeof(Dalsalix.Ecap.Entities.PrimaryEntities.OBTADEX.ProductCard), () => {
-            #line 1 "TagValidators/IsAProductCard.fluentvalidator"
 // The login check is reported against ItemId, even though none of the other rules here look at
 // that property.
 RuleFor(model => model.ItemId).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("YOU_ARE_NOT_LOGGED_IN");
-#line 2 "TagValidators/IsAProductCard.fluentvalidator"
 RuleFor(p => p.ProductCardId).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED").Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING");
-#line 3 "TagValidators/IsAProductCard.fluentvalidator"
 // Skipped for null or empty names, so Name may be left blank.
 RuleFor(p => p.Name).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING").When(p => !String.IsNullOrEmpty(p.Name), ApplyConditionTo.AllValidators);
-#line 4 "TagValidators/IsAProductCard.fluentvalidator"
 // Checked only when a type id is given. A missing id is accepted.
 RuleFor(p => p.ProductCardTypeId).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValidPositiveInt).WithMessage("ERR_MSG_NEGETIVE_INT").When(p => p.ProductCardTypeId.HasValue, ApplyConditionTo.AllValidators);
-#line default
 
             });
         }
