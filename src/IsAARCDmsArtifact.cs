@@ -39,9 +39,9 @@ namespace TagValidators
         /// </summary>
         private bool IsLoginUser(ObvaRen.Genesis.Framework.PDS.Entity.EntityBase arg1, string arg2)
         {
-            var taggedEntityTypeContext = siteToken.GetSecurityContext();
+            var securityContext = siteToken.GetSecurityContext();
 
-            return taggedEntityTypeContext.UserId !=null ;
+            return securityContext.UserId !=null ;
         }
     }
 }

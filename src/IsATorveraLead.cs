@@ -141,8 +141,8 @@ namespace TagValidators
         /// </summary>
         private bool IsLoginUser(EntityBase arg1, string arg2)
         {
-            var enquiry = siteToken.GetSecurityContext();
-            return enquiry.UserId != null;
+            var securityContext = siteToken.GetSecurityContext();
+            return securityContext.UserId != null;
         }
 
         /// <summary>
