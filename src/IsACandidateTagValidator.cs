@@ -48,12 +48,12 @@ namespace TagValidators
                 // Checks both directions: every requested id must appear among the activity ids
                 // and the counts must agree. For example, ["a","b"] against activities ["a","c"]
                 // fails.
-                var contain1 = f1.All(functionIdsDb.Contains) && functionIdsDb.Count == f1.Count;
-                if (!contain1) return false;
+                var functionsMatch = f1.All(functionIdsDb.Contains) && functionIdsDb.Count == f1.Count;
+                if (!functionsMatch) return false;
 
                 var specialityIdsDb = arg.ExperienceOnFoW1.Specialities.Select(i => i.Activity.ItemId).ToList();
-                var contain2 = s1.All(specialityIdsDb.Contains) && specialityIdsDb.Count == s1.Count;
-                if (!contain2) return false;
+                var specialitiesMatch = s1.All(specialityIdsDb.Contains) && specialityIdsDb.Count == s1.Count;
+                if (!specialitiesMatch) return false;
             }
 
             if (arg.ExperienceOnFoW2 is not null)
@@ -65,12 +65,12 @@ namespace TagValidators
                 if (!CheckFOWIDsValid(s2)) return false;
 
                 var functionIdsDb = arg.ExperienceOnFoW2.Functions.Select(i => i.Activity.ItemId).ToList();
-                var contain1 = f2.All(functionIdsDb.Contains) && functionIdsDb.Count == f2.Count;
-                if (!contain1) return false;
+                var functionsMatch = f2.All(functionIdsDb.Contains) && functionIdsDb.Count == f2.Count;
+                if (!functionsMatch) return false;
 
                 var specialityIdsDb = arg.ExperienceOnFoW2.Specialities.Select(i => i.Activity.ItemId).ToList();
-                var contain2 = s2.All(specialityIdsDb.Contains) && specialityIdsDb.Count == s2.Count;
-                if (!contain2) return false;
+                var specialitiesMatch = s2.All(specialityIdsDb.Contains) && specialityIdsDb.Count == s2.Count;
+                if (!specialitiesMatch) return false;
             }
 
             if (arg.ExperienceOnFoW3 is not null)
@@ -82,12 +82,12 @@ namespace TagValidators
                 if (!CheckFOWIDsValid(s3)) return false;
 
                 var functionIdsDb = arg.ExperienceOnFoW3.Functions.Select(i => i.Activity.ItemId).ToList();
-                var contain1 = f3.All(functionIdsDb.Contains) && functionIdsDb.Count == f3.Count;
-                if (!contain1) return false;
+                var functionsMatch = f3.All(functionIdsDb.Contains) && functionIdsDb.Count == f3.Count;
+                if (!functionsMatch) return false;
 
                 var specialityIdsDb = arg.ExperienceOnFoW3.Specialities.Select(i => i.Activity.ItemId).ToList();
-                var contain2 = s3.All(specialityIdsDb.Contains) && specialityIdsDb.Count == s3.Count;
-                if (!contain2) return false;
+                var specialitiesMatch = s3.All(specialityIdsDb.Contains) && specialityIdsDb.Count == s3.Count;
+                if (!specialitiesMatch) return false;
             }
 
             return true;
