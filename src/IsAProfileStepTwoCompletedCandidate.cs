@@ -21,7 +21,7 @@ namespace TagValidators
             this.siteToken = siteToken;
 
             // Passes when the security context has a user, whatever UserId the model carries.
-            RuleFor(model => model.UserId).Cascade(CascadeMode.Stop).Must(IsLoggedInUser!).WithMessage("ERRORS.NOT_LOGGED_IN");
+            RuleFor(model => model.UserId).Cascade(CascadeMode.Stop).Must(IsLoggedInUser).WithMessage("ERRORS.NOT_LOGGED_IN");
             // Each personal field is checked on its own, so every missing field adds its own
             // required message in one pass.
             RuleFor(model => model.Email).NotEmpty().WithMessage("ERRORS.REQUIRED");
