@@ -23,10 +23,10 @@ namespace TagValidators
             this.validationRepository = validationRepository;
             // Cascade Stop applies only within this rule chain, so the admin rule below still runs
             // and reports its own message for a signed-out user.
-            this.RuleFor(p => (Hotel)p).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage("You need to login first.");
+            this.RuleFor(p => p).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage("You need to login first.");
             // Role membership is an exact, case-sensitive match on "admin" against the current
             // security context.
-            this.RuleFor(p => (Hotel)p).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage("You are not a authenticate user.");
+            this.RuleFor(p => p).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage("You are not a authenticate user.");
             // Each field rule is independent, so every oversized field adds its own error to the
             // result.
             this.RuleFor(p => p.BasicInformation.Name).Cascade(CascadeMode.Stop).Must(p => ValidatorHelpers.isValidTextLength40(p)).WithMessage(t => "Number of character limit exceeded.");

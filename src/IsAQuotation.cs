@@ -28,7 +28,7 @@ namespace TagValidators
             var message1 = "You need to login first.";
             // Cascade.Stop only stops later checks within this one rule chain, so the field rules
             // below still run when the user is not logged in.
-            RuleFor(p => (Quotation)p).Cascade(CascadeMode.Stop).Must(IsLoggedInUser).WithMessage(message1);
+            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(IsLoggedInUser).WithMessage(message1);
 
             // IsValid runs before the length check, and with Cascade.Stop a missing name is
             // reported only as required, never as too long.

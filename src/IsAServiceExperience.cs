@@ -26,10 +26,10 @@ namespace TagValidators
             var message3 = "You need to login first.";
             // Both rules always run, so a user who is not logged in gets both the login message
             // and the admin message.
-            RuleFor(p => (ServiceExperience)p).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage(message3);
+            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage(message3);
 
             var message4 = "You are not a authenticate user.";
-            RuleFor(p => (ServiceExperience)p).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage(message4);
+            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage(message4);
 
 
         }

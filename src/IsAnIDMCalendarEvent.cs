@@ -17,7 +17,7 @@ namespace TagValidators
         {
             this.siteToken = siteToken;
             this.validationRepository = validationRepository;
-            this.RuleFor(p => (IDMCalendarEvent)p).Cascade(CascadeMode.Stop).Must(IsLoggedInUser).WithMessage("You need to login first.");
+            this.RuleFor(p => p).Cascade(CascadeMode.Stop).Must(IsLoggedInUser).WithMessage("You need to login first.");
             // Stop makes the length check run only on a title that passed the required check, so a
             // missing title yields one error, not two.
             this.RuleFor(x => x.Title).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED").Must(ValidatorHelpers.IsTextLength200).WithMessage("ERR_MSG_CHAR_EXCEED");

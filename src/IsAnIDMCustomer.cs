@@ -28,8 +28,8 @@ namespace TagValidators
             // Each RuleFor is a separate rule, so Cascade(CascadeMode.Stop) only halts later
             // checks in the same chain; a failed sign-in or admin check does not stop the field
             // rules from running and reporting too.
-            RuleFor(p => (Dalsalix.Ecap.Entities.PrimaryEntities.IDM.IDMCustomer)p).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage(ERR_MSG_LOG_IN_FIRST);
-            RuleFor(p => (Dalsalix.Ecap.Entities.PrimaryEntities.IDM.IDMCustomer)p).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage(ERR_MSG_NOT_AUTH);                  
+            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage(ERR_MSG_LOG_IN_FIRST);
+            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage(ERR_MSG_NOT_AUTH);                  
             
             // In each field chain, the length check runs only if IsValid passed, so a missing
             // value reports just ERR_MSG_REQUIRED.
