@@ -70,8 +70,7 @@ namespace TagValidators
         /// </summary>
         public override FluentValidation.Results.ValidationResult IsSatisfiedby(Hotel entity)
         {
-            var result = Validate(entity);
-            return result;
+            return Validate(entity);
         }
     }
 }

@@ -25,10 +25,9 @@ namespace TagValidators
 
             this.validationRepository = validationRepository;
 
-            var message1 = "You need to login first.";
             // Cascade.Stop only stops later checks within this one rule chain, so the field rules
             // below still run when the user is not logged in.
-            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(IsLoggedInUser).WithMessage(message1);
+            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(IsLoggedInUser).WithMessage("You need to login first.");
 
             // IsValid runs before the length check, and with Cascade.Stop a missing name is
             // reported only as required, never as too long.

@@ -23,13 +23,11 @@ namespace TagValidators
 
             this.validationRepository = validationRepository;
 
-            var message3 = "You need to login first.";
             // Both rules always run, so a user who is not logged in gets both the login message
             // and the admin message.
-            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage(message3);
+            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage("You need to login first.");
 
-            var message4 = "You are not a authenticate user.";
-            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage(message4);
+            RuleFor(p => p).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage("You are not a authenticate user.");
 
 
         }

@@ -41,8 +41,7 @@ namespace TagValidators
 
         public override FluentValidation.Results.ValidationResult IsSatisfiedby(IDMCalendarEvent entity)
         {
-            var result = Validate(entity);
-            return result;
+            return Validate(entity);
         }
     }
 }
