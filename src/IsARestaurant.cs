@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using FluentValidation;
 using Newtonsoft.Json;
-using System.Linq.Expressions;
 using Dalsalix.Ecap.Entities.PrimaryEntities.IDM;
 using ObvaRen.Genesis.Framework.Infrastructure;
 using ObvaRen.Genesis.Framework.PDS.Entity;
@@ -23,69 +22,34 @@ namespace TagValidators
         {
             ADMIN = "admin";
             _siteToken = siteToken;
-            // Each rule needs an EntityBase-to-Restaurant lambda built as an expression tree,
-            // because this validator is not generic over Restaurant.
+            // Each rule casts the EntityBase to Restaurant, because this validator is not generic
+            // over Restaurant.
             When(model => model.GetType() == typeof(Restaurant), () =>
             {
-                var message1 = "Please_login_first.";
-                var restParameter = Expression.Parameter(typeof(EntityBase), "model");
-                var modelProperty = Expression.Convert(restParameter, typeof(Restaurant));
-                var lambda = Expression.Lambda<Func<EntityBase, Restaurant>>(modelProperty, restParameter);
                 // As with the other rules, Cascade.Stop acts per rule, so a user who is not logged
                 // in still gets every later rule evaluated and reported.
-                RuleFor(lambda).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage(message1);
+                RuleFor(model => (Restaurant)model).Cascade(CascadeMode.Stop).Must(isLoggedInUser).WithMessage("Please_login_first.");
 
                 // The message says 10000000000, but the method caps at 9999999999. For example, a
                 // price of exactly 10000000000 fails.
-                var message3 = "maxValue:10000000000     ||     maxLength:200	";
-                var modelParameter = Expression.Parameter(typeof(EntityBase), "model");
-                var restaurantProperty = Expression.Convert(modelParameter, typeof(Restaurant));
-                var expression = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty, modelParameter);
-                RuleFor(expression).Cascade(CascadeMode.Stop).Must(isValidNumberOfDigit)
-                    .WithMessage(message3);
+                RuleFor(model => (Restaurant)model).Cascade(CascadeMode.Stop).Must(isValidNumberOfDigit)
+                    .WithMessage("maxValue:10000000000     ||     maxLength:200	");
 
-                var message7 = "TextLength:200	";
-                var modelParameter1 = Expression.Parameter(typeof(EntityBase), "model");
-                var restaurantProperty1 = Expression.Convert(modelParameter1, typeof(Restaurant));
-                var expression1 = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty1, modelParameter1);
-                RuleFor(expression1).Cascade(CascadeMode.Stop).Must(isValidTextLength200)
-                    .WithMessage(message7);
+                RuleFor(model => (Restaurant)model).Cascade(CascadeMode.Stop).Must(isValidTextLength200)
+                    .WithMessage("TextLength:200	");
 
 
-                var message4 = "maxLength:1000	";
-                var modelParameter11 = Expression.Parameter(typeof(EntityBase), "model");
-                var restaurantProperty11 =
-                    Expression.Convert(modelParameter11, typeof(Restaurant));
-                var expression11 = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty11,
-                    modelParameter11);
-                RuleFor(expression11).Cascade(CascadeMode.Stop).Must(isValidMaxTextLength1000)
-                    .WithMessage(message4);
+                RuleFor(model => (Restaurant)model).Cascade(CascadeMode.Stop).Must(isValidMaxTextLength1000)
+                    .WithMessage("maxLength:1000	");
 
-                var message5 = "maxLength:40";
-                var modelParameter111 = Expression.Parameter(typeof(EntityBase), "model");
-                var restaurantProperty111 =
-                    Expression.Convert(modelParameter111, typeof(Restaurant));
-                var expression111 = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty111,
-                    modelParameter111);
-                RuleFor(expression111).Cascade(CascadeMode.Stop).Must(isValidTextLength40)
-                    .WithMessage(message5);
+                RuleFor(model => (Restaurant)model).Cascade(CascadeMode.Stop).Must(isValidTextLength40)
+                    .WithMessage("maxLength:40");
 
 
-                var message6 = "TextLength:50";
-                var modelParameter1111 = Expression.Parameter(typeof(EntityBase), "model");
-                var restaurantProperty1111 =
-                    Expression.Convert(modelParameter1111, typeof(Restaurant));
-                var expression1111 = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty1111,
-                    modelParameter1111);
-                RuleFor(expression1111).Cascade(CascadeMode.Stop).Must(isValidTextLength50)
-                    .WithMessage(message6);
+                RuleFor(model => (Restaurant)model).Cascade(CascadeMode.Stop).Must(isValidTextLength50)
+                    .WithMessage("TextLength:50");
 
-                var message =
-                    "You_are_not_a_authenticate_user.";
-                var modelParameter2 = Expression.Parameter(typeof(EntityBase), "model");
-                var restaurantProperty2 = Expression.Convert(modelParameter2, typeof(Restaurant));
-                var expression2 = Expression.Lambda<Func<EntityBase, Restaurant>>(restaurantProperty2, modelParameter2);
-                RuleFor(expression2).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage(message);
+                RuleFor(model => (Restaurant)model).Cascade(CascadeMode.Stop).Must(isAdminUser).WithMessage("You_are_not_a_authenticate_user.");
             });
         }
 
