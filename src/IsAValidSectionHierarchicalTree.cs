@@ -49,7 +49,7 @@ namespace TagValidators
 
             return path.Contains(sectionId);
         }
-        private bool GetRelationsRecursively(string sectionId, IEnumerable<string> path, string primaryChild, string primaryParent)
+        private bool HasNoCycleAbove(string sectionId, IEnumerable<string> path, string primaryChild, string primaryParent)
         {
             // Walks upward from a child through its stored parents, carrying the visited path;
             // reaching a section already on the path means a cycle, reaching a section with no
@@ -88,7 +88,7 @@ namespace TagValidators
 
             foreach (var parent in parents)
             {
-                if (!GetRelationsRecursively(parent, path, primaryChild, primaryParent))
+                if (!HasNoCycleAbove(parent, path, primaryChild, primaryParent))
                 {
                     return false;
                 }
@@ -125,7 +125,7 @@ namespace TagValidators
             {
                 foreach (var child in tree.ChildSectionIds)
                 {
-                    if (!GetRelationsRecursively(child, null, child, sectionId))
+                    if (!HasNoCycleAbove(child, null, child, sectionId))
                     {
                         return false;
                     }
