@@ -21,10 +21,10 @@ namespace TagValidators
 
             // Parent and child existence are checked on the whole Connection, each by its own
             // rule, so both failures can appear in one result.
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
                 .Must(ParentExist).WithMessage("There is no Category for this parent id(Category-For-Event)");
 
-            RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
                 .Must(ChildExist).WithMessage("There is no Event for this child id(Category-For-Event)");
         }
 

@@ -27,12 +27,12 @@ public partial class DocumentOfAudit : ITagSpecificValidator<Connection>
 
         // The parent is expected to be an audit and the child a stored File; each lookup failing
         // yields its own message.
-        RuleFor(model => (Connection)model)
+        RuleFor(model => model)
             .Cascade(CascadeMode.Stop)
             .Must(ParentExist)
             .WithMessage("There is no audit for this parent id (Document-Of-Audit)");
 
-        RuleFor(model => (Connection)model)
+        RuleFor(model => model)
             .Cascade(CascadeMode.Stop)
             .Must(ChildExist)
             .WithMessage("There is no document for this child id (Document-Of-Audit)");

@@ -23,7 +23,7 @@ namespace TagValidators
 
             // This is the only rule. A person with no conflicting roles passes regardless of other
             // fields.
-            RuleFor(model => (Person)model)
+            RuleFor(model => model)
                 .Cascade(CascadeMode.Stop)
                 .Must(IsNotAllowedAsAdmin).WithMessage("This person is not allow for admin role");
         }

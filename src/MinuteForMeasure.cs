@@ -25,11 +25,11 @@ namespace TagValidators
 
             // Cascade stops only within one rule, so an anonymous user still runs both existence
             // lookups.
-            RuleFor(model => (Connection)model)
+            RuleFor(model => model)
                 .Cascade(CascadeMode.Stop)
                 .Must(ParentExist).WithMessage("There is no Minute for this parent id(Minute-For-Measure)");
 
-            RuleFor(model => (Connection)model)
+            RuleFor(model => model)
                 .Cascade(CascadeMode.Stop)
                 .Must(ChildExist).WithMessage("There is no Measure for this child id(Minute-For-Measure)");
 

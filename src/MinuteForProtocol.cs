@@ -23,11 +23,11 @@ namespace TagValidators
 
             // Cascade stops only within one rule, so an anonymous user still runs both existence
             // lookups.
-            RuleFor(model => (Connection)model)
+            RuleFor(model => model)
                 .Cascade(CascadeMode.Stop)
                 .Must(ParentExist).WithMessage("There is no Minute for this parent id(Minute-For-Protocol)");
 
-            RuleFor(model => (Connection)model)
+            RuleFor(model => model)
                 .Cascade(CascadeMode.Stop)
                 .Must(ChildExist).WithMessage("There is no Protocol for this child id(Minute-For-Protocol)");
 
