@@ -26,9 +26,7 @@ namespace TagValidators
         /// </summary>
         public override FluentValidation.Results.ValidationResult IsSatisfiedby(Trigger entity)
         {
-            var validationResult = base.Validate(entity);
-
-            return validationResult;
+            return base.Validate(entity);
         }
     }
 }
