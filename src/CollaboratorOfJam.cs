@@ -36,10 +36,10 @@ namespace TagValidators
         private bool JamIsCreatedByLoginUser(EntityBase arg1, string arg2)
         {
             var model = (Connection)arg1;
-            var parentEntity = (Jam)validationRepository.GetFullItemById(model.ChildEntityID, "Jam", typeof(Jam));
-            if (parentEntity != null)
+            var jam = (Jam)validationRepository.GetFullItemById(model.ChildEntityID, "Jam", typeof(Jam));
+            if (jam != null)
             {
-                return parentEntity.CreatedBy == siteToken.GetSecurityContext().UserId;  
+                return jam.CreatedBy == siteToken.GetSecurityContext().UserId;  
             }
             return false;
         }

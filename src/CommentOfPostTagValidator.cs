@@ -39,13 +39,9 @@ namespace TagValidators
 
             return entity is not null && entity.Tags != null && entity.Tags.Contains("Post");
         }
-        /// <summary>
-        /// Receives the child id despite the parameter name, since the rule is bound to
-        /// ChildEntityID.
-        /// </summary>
-        private bool BeAnExistingPostWithCommentTag(string parentEntityID)
+        private bool BeAnExistingPostWithCommentTag(string childEntityID)
         {
-            var entity = (Post)validationRepository.GetFullItemById(parentEntityID, "Post", typeof(Post));
+            var entity = (Post)validationRepository.GetFullItemById(childEntityID, "Post", typeof(Post));
 
             return entity is not null && entity.Tags != null && entity.Tags.Contains("Comment");
         }

@@ -30,7 +30,7 @@ namespace TagValidators
                 () =>
                 {
                     RuleFor(model => (Person)model).Cascade(CascadeMode.Stop)
-                        .Must(IsPositiveValue)
+                        .Must(FakeTrue)
                         .WithMessage("Is not admin");
                 });
         }
@@ -39,7 +39,7 @@ namespace TagValidators
 
         #region Methods
 
-        private bool IsPositiveValue(EntityBase entity)
+        private bool FakeTrue(EntityBase entity)
         {
             return true;
         }

@@ -48,25 +48,21 @@ namespace TagValidators
         {
             var connection = arg1 as Connection;
 
-            var userOfTBVConnection = validationRepository.IsConnectionWithTagsExists(connection.ParentEntityName, connection.ParentEntityID, connection.ChildEntityName, connection.ChildEntityID, new string[]{"File-In-User-Wishlist"});
-
-            return !userOfTBVConnection;
+            return !validationRepository.IsConnectionWithTagsExists(connection.ParentEntityName, connection.ParentEntityID, connection.ChildEntityName, connection.ChildEntityID, new string[]{"File-In-User-Wishlist"});
         }
 
         private bool BeLoggedIn(EntityBase arg1, string arg)
         {
-            var playlistConnection = arg1 as Connection;
-            if (playlistConnection is not null)
-                return playlistConnection.ParentEntityID.Equals(siteToken.GetSecurityContext().UserId);
+            var connection = arg1 as Connection;
+            if (connection is not null)
+                return connection.ParentEntityID.Equals(siteToken.GetSecurityContext().UserId);
             return false;
         }
 
-        private bool HaveACorresPondingFile(EntityBase entity, string postId)
+        private bool HaveACorresPondingFile(EntityBase entity, string parentEntityID)
         {
-            var technicalBusinessFileConnection = entity as Connection;
-            var haveACorresPondingFile = validationRepository.HasAParent("BusinessFile", technicalBusinessFileConnection.ChildEntityID, "File", new string[]{"Business-File-Of-File"});
-
-            return haveACorresPondingFile;
+            var connection = entity as Connection;
+            return validationRepository.HasAParent("BusinessFile", connection.ChildEntityID, "File", new string[]{"Business-File-Of-File"});
         }
 
         public override ValidationResult IsSatisfiedby(EntityBase entity)

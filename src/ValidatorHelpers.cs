@@ -232,9 +232,9 @@ namespace TagValidators
             return Regex.Match(number, @"^[+]?\d+[-]?\d+$").Success;
         }
 
-        public static bool IsValidEmail(string number)
+        public static bool IsValidEmail(string email)
         {
-            return Regex.Match(number, @"^[\w\.]+@\w+([\-\.]\w+)*\.\w+$").Success;
+            return Regex.Match(email, @"^[\w\.]+@\w+([\-\.]\w+)*\.\w+$").Success;
         }
 
         public static bool isValidEmail(string emailaddress)
