@@ -17,15 +17,12 @@ namespace TagValidators
             // Rules run only when the runtime type is exactly this class, so an instance of a
             // derived type is returned with no failures.
             When(model => model.GetType() == typeof(Dalsalix.Ecap.Entities.PrimaryEntities.CustomerCloud.PdfGenerationQuery), () => {
-            #line 1 "TagValidators/IsAPdfGenerationQuery.fluentvalidator"
 // The login check hangs off ItemId only so it has a property to report under, and its failure is
 // listed against ItemId.
 RuleFor(model => model.ItemId).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("YOU_ARE_NOT_LOGGED_IN");
-#line 2 "TagValidators/IsAPdfGenerationQuery.fluentvalidator"
 // CascadeMode.Stop ends the chain at the first failing check, so each property yields at most one
 // message key.
 RuleFor(p => p.ItemId).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED").Must(ValidatorHelpers.IsString).WithMessage("ERR_MSG_STRING").Must(ValidatorHelpers.IsValidGuid).WithMessage("ERR_MSG_GUID_STRING");
-#line default
 
             });
         }
