@@ -23,34 +23,34 @@ namespace TagValidators
             // Each field follows the same shape: the length check runs only when the field is
             // non-empty, so null or "" always passes, and a non-empty value must satisfy
             // ValidatorHelpers.IsTextLengthValid or it fails with the shared message.
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.FirstNomineeName).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.FirstNomineeName); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.FirstNomineeNRIC).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.FirstNomineeNRIC); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.FirstNomineeAddress).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.FirstNomineeAddress); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.FirstNomineeRelation).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.FirstNomineeRelation); }, ApplyConditionTo.AllValidators), message);
+            base.RuleFor(p => p.FirstNomineeName).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.FirstNomineeName); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.FirstNomineeNRIC).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.FirstNomineeNRIC); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.FirstNomineeAddress).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.FirstNomineeAddress); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.FirstNomineeRelation).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.FirstNomineeRelation); }, ApplyConditionTo.AllValidators).WithMessage(message);
             // Share values are held as strings, so only their character count is limited here, not
             // their numeric range.
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.FirstNomineeShare).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.FirstNomineeShare); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.SecondNomineeName).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.SecondNomineeName); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.SecondNomineeNRIC).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.SecondNomineeNRIC); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.SecondNomineeAddress).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.SecondNomineeAddress); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.SecondNomineeRelation).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.SecondNomineeRelation); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.SecondNomineeShare).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.SecondNomineeShare); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.ThirdNomineeName).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.ThirdNomineeName); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.ThirdNomineeNRIC).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.ThirdNomineeNRIC); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.ThirdNomineeAddress).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.ThirdNomineeAddress); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.ThirdNomineeRelation).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.ThirdNomineeRelation); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.ThirdNomineeShare).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.ThirdNomineeShare); }, ApplyConditionTo.AllValidators), message);
+            base.RuleFor(p => p.FirstNomineeShare).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.FirstNomineeShare); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.SecondNomineeName).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.SecondNomineeName); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.SecondNomineeNRIC).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.SecondNomineeNRIC); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.SecondNomineeAddress).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.SecondNomineeAddress); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.SecondNomineeRelation).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.SecondNomineeRelation); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.SecondNomineeShare).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.SecondNomineeShare); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.ThirdNomineeName).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.ThirdNomineeName); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.ThirdNomineeNRIC).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.ThirdNomineeNRIC); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.ThirdNomineeAddress).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.ThirdNomineeAddress); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.ThirdNomineeRelation).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.ThirdNomineeRelation); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.ThirdNomineeShare).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.ThirdNomineeShare); }, ApplyConditionTo.AllValidators).WithMessage(message);
             // The four nominees are checked on their own, so a form with only a fourth nominee
             // filled in still passes this validator.
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.FourthNomineeName).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.FourthNomineeName); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.FourthNomineeNRIC).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.FourthNomineeNRIC); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.FourthNomineeAddress).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.FourthNomineeAddress); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.FourthNomineeRelation).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.FourthNomineeRelation); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.FourthNomineeShare).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.FourthNomineeShare); }, ApplyConditionTo.AllValidators), message);
+            base.RuleFor(p => p.FourthNomineeName).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.FourthNomineeName); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.FourthNomineeNRIC).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.FourthNomineeNRIC); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.FourthNomineeAddress).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.FourthNomineeAddress); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.FourthNomineeRelation).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.FourthNomineeRelation); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.FourthNomineeShare).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.FourthNomineeShare); }, ApplyConditionTo.AllValidators).WithMessage(message);
             // TotalShare and AdditionalCopyValue use the same conditional length rule as the
             // nominee fields.
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.TotalShare).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.TotalShare); }, ApplyConditionTo.AllValidators), message);
-            DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.When(base.RuleFor(p => p.AdditionalCopyValue).Must(ValidatorHelpers.IsTextLengthValid), p => { return !string.IsNullOrEmpty(p.AdditionalCopyValue); }, ApplyConditionTo.AllValidators), message);
+            base.RuleFor(p => p.TotalShare).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.TotalShare); }, ApplyConditionTo.AllValidators).WithMessage(message);
+            base.RuleFor(p => p.AdditionalCopyValue).Must(ValidatorHelpers.IsTextLengthValid).When(p => { return !string.IsNullOrEmpty(p.AdditionalCopyValue); }, ApplyConditionTo.AllValidators).WithMessage(message);
         }
 
         /// <summary>

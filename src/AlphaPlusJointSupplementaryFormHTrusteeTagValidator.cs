@@ -15,28 +15,27 @@ namespace TagValidators
         private static string maxValidationMessage { get; } = "Maximum character limit exceeded.";
         public AlphaPlusJointSupplementaryFormHTrusteeTagValidator()
         {
-            // Each line is the fluent chain RuleFor(...).Must(...).When(...).WithMessage(...)
-            // written as explicit static calls. When applies only to the rule it wraps, so a null
-            // or empty field is skipped for that field alone, and the other fields are still
-            // checked.
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.FirstTrusteeName).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.FirstTrusteeName)), maxValidationMessage);
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.FirstTrusteeNRIC).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.FirstTrusteeNRIC)), maxValidationMessage);
+            // Each line is one chain RuleFor(...).Must(...).When(...).WithMessage(...). When
+            // applies only to the rule of its own line, so a null or empty field is skipped for
+            // that field alone, and the other fields are still checked.
+            this.RuleFor(p => p.FirstTrusteeName).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.FirstTrusteeName)).WithMessage(maxValidationMessage);
+            this.RuleFor(p => p.FirstTrusteeNRIC).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.FirstTrusteeNRIC)).WithMessage(maxValidationMessage);
 
             // The date rules check the string form of the birth date, so the When condition skips
             // them whenever that string is empty rather than when the underlying value is unset.
             // Any value whose string form is not empty goes to IsValidDate. A string form has no
             // property name of its own, so each date rule is named after its birth-date field.
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(DefaultValidatorOptions.OverridePropertyName(this.RuleFor(p => p.FirstTrusteeDOB.ToString()).Must(ValidatorHelpers.IsValidDate), "FirstTrusteeDOB"), p => !string.IsNullOrEmpty(p.FirstTrusteeDOB.ToString())), maxValidationMessage);
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.FirstTrusteeUniqueEntity).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.FirstTrusteeUniqueEntity)), maxValidationMessage);
+            this.RuleFor(p => p.FirstTrusteeDOB.ToString()).Must(ValidatorHelpers.IsValidDate).OverridePropertyName("FirstTrusteeDOB").When(p => !string.IsNullOrEmpty(p.FirstTrusteeDOB.ToString())).WithMessage(maxValidationMessage);
+            this.RuleFor(p => p.FirstTrusteeUniqueEntity).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.FirstTrusteeUniqueEntity)).WithMessage(maxValidationMessage);
             // The date of incorporation is checked for length only, not as a date, unlike the
             // birth date.
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.FirstTrusteeDateOfIncorporation).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.FirstTrusteeDateOfIncorporation)), maxValidationMessage);
+            this.RuleFor(p => p.FirstTrusteeDateOfIncorporation).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.FirstTrusteeDateOfIncorporation)).WithMessage(maxValidationMessage);
 
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.FirstTrusteeAddress).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.FirstTrusteeAddress)), maxValidationMessage);
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.FirstTrusteeTelephone).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.FirstTrusteeTelephone)), maxValidationMessage);
+            this.RuleFor(p => p.FirstTrusteeAddress).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.FirstTrusteeAddress)).WithMessage(maxValidationMessage);
+            this.RuleFor(p => p.FirstTrusteeTelephone).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.FirstTrusteeTelephone)).WithMessage(maxValidationMessage);
 
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.FirstTrusteeCompanyName).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.FirstTrusteeCompanyName)), maxValidationMessage);
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.FirstTrusteeCompanyDesignation).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.FirstTrusteeCompanyDesignation)), maxValidationMessage);
+            this.RuleFor(p => p.FirstTrusteeCompanyName).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.FirstTrusteeCompanyName)).WithMessage(maxValidationMessage);
+            this.RuleFor(p => p.FirstTrusteeCompanyDesignation).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.FirstTrusteeCompanyDesignation)).WithMessage(maxValidationMessage);
 
 
 
@@ -44,18 +43,18 @@ namespace TagValidators
 
             // The second trustee's rules mirror the first trustee's field for field. Keep the two
             // blocks in step when a field is added or changed.
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeName).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeName)), maxValidationMessage);
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeNRIC).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeNRIC)), maxValidationMessage);
+            this.RuleFor(p => p.SecondTrusteeName).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.SecondTrusteeName)).WithMessage(maxValidationMessage);
+            this.RuleFor(p => p.SecondTrusteeNRIC).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.SecondTrusteeNRIC)).WithMessage(maxValidationMessage);
 
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(DefaultValidatorOptions.OverridePropertyName(this.RuleFor(p => p.SecondTrusteeDOB.ToString()).Must(ValidatorHelpers.IsValidDate), "SecondTrusteeDOB"), p => !string.IsNullOrEmpty(p.SecondTrusteeDOB.ToString())), maxValidationMessage);
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeUniqueEntity).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeUniqueEntity)), maxValidationMessage);
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeDateOfIncorporation).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeDateOfIncorporation)), maxValidationMessage);
+            this.RuleFor(p => p.SecondTrusteeDOB.ToString()).Must(ValidatorHelpers.IsValidDate).OverridePropertyName("SecondTrusteeDOB").When(p => !string.IsNullOrEmpty(p.SecondTrusteeDOB.ToString())).WithMessage(maxValidationMessage);
+            this.RuleFor(p => p.SecondTrusteeUniqueEntity).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.SecondTrusteeUniqueEntity)).WithMessage(maxValidationMessage);
+            this.RuleFor(p => p.SecondTrusteeDateOfIncorporation).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.SecondTrusteeDateOfIncorporation)).WithMessage(maxValidationMessage);
 
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeAddress).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeAddress)), maxValidationMessage);
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeTelephone).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeTelephone)), maxValidationMessage);
+            this.RuleFor(p => p.SecondTrusteeAddress).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.SecondTrusteeAddress)).WithMessage(maxValidationMessage);
+            this.RuleFor(p => p.SecondTrusteeTelephone).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.SecondTrusteeTelephone)).WithMessage(maxValidationMessage);
 
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeCompanyName).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeCompanyName)), maxValidationMessage);
-            DefaultValidatorOptions.WithMessage<SupplementaryFormH, string>(DefaultValidatorOptions.When(this.RuleFor(p => p.SecondTrusteeCompanyDesignation).Must(ValidatorHelpers.IsTextLengthValid), p => !string.IsNullOrEmpty(p.SecondTrusteeCompanyDesignation)), maxValidationMessage);
+            this.RuleFor(p => p.SecondTrusteeCompanyName).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.SecondTrusteeCompanyName)).WithMessage(maxValidationMessage);
+            this.RuleFor(p => p.SecondTrusteeCompanyDesignation).Must(ValidatorHelpers.IsTextLengthValid).When(p => !string.IsNullOrEmpty(p.SecondTrusteeCompanyDesignation)).WithMessage(maxValidationMessage);
 
         }
 

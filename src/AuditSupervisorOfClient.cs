@@ -27,16 +27,15 @@ namespace TagValidators
                      {
                          // The child id is only the rule target here; the check reads the security
                          // context, not the id.
-                         DefaultValidatorOptions.WithMessage(
-                             DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => ((Connection)model).ChildEntityID), CascadeMode.Stop), IsLoginUser),
-                             "You are not LoggedIn user");
-                         DefaultValidatorOptions.WithMessage(
-                             DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => (Connection)model), CascadeMode.Stop), ParentExist), "There is no client for this parent id");
-                         DefaultValidatorOptions.WithMessage(
-                             DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => (Connection)model), CascadeMode.Stop), ChildExist), "There is no client manager for this child id");
+                         RuleFor(model => ((Connection)model).ChildEntityID).Cascade(CascadeMode.Stop)
+                             .Must(IsLoginUser).WithMessage("You are not LoggedIn user");
+                         RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+                             .Must(ParentExist).WithMessage("There is no client for this parent id");
+                         RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+                             .Must(ChildExist).WithMessage("There is no client manager for this child id");
                          // Blocks a connection from a record to itself.
-                         DefaultValidatorOptions.WithMessage(
-                             DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => (Connection)model), CascadeMode.Stop), NotSameId), "Parent and child id are same");
+                         RuleFor(model => (Connection)model).Cascade(CascadeMode.Stop)
+                             .Must(NotSameId).WithMessage("Parent and child id are same");
                      });
         }
 

@@ -21,15 +21,12 @@ namespace TagValidators
 
             // The child id is only the rule target; the check reads the security context, not the
             // id.
-            DefaultValidatorOptions.WithMessage(
-                DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model.ChildEntityID), CascadeMode.Stop), IsLoginUser),
-                "You are not LoggedIn user");
-            DefaultValidatorOptions.WithMessage(
-                DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => (Connection)model), CascadeMode.Stop), ParentExist),
-                "There is no Site Map for this parent id (ClientSite-Of-Client)");
-            DefaultValidatorOptions.WithMessage(
-                DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => (Connection)model), CascadeMode.Stop), ChildExist),
-                "There is no file for this child id (ClientSite-Of-Client)");
+            RuleFor(model => model.ChildEntityID).Cascade(CascadeMode.Stop)
+                .Must(IsLoginUser).WithMessage("You are not LoggedIn user");
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
+                .Must(ParentExist).WithMessage("There is no Site Map for this parent id (ClientSite-Of-Client)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
+                .Must(ChildExist).WithMessage("There is no file for this child id (ClientSite-Of-Client)");
         }
 
         private bool ParentExist(EntityBase arg1)

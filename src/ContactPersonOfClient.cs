@@ -22,17 +22,14 @@ namespace TagValidators
 
             // The child id is only the rule target; the check reads the security context, not the
             // id.
-            DefaultValidatorOptions.WithMessage(
-                DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model.ChildEntityID), CascadeMode.Stop), IsLoginUser),
-                "You are not LoggedIn user");
+            RuleFor(model => model.ChildEntityID).Cascade(CascadeMode.Stop)
+                .Must(IsLoginUser).WithMessage("You are not LoggedIn user");
             // Parent and child are checked separately, so a connection with both ids missing
             // reports both messages.
-            DefaultValidatorOptions.WithMessage(
-                DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => (Connection)model), CascadeMode.Stop), ParentExist),
-                "There is no Client for this parent id (ContactPersonOfClient)");
-            DefaultValidatorOptions.WithMessage(
-                DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => (Connection)model), CascadeMode.Stop), ChildExist),
-                "There is no Contact Person for this child id (ContactPersonOfClient)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
+                .Must(ParentExist).WithMessage("There is no Client for this parent id (ContactPersonOfClient)");
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
+                .Must(ChildExist).WithMessage("There is no Contact Person for this child id (ContactPersonOfClient)");
         }
 
         private bool ChildExist(EntityBase arg1)

@@ -25,7 +25,7 @@ namespace TagValidators
 
             // Whole-model rule; failures inside Custom are all added, since Stop only halts later
             // validators in this chain.
-            DefaultValidatorOptions.Cascade(RuleFor(model => model), CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
             .Custom((model, context) =>
             {
                 // A null tag list adds REQUIRED here once; an empty one adds it in the else branch.

@@ -31,7 +31,7 @@ namespace TagValidators
             RuleFor(model => model.ContactedData).NotEmpty().WithMessage("ERRORS.REQUIRED");
 
             // Whole-model check of Tags; all failures inside Custom are recorded together.
-            DefaultValidatorOptions.Cascade(RuleFor(model => model), CascadeMode.Stop)
+            RuleFor(model => model).Cascade(CascadeMode.Stop)
             .Custom((model, context) =>
             {
                 // A null tag list reports REQUIRED twice, here and in the else branch; an empty

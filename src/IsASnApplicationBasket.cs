@@ -21,11 +21,11 @@ namespace TagValidators
                     // Cascade stops only within one rule chain, so a failed login check does not
                     // suppress the GUID check on the same property in the next rule. Both message
                     // keys can come back together.
-                    DefaultValidatorOptions.WithMessage(DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model.SnApplicationId), CascadeMode.Stop), IsLoginUser), "YOU_ARE_NOT_LOGGED_IN");
-                    DefaultValidatorOptions.WithMessage(DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(p => p.SnApplicationId), CascadeMode.Stop),ValidatorHelpers.IsValidGuid),"ERR_MSG_REQUIRED");
-                    DefaultValidatorOptions.WithMessage(DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(p => p.CategoryId), CascadeMode.Stop),ValidatorHelpers.IsValidGuid),"ERR_MSG_REQUIRED");
-                    DefaultValidatorOptions.WithMessage(DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(p => p.Category), CascadeMode.Stop),ValidatorHelpers.IsValid),"ERR_MSG_REQUIRED");
-                    DefaultValidatorOptions.WithMessage(DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(p => p.SubCategory), CascadeMode.Stop),ValidatorHelpers.IsValid),"ERR_MSG_REQUIRED");
+                    RuleFor(model => model.SnApplicationId).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("YOU_ARE_NOT_LOGGED_IN");
+                    RuleFor(p => p.SnApplicationId).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValidGuid).WithMessage("ERR_MSG_REQUIRED");
+                    RuleFor(p => p.CategoryId).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValidGuid).WithMessage("ERR_MSG_REQUIRED");
+                    RuleFor(p => p.Category).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED");
+                    RuleFor(p => p.SubCategory).Cascade(CascadeMode.Stop).Must(ValidatorHelpers.IsValid).WithMessage("ERR_MSG_REQUIRED");
                 
             });
             }

@@ -25,15 +25,15 @@ namespace TagValidators
             {
                 // Each rule uses CascadeMode.Stop, so a property stops at its first failure while
                 // the other properties are still checked.
-                DefaultValidatorOptions.WithMessage<SectionDescription, string>(DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model.ItemId), CascadeMode.Stop), IsLoginUser), "You are not LoggedIn user");
+                RuleFor(model => model.ItemId).Cascade(CascadeMode.Stop).Must(IsLoginUser).WithMessage("You are not LoggedIn user");
 
-                DefaultValidatorOptions.WithMessage<SectionDescription, string>(DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model.ConceptId), CascadeMode.Stop), IsValidConceptId), "ConceptId must be valid");
+                RuleFor(model => model.ConceptId).Cascade(CascadeMode.Stop).Must(IsValidConceptId).WithMessage("ConceptId must be valid");
 
-                DefaultValidatorOptions.WithMessage<SectionDescription, List<UIDesign>>(DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model.UIDesignProperties), CascadeMode.Stop), IsValidUIDesignProperties), "UI Design Properties must have LastModifiedDate, ItemId and All Media must have StorageServiceId");
+                RuleFor(model => model.UIDesignProperties).Cascade(CascadeMode.Stop).Must(IsValidUIDesignProperties).WithMessage("UI Design Properties must have LastModifiedDate, ItemId and All Media must have StorageServiceId");
 
-                DefaultValidatorOptions.WithMessage<SectionDescription, List<FoodSchedule>>(DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model.FoodSchedules), CascadeMode.Stop), IsValidFoodSchedules), "Food Schedules must be valid. Moreover, each FoodSchedule must have an ItemId");
+                RuleFor(model => model.FoodSchedules).Cascade(CascadeMode.Stop).Must(IsValidFoodSchedules).WithMessage("Food Schedules must be valid. Moreover, each FoodSchedule must have an ItemId");
 
-                DefaultValidatorOptions.WithMessage<SectionDescription, List<string>?>(DefaultValidatorExtensions.Must(DefaultValidatorOptions.Cascade(RuleFor(model => model.PreselectedItems), CascadeMode.Stop), IsValidPreselectedItems), "Preselected Items must be valid. Each Item should be present in SectionDescriptions. Moreover, max quantity must me greater or equal to the number of preselected items");
+                RuleFor(model => model.PreselectedItems).Cascade(CascadeMode.Stop).Must(IsValidPreselectedItems).WithMessage("Preselected Items must be valid. Each Item should be present in SectionDescriptions. Moreover, max quantity must me greater or equal to the number of preselected items");
             });
         }
         private bool IsValidPreselectedItems(SectionDescription section, List<string>? preselectedItems)

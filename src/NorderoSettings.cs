@@ -44,81 +44,79 @@ namespace TagValidators
             // given here.
             When(model => model.GetType() == typeof(NorderoProductLanguage), () =>
             {
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions
-                    .WithErrorCode(RuleFor(model => (NorderoProductLanguage)model)
+                RuleFor(model => (NorderoProductLanguage)model)
                      .Cascade(CascadeMode.Stop)
-                     .Must(IsExistingProductLanguage), "PRODUCT_LANGUAGE_EXISTS_ERROR_MESSAGE"), "Language with same name already exists.");
+                     .Must(IsExistingProductLanguage).WithErrorCode("PRODUCT_LANGUAGE_EXISTS_ERROR_MESSAGE").WithMessage("Language with same name already exists.");
             });
             When(model => model.GetType() == typeof(NorderoApplicationTypeSetting), () =>
             {
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions
-                    .WithErrorCode(RuleFor(model => (NorderoApplicationTypeSetting)model)
+                RuleFor(model => (NorderoApplicationTypeSetting)model)
                      .Cascade(CascadeMode.Stop)
-                     .Must(IsExistingApplicationType), "APPLICATION_TYPE_ERROR_MESSAGE"), "Application Type with same name already exists");
+                     .Must(IsExistingApplicationType).WithErrorCode("APPLICATION_TYPE_ERROR_MESSAGE").WithMessage("Application Type with same name already exists");
             });
 
             #region Settings Validator
             When(model => model.GetType() == typeof(NorderoInstallerTypeSetting), () =>
             {
-                DefaultValidatorOptions.WithMessage(RuleFor(model => (NorderoInstallerTypeSetting)model)
+                RuleFor(model => (NorderoInstallerTypeSetting)model)
                      .Cascade(CascadeMode.Stop)
-                     .Must(NameAlreadyExists), "Installer type with same name already exists");
+                     .Must(NameAlreadyExists).WithMessage("Installer type with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoArchitectureSetting), () =>
             {
-                DefaultValidatorOptions.WithMessage(RuleFor(model => (NorderoArchitectureSetting)model)
+                RuleFor(model => (NorderoArchitectureSetting)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameAlreadyExists), "Architecture with same name already exists");
+                    .Must(NameAlreadyExists).WithMessage("Architecture with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoOSTypeSetting), () =>
             {
-                DefaultValidatorOptions.WithMessage(RuleFor(model => (NorderoOSTypeSetting)model)
+                RuleFor(model => (NorderoOSTypeSetting)model)
                         .Cascade(CascadeMode.Stop)
-                        .Must(NameAlreadyExists), "OS Type with same name already exists");
+                        .Must(NameAlreadyExists).WithMessage("OS Type with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoOSLanguage), () =>
             {
-                DefaultValidatorOptions.WithMessage(RuleFor(model => (NorderoOSLanguage)model)
+                RuleFor(model => (NorderoOSLanguage)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(CodeAlreadyExists), "OS Language with same code already exists");
+                    .Must(CodeAlreadyExists).WithMessage("OS Language with same code already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoOfficeSetting), () =>
             {
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoOfficeSetting)model)
+                RuleFor(model => (NorderoOfficeSetting)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameAlreadyExists), "OFFICE_TYPE_NAME_EXISTS"), "Office type with same name already exists");
+                    .Must(NameAlreadyExists).WithErrorCode("OFFICE_TYPE_NAME_EXISTS").WithMessage("Office type with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoOfficeReleaseChannel), () =>
             {
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoOfficeReleaseChannel)model)
+                RuleFor(model => (NorderoOfficeReleaseChannel)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameAlreadyExists), "OFFICE_RELEASE_CHANNEL_NAME_EXISTS"), "Office release channel with same name already exists");
+                    .Must(NameAlreadyExists).WithErrorCode("OFFICE_RELEASE_CHANNEL_NAME_EXISTS").WithMessage("Office release channel with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoOfficeBitness), () =>
             {
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoOfficeBitness)model)
+                RuleFor(model => (NorderoOfficeBitness)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameAlreadyExists), "OFFICE_BITNESS_NAME_EXISTS"), "Office bitness with same name already exists");
+                    .Must(NameAlreadyExists).WithErrorCode("OFFICE_BITNESS_NAME_EXISTS").WithMessage("Office bitness with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoOSBitness), () =>
             {
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoOSBitness)model)
+                RuleFor(model => (NorderoOSBitness)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameAlreadyExists), "OS_BITNESS_NAME_EXISTS"), "OS bitness with same name already exists");
+                    .Must(NameAlreadyExists).WithErrorCode("OS_BITNESS_NAME_EXISTS").WithMessage("OS bitness with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoOfficeVersion), () =>
             {
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoOfficeVersion)model)
+                RuleFor(model => (NorderoOfficeVersion)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameAlreadyExists), "OFFICE_VERSION_NAME_EXISTS"), "Office version with same name already exists");
+                    .Must(NameAlreadyExists).WithErrorCode("OFFICE_VERSION_NAME_EXISTS").WithMessage("Office version with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoResourceDeploymentPerUser), () =>
@@ -126,72 +124,72 @@ namespace TagValidators
                 // Cascade Stop only stops within one rule chain. These three rules are separate
                 // chains, so a blank name can fail both the uniqueness rule and the required rule
                 // in one result.
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoResourceDeploymentPerUser)model)
+                RuleFor(model => (NorderoResourceDeploymentPerUser)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameDoesNotExists), "RESOURSEDEPLOYMENT_PERUSER_NAME_EXISTS"), "Resourse deployment (per user) with same name already exists");
+                    .Must(NameDoesNotExists).WithErrorCode("RESOURSEDEPLOYMENT_PERUSER_NAME_EXISTS").WithMessage("Resourse deployment (per user) with same name already exists");
                 // The required check is its own rule and is not a guard for the uniqueness rule
                 // above it. That predicate still runs, and passes a missing name for this rule to report.
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoResourceDeploymentPerUser)model)
+                RuleFor(model => (NorderoResourceDeploymentPerUser)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(model => !string.IsNullOrWhiteSpace(model.Name)), "RESOURSEDEPLOYMENT_PERUSER_NAME_REQUIRED"), "Resourse deployment (per user) name is required");
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoResourceDeploymentPerUser)model)
+                    .Must(model => !string.IsNullOrWhiteSpace(model.Name)).WithErrorCode("RESOURSEDEPLOYMENT_PERUSER_NAME_REQUIRED").WithMessage("Resourse deployment (per user) name is required");
+                RuleFor(model => (NorderoResourceDeploymentPerUser)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(model => !string.IsNullOrWhiteSpace(model.InformationText)), "RESOURSEDEPLOYMENT_PERUSER_INFOTEXT_REQUIRED"), "Resourse deployment (per user) information text is required");
+                    .Must(model => !string.IsNullOrWhiteSpace(model.InformationText)).WithErrorCode("RESOURSEDEPLOYMENT_PERUSER_INFOTEXT_REQUIRED").WithMessage("Resourse deployment (per user) information text is required");
             });
 
             When(model => model.GetType() == typeof(NorderoClientType), () =>
             {
                 // As with the per-user deployment rules, the uniqueness check and the
                 // required-name check run independently. Both messages can appear together.
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoClientType)model)
+                RuleFor(model => (NorderoClientType)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameDoesNotExists), "CLIENT_TYPE_NAME_EXISTS"), "Client type with same name already exists");
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoClientType)model)
+                    .Must(NameDoesNotExists).WithErrorCode("CLIENT_TYPE_NAME_EXISTS").WithMessage("Client type with same name already exists");
+                RuleFor(model => (NorderoClientType)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(model => !string.IsNullOrWhiteSpace(model.Name)), "CLIENT_TYPE_NAME_REQUIRED"), "Client type name is required");
+                    .Must(model => !string.IsNullOrWhiteSpace(model.Name)).WithErrorCode("CLIENT_TYPE_NAME_REQUIRED").WithMessage("Client type name is required");
             });
 
             When(model => model.GetType() == typeof(NorderoEnvDeploymentSystemSetting), () =>
             {
-                DefaultValidatorOptions.WithMessage(RuleFor(model => (NorderoEnvDeploymentSystemSetting)model)
+                RuleFor(model => (NorderoEnvDeploymentSystemSetting)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameAlreadyExists), "Env. Development System with same name already exists");
+                    .Must(NameAlreadyExists).WithMessage("Env. Development System with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoProductVendorSetting), () =>
             {
-                DefaultValidatorOptions.WithMessage(RuleFor(model => (NorderoProductVendorSetting)model)
+                RuleFor(model => (NorderoProductVendorSetting)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameAlreadyExists), "Product vendor with same name already exists");
+                    .Must(NameAlreadyExists).WithMessage("Product vendor with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoVendorPackageSetting), () =>
             {
-                DefaultValidatorOptions.WithMessage(RuleFor(model => (NorderoVendorPackageSetting)model)
+                RuleFor(model => (NorderoVendorPackageSetting)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameAlreadyExists), "Vendor Package with same name already exists");
+                    .Must(NameAlreadyExists).WithMessage("Vendor Package with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoSetupTechnologySetting), () =>
             {
-                DefaultValidatorOptions.WithMessage(RuleFor(model => (NorderoSetupTechnologySetting)model)
+                RuleFor(model => (NorderoSetupTechnologySetting)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(NameAlreadyExists), "Setup Technoogy with same name already exists");
+                    .Must(NameAlreadyExists).WithMessage("Setup Technoogy with same name already exists");
             });
 
             When(model => model.GetType() == typeof(NorderoProductCategory), () =>
             {
-                DefaultValidatorOptions.WithMessage(RuleFor(model => (NorderoProductCategory)model)
+                RuleFor(model => (NorderoProductCategory)model)
                  .Cascade(CascadeMode.Stop)
-                 .Must(IsExistingProductCategory), "Product category with same name already exists");
+                 .Must(IsExistingProductCategory).WithMessage("Product category with same name already exists");
             });
             // A terms record is only checked for a file id. No uniqueness check is done on it.
             When(model => model.GetType() == typeof(NorderoTermsAndCondition), () =>
             {
                 // Whitespace-only file ids are rejected along with empty ones.
-                DefaultValidatorOptions.WithMessage(DefaultValidatorOptions.WithErrorCode(RuleFor(model => (NorderoTermsAndCondition)model)
+                RuleFor(model => (NorderoTermsAndCondition)model)
                     .Cascade(CascadeMode.Stop)
-                    .Must(x => !string.IsNullOrWhiteSpace(x.FileId)), "TERMS_AND_CONDITION_FILE_MISSING"), "FileId cannot be empty");
+                    .Must(x => !string.IsNullOrWhiteSpace(x.FileId)).WithErrorCode("TERMS_AND_CONDITION_FILE_MISSING").WithMessage("FileId cannot be empty");
             });
             #endregion
         }
